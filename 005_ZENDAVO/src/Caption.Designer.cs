@@ -1,0 +1,49 @@
+namespace ZENDAVO
+{
+    partial class Caption
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // Caption
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "Caption";
+            this.Size = new System.Drawing.Size(557, 76);
+            this.Load += new System.EventHandler(this.CaptionCtrl_Load);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.CaptionCtrl_Paint);
+            this.FontChanged += new System.EventHandler(this.CaptionCtrl_FontChanged);
+            this.ForeColorChanged += new System.EventHandler(this.CaptionCtrl_ForeColorChanged);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}
