@@ -1749,7 +1749,7 @@ namespace ZENDAVO.CBedList
                     // updated. If nothing matched, it returns false without posting.
                     if (ret > 0)
                     {
-                        GFun.PostMsgToApp(TMsg.WM_RELOADBED, 2);
+                        GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 2);
                         Result = true;
                     }
                 }
@@ -1901,7 +1901,7 @@ namespace ZENDAVO.CBedList
                 if (ret == DialogResult.Yes)
                 {
                     this.ClearBed();
-                    GFun.PostMsgToApp(TMsg.WM_RELOADBED, 2);
+                    GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 2);
                     GFun.ReflectionMain("Update_All_InfoPanel_Tag");
                 }
             }
@@ -1948,7 +1948,7 @@ namespace ZENDAVO.CBedList
         {
             // The input is limited to the current bed number's length, accepts digits only and
             // cannot be empty.
-            frmInputBox InBox = new frmInputBox("请输入要换的床位", "", this.BedNo.Length, TInputMode.Num, TEmptyMode.NotAllow);
+            frmInputBox InBox = new frmInputBox("请输入要换的床位", "", this.BedNo.Length, TInputMode.Number, TEmptyMode.Notempty);
             try
             {
                 if (InBox.ShowDialog() == DialogResult.OK)
@@ -2025,7 +2025,7 @@ namespace ZENDAVO.CBedList
                     {
                         // The call code and clear mode are passed positionally. They must match
                         // the signature of frmMain.ClearEtn.
-                        methodInfo.Invoke(obj, new object[] { EtnCode, TClearEtnMode.cemNormal });
+                        methodInfo.Invoke(obj, new object[] { EtnCode, TClearEtnMode.SendCommand });
                     }
                 }
             }
@@ -2056,7 +2056,7 @@ namespace ZENDAVO.CBedList
                         MethodInfo methodInfo = obj.GetType().GetMethod("IStopTalk", BindingFlags.Public | BindingFlags.Instance);
                         // The talk is stopped only for a normal clear. Other clear modes reset the
                         // state and colour but leave the talk session alone.
-                        if (methodInfo != null && fpEtnClearType == TClearEtnMode.cemNormal)
+                        if (methodInfo != null && fpEtnClearType == TClearEtnMode.SendCommand)
                         {
                             methodInfo.Invoke(obj, new object[] { EtnCode });
                         }

@@ -732,7 +732,7 @@ namespace ZENDAVO.CBedList
                 {
                     if (Bed.EtnCode == EtnCode)
                     {
-                        if (Bed.CallState == BedCtrl.TCallState.None)
+                        if (Bed.CallState == BedCtrl.TCallState.Call)
                         {
                             break;
                         }
@@ -777,8 +777,7 @@ namespace ZENDAVO.CBedList
 
         /// <summary>
         /// Fires every 500 ms and alternates the colour flag, so the care-level colour flashes with
-        /// a 1-second cycle. Tiles with an active call are skipped, leaving their call display
-        /// intact.
+        /// a 1-second cycle. Only tiles with a call not yet dealt with flash.
         /// </summary>
         private void tmrLevel_Tick(object sender, EventArgs e)
         {
@@ -786,7 +785,7 @@ namespace ZENDAVO.CBedList
             {
                 foreach (BedCtrl Bed in pnlBedList.Controls)
                 {
-                    if (Bed.CallState == BedCtrl.TCallState.None)
+                    if (Bed.CallState == BedCtrl.TCallState.Call)
                     {
                         Bed.SetLevelColor(FIsForeColor);
                     }

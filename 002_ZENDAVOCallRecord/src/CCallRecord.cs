@@ -601,7 +601,7 @@ namespace ZENDAVO.CallRecord
             {
                 // The enum value is written into the SQL as its number, so the enum's numeric
                 // values must match the EtnType values stored in TalkLog.
-                string TEtnType = Convert.ToInt16(DbOprt.TRecordType.床头分机通话).ToString();
+                string TEtnType = Convert.ToInt16(DbOprt.TRecordType.CommEtn).ToString();
 
                 string cmdStr = @"UPDATE TalkLog SET RoomName=@RoomName,BedNo=@BedNo where EtnCode=@EtnCode and EtnType=" + TEtnType;
 
@@ -707,7 +707,7 @@ namespace ZENDAVO.CallRecord
                         {
                             string cmdStr = string.Empty;
 
-                            string ToiletType = Convert.ToInt16(DbOprt.TRecordType.卫生间分机通话).ToString();
+                            string ToiletType = Convert.ToInt16(DbOprt.TRecordType.Toilet).ToString();
 
                             if (isSearchBySpecifyFlag)
                             {
@@ -767,7 +767,7 @@ namespace ZENDAVO.CallRecord
                         // An empty bed number runs no query and shows a tip instead.
                         if (frmSelTime.BedOrRoomName != string.Empty)
                         {
-                            string BedType = Convert.ToInt16(DbOprt.TRecordType.床头分机通话).ToString();
+                            string BedType = Convert.ToInt16(DbOprt.TRecordType.CommEtn).ToString();
 
                             string cmdStr = string.Empty;
                             if (isSearchBySpecifyFlag)
@@ -876,7 +876,7 @@ namespace ZENDAVO.CallRecord
 
                         string cmdStr = string.Empty;
 
-                        string TEtnType = Convert.ToInt16(DbOprt.TRecordType.床头分机通话).ToString();
+                        string TEtnType = Convert.ToInt16(DbOprt.TRecordType.CommEtn).ToString();
 
                         if (isSearchBySpecifyFlag)
                         {
@@ -927,7 +927,7 @@ namespace ZENDAVO.CallRecord
 
                         string cmdStr = string.Empty;
 
-                        string TEtnType = Convert.ToInt16(DbOprt.TRecordType.卫生间分机通话).ToString();
+                        string TEtnType = Convert.ToInt16(DbOprt.TRecordType.Toilet).ToString();
 
                         if (isSearchBySpecifyFlag)
                         {

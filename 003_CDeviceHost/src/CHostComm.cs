@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Threading;
 using System.Reflection;
 using ZENDAVO.DrameTia;
-using CDevice.SndCrdCtrl;
 using System.IO;
 using System.Windows.Forms;  
 
@@ -68,7 +67,7 @@ namespace CDevice.Host
 
                 FInfo = GSysPara.SysPara;
 
-                GFun.GetPort(GFun.PortType.ptHost, ref FPortName);
+                GFun.GetPort(GFun.PortType.Host, ref FPortName);
 
                 CreatePort();
 
@@ -238,7 +237,7 @@ namespace CDevice.Host
 
                 if (!FPort.IsOpen) 
                 {
-                    SetStatusChange(this, TPortState.ssHostInexistence);
+                    SetStatusChange(this, TPortState.NotExist);
                     isPortLink = false;
                     ConnPort();
                 }         
@@ -246,7 +245,7 @@ namespace CDevice.Host
                 if (isPortLink) 
                 {
                     FPortName = FPort.PortName;
-                    SetStatusChange(this, TPortState.ssHostExists);
+                    SetStatusChange(this, TPortState.Connected);
                 }
             }
             catch(Exception Ex) 
@@ -277,11 +276,11 @@ namespace CDevice.Host
                 {
                     if (FPort.IsOpen)
                     {
-                        GFun.PostMsgToApp(TMsg.UP_STATE, 0, 0);
+                        GFun.PostMsgToApp(TMsg.WM_APP_RESTART, 0, 0);
                     }
                     else
                     {
-                        SetStatusChange(this, TPortState.ssHostInexistence);
+                        SetStatusChange(this, TPortState.NotExist);
                         ClosePort();
                     }
                 }
@@ -290,7 +289,7 @@ namespace CDevice.Host
                 }
                 else
                 {
-                    SetStatusChange(this, TPortState.ssHostExists);
+                    SetStatusChange(this, TPortState.Connected);
                 }
             }
             catch(Exception Ex) 
@@ -466,13 +465,13 @@ namespace CDevice.Host
             string Text = "主控机";
             switch (PortState)
             {
-                case TPortState.ssHostInexistence://端口不存在
+                case TPortState.NotExist://端口不存在
                     Text = Text + "端口不存在";
                     break;
-                case TPortState.ssHostConnecting://"正在连接";
+                case TPortState.Connecting://"正在连接";
                     Text = Text + "(" + FPortName + ")正在连接";
                     break;
-                case TPortState.ssHostExists://已连接
+                case TPortState.Connected://已连接
                     Text = Text + "(" + FPortName + ")已连接";
                     break;
             }
@@ -540,7 +539,7 @@ namespace CDevice.Host
                         }
                         if (item.BuffBytes[0] == 254) 
                         {
-                            GFun.PostMsgToApp(TMsg.VOICE_PLAY, 0, 0);
+                            GFun.PostMsgToApp(TMsg.WM_PLAY_VOICE, 0, 0);
                         }
                         #endregion
                     }
@@ -1598,7 +1597,7 @@ namespace CDevice.Host
         {
             try 
             {
-                SetStatusChange(this, TPortState.ssHostConnecting);
+                SetStatusChange(this, TPortState.Connecting);
                 SndCrdCtrl.SetMute(TSndType.stWave,true);//静音
                 HostReset();//复位主机
                 EtnReset();//复位分机
@@ -1624,9 +1623,11 @@ namespace CDevice.Host
 
         public void ClearDisplay() 
         {
-            // "AA" parses as hex 0xAA and goes out through the 2-digit path as 0x60 0x01 0xAA
-            // 0xAA.
-            ShowDisplayText("AA", false);
+            // 0x60 0x01 0xAA 0xAA blanks the display. ShowDisplayText sends digits only, so the
+            // frame is queued here.
+            Delay(LIMIT_INTERVAL);
+            FDisplayText = "AA";
+            Enqueue(new byte[] { 0x60, 0x01, 0xAA, 0xAA }, 15 * DEFAULT_TIME);
         }
 
         public void HostQueryVerCurrentVoltage()
@@ -1758,7 +1759,7 @@ namespace CDevice.Host
                 if (!HasRestart && curTime.Hour == 0 && curTime.Minute == 0 && curTime.Second < 1)
                 {
                     HasRestart = true;
-                    GFun.PostMsgToApp(TMsg.UP_STATE, 0, 0);
+                    GFun.PostMsgToApp(TMsg.WM_APP_RESTART, 0, 0);
                     return;
                 }
                 // At a configured hour, this fires on each 1-second tick during seconds 0–4, so

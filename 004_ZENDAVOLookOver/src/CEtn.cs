@@ -335,7 +335,7 @@ namespace ZENDAVO.LookOver
                                     strTxt = string.Format("{0}房间", RoomName);
                                 }
 
-                                if (EtnType == TEtnType.et_Bed)
+                                if (EtnType == TEtnType.CommEtn)
                                 {
                                     strTxt += string.Format(" {0}床", BedNo);
                                 }
@@ -344,20 +344,20 @@ namespace ZENDAVO.LookOver
 
                                 switch (EtnType)
                                 {
-                                    case TEtnType.et_Bed:
+                                    case TEtnType.CommEtn:
                                         strTxt = "普通分机";
                                         break;
-                                    case TEtnType.et_Toilet:
+                                    case TEtnType.Toilet:
                                         strTxt = "卫生间分机";
                                         break;
-                                    case TEtnType.et_DoorLamp:
+                                    case TEtnType.DoorLamp:
                                         strTxt = "门灯";
                                         break;
                                 }
 
                                 rect = new RectangleF(0, this.Height / 3, this.Width, this.Height / 3);
                                 format.LineAlignment = StringAlignment.Center;
-                                if (EtnType == TEtnType.et_Bed)
+                                if (EtnType == TEtnType.CommEtn)
                                 {
                                     format.Alignment = StringAlignment.Near;
                                 }
@@ -369,22 +369,22 @@ namespace ZENDAVO.LookOver
 
                                 rect = new RectangleF(0, this.Height * 2 / 3, this.Width, this.Height / 3);
                                 format.Alignment = StringAlignment.Center;
-                                if (EtnType == TEtnType.et_Bed)
+                                if (EtnType == TEtnType.CommEtn)
                                 {
                                     switch (FEtnState)
                                     {
                                         // While detection runs, the address is shown with no state
                                         // suffix.
-                                        case TEtnDetectState.ets_Detecting:
+                                        case TEtnDetectState.Normal:
                                             strCode = strCode ?? String.Empty;
                                             break;
-                                        case TEtnDetectState.ets_NoExist:
+                                        case TEtnDetectState.NotExist:
                                             strCode += "(不存在)";
                                             break;
-                                        case TEtnDetectState.ets_Exist:
+                                        case TEtnDetectState.OneExist:
                                             strCode += "(存在)";
                                             break;
-                                        case TEtnDetectState.ets_Repeat:
+                                        case TEtnDetectState.MultiExist:
                                             strCode += "(重号)";
                                             break;
                                     }
@@ -429,7 +429,7 @@ namespace ZENDAVO.LookOver
                     {
                         Clr = GSkin.Skin.NoPatEnter;
                     }
-                    else if (EtnType == TEtnType.et_Bed && EtnState == TEtnDetectState.ets_Repeat)
+                    else if (EtnType == TEtnType.CommEtn && EtnState == TEtnDetectState.MultiExist)
                     {
                         Clr = Color.Coral;
                     }
@@ -444,7 +444,7 @@ namespace ZENDAVO.LookOver
                     {
                         Clr = GSkin.Skin.NoPatLeave;
                     }
-                    else if (EtnType == TEtnType.et_Bed && EtnState == TEtnDetectState.ets_Repeat)
+                    else if (EtnType == TEtnType.CommEtn && EtnState == TEtnDetectState.MultiExist)
                     {
                         Clr = Color.Coral;
                     }
@@ -521,13 +521,13 @@ namespace ZENDAVO.LookOver
                 string strSQL = "";
                 switch (etnType)
                 {
-                    case TEtnType.et_Bed:
+                    case TEtnType.CommEtn:
                         strSQL = "update EtnBed set BedExist=1 where EtnCode=@EtnCode";
                         break;
-                    case TEtnType.et_Toilet:
+                    case TEtnType.Toilet:
                         strSQL = "update EtnRoom set ToiletExist=1 where EtnCode=@EtnCode";
                         break;
-                    case TEtnType.et_DoorLamp:
+                    case TEtnType.DoorLamp:
                         strSQL = "update EtnRoom set DoorLampExist=1 where EtnCode=@EtnCode";
                         break;
                 }

@@ -101,7 +101,7 @@ namespace ZENDAVO.LookOver
             {
                 // frmMain is reached by reflection, so the call is silently skipped when the form
                 // or the public method is not found.
-                var o = frmMain.GetType().GetMethod("SetEtnCodeState", BindingFlags.Instance | BindingFlags.Public);
+                var o = frmMain.GetType().GetMethod("Into_NoSrn_SetCodeState", BindingFlags.Instance | BindingFlags.Public);
                 if (o != null) o.Invoke(frmMain, new object[1] { SetCodeState });
             }
         }
@@ -120,7 +120,7 @@ namespace ZENDAVO.LookOver
                     GFun.ResetCtrlPos(lkHome, this);
                     this.Controls.Add(lkHome);
                     // Going home resets the main form's code-setting state to none.
-                    IntoSetCodeState(TSetCodeState.scs_Null);
+                    IntoSetCodeState(TSetCodeState.No);
                 }
             }
             catch (Exception f)

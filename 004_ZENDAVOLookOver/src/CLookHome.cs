@@ -82,7 +82,7 @@ namespace ZENDAVO.LookOver
             CLookContainer ucContainer = (CLookContainer)GFun.GetParent(this,typeof(CLookContainer));
             if (ucContainer != null )
             {
-                ucContainer.ShowDetectEtn(TEtnType.TET_Etn);
+                ucContainer.ShowDetectEtn(TEtnType.CommEtn);
             }
         }
 
@@ -94,7 +94,7 @@ namespace ZENDAVO.LookOver
             CLookContainer ucContainer = (CLookContainer)GFun.GetParent(this,typeof(CLookContainer));
             if (ucContainer != null )
             {
-                ucContainer.ShowDetectEtn(TEtnType.TET_ToiletEtn);
+                ucContainer.ShowDetectEtn(TEtnType.Toilet);
             }
         }
 
@@ -106,7 +106,7 @@ namespace ZENDAVO.LookOver
             CLookContainer ucContainer = (CLookContainer)GFun.GetParent(this, typeof(CLookContainer));
             if (ucContainer != null)
             {
-                ucContainer.ShowDetectEtn(TEtnType.TET_Doorlamp);
+                ucContainer.ShowDetectEtn(TEtnType.DoorLamp);
             }
         }
 
@@ -139,11 +139,11 @@ namespace ZENDAVO.LookOver
             {
                 switch (fpQType)
                 {
-                    case TQueryHostType.QHT_SoftwareVer: lblHostSoftVer.Text = "主控机软件版本：\r\nV" + txt; break;
+                    case TQueryHostType.HostVersion: lblHostSoftVer.Text = "主控机软件版本：\r\nV" + txt; break;
                     // A reply containing "失败" (failure) is shown as it is. Only a real reading
                     // gets the mA unit, and the voltage case below gets V the same way.
-                    case TQueryHostType.QHT_Current: lblHostCurrent.Text = "总线电流：\r\n" + txt; if (!txt.Contains("失败")) { lblHostCurrent.Text += "mA"; } break;
-                    case TQueryHostType.QHT_Voltage: lblHostVoltage.Text = "总线电压：\r\n" + txt; if (!txt.Contains("失败")) { lblHostVoltage.Text += "V"; } break;
+                    case TQueryHostType.BusCurrent: lblHostCurrent.Text = "总线电流：\r\n" + txt; if (!txt.Contains("失败")) { lblHostCurrent.Text += "mA"; } break;
+                    case TQueryHostType.BusVoltage: lblHostVoltage.Text = "总线电压：\r\n" + txt; if (!txt.Contains("失败")) { lblHostVoltage.Text += "V"; } break;
                 }
             }
             catch (Exception ep)

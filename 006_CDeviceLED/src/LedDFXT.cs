@@ -111,7 +111,7 @@ namespace CDevice.LED
                     {
                         if (PortState == TPortState.Connected)
                         {
-                            GFun.PostMsgToApp(TMsg.LED_ReConnected, 0, 0);
+                            GFun.PostMsgToApp(TMsg.WM_SEND_LED_TIME, 0, 0);
                         }
                         FPortState = PortState;
                     }
@@ -810,7 +810,7 @@ namespace CDevice.LED
                 {
                     // The byte count is taken from the whole remaining text. The last row is
                     // padded with spaces to full width, and then the loop ends.
-                    int byteCount = System.Text.Encoding.Default.GetByteCount(szTmp);
+                    int byteCount = System.Text.Encoding.GetEncoding(936).GetByteCount(szTmp);
                     if (byteCount < iLedWidth)
                     {
                         szTmp = szTmp + FillBlank(iLedWidth - byteCount);
@@ -822,8 +822,8 @@ namespace CDevice.LED
                     // characters, since no character takes more than two bytes here.
                     if (CharCount > iLedWidth / 2 - 1)
                     {
-                        int byteCount1 = System.Text.Encoding.Default.GetByteCount(szTmp.Substring(0, CharCount - 1));
-                        int byteCount2 = System.Text.Encoding.Default.GetByteCount(szTmp.Substring(0, CharCount));
+                        int byteCount1 = System.Text.Encoding.GetEncoding(936).GetByteCount(szTmp.Substring(0, CharCount - 1));
+                        int byteCount2 = System.Text.Encoding.GetEncoding(936).GetByteCount(szTmp.Substring(0, CharCount));
                         // After each row is cut, the scan starts again at the front of the
                         // remaining text.
                         if (byteCount2 == iLedWidth)
@@ -882,7 +882,7 @@ namespace CDevice.LED
             // format.Width already holds the doubled value from the setter, so it counts bytes per
             // row. Height counts rows. MultiWidth is the number of bytes in one full screen page.
             msg = GetFormartMsg(msg, format.Width, format.Height);
-            byte[] DataBytes = System.Text.Encoding.Default.GetBytes(msg);
+            byte[] DataBytes = System.Text.Encoding.GetEncoding(936).GetBytes(msg);
             int length = DataBytes.Length;
             int MultiWidth = format.Width * format.Height;
 
@@ -1298,7 +1298,7 @@ namespace CDevice.LED
                 {
                     Result[i] = 0xff;
                 }
-                byte[] Test = Encoding.Default.GetBytes(text);
+                byte[] Test = Encoding.GetEncoding(936).GetBytes(text);
                 if (Test != null)
                 {
                     if (Test.Length < 49)
@@ -1590,7 +1590,8 @@ namespace CDevice.LED
                 int len = FPort.BytesToRead;
                 byte[] tmpBuf = new byte[len];
                 FPort.Read(tmpBuf, 0, tmpBuf.Length);
-                f(tmpBuf);
+                if (f != null)
+                    f(tmpBuf);
                 FunExcute();
             }
             catch (Exception ex)

@@ -64,9 +64,9 @@ namespace CDevice.LED
                     // on every one-second report.
                     if(FPortState!=PortState)
                     {
-                        if (PortState == TPortState.Conned)
+                        if (PortState == TPortState.Connected)
                         {
-                            GFun.PostMsgToApp(TMsg.WindowReload,0,0);
+                            GFun.PostMsgToApp(TMsg.WM_SEND_LED_TIME,0,0);
                         }
                         FPortState = PortState;
                     }
@@ -92,10 +92,10 @@ namespace CDevice.LED
                 case TPortState.NotExist:
                     result=result+"端口不存在";
                     break;
-                case TPortState.Conning:
+                case TPortState.Connecting:
                     result = result + "("+FPortName+")正在连接";
                     break;
-                case TPortState.Conned:
+                case TPortState.Connected:
                     result =result+"(" + FPortName + ")已连接";
                     break;
             }
@@ -887,11 +887,11 @@ namespace CDevice.LED
                     // The clock packet is queued only if the port opened. The state reported is
                     // still "connecting", and the next check reports it as connected.
                     CorrectionTime();
-                    SetStatusChange(this, TPortState.Conning);
+                    SetStatusChange(this, TPortState.Connecting);
                 }
                 else
                 {
-                    SetStatusChange(this, TPortState.Conned);
+                    SetStatusChange(this, TPortState.Connected);
                 }
                 (sender as System.Timers.Timer).Start();
             }

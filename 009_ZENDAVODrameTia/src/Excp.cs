@@ -18,7 +18,7 @@ namespace ZENDAVO.DrameTia
         {
             try
             {
-                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                 string s_r = s_path + "\\日志";
 
@@ -88,9 +88,9 @@ namespace ZENDAVO.DrameTia
         {
             try
             {
-                // Same CodeBase-to-folder conversion as GetDsignPath; both must change together or
+                // Same assembly-to-folder conversion as GetDsignPath; both must change together or
                 // exception and command logs drift apart.
-                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                 string s_r = s_path + "\\日志";
 
@@ -202,7 +202,7 @@ namespace ZENDAVO.DrameTia
         {
             try
             {
-                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                 string s_sPath = s_path + "\\命令日志";
 
@@ -272,7 +272,7 @@ namespace ZENDAVO.DrameTia
         {
             try
             {
-                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                string s_path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
                 string s_r = s_path + "\\测试数据";
 

@@ -930,9 +930,18 @@ namespace ZENDAVO.DrameTia
             {
                 // Every bed number is reset to its EtnCode, left-padded with zeros to BedLen. For
                 // BedLen 3, EtnCode 7 gives "007". Returns the number of rows changed.
-                string cmdstr = "update EtnBed Set BedNo=(REPLICATE('0'," + BedLen.ToString() + "-len(EtnCode))+ltrim(str(EtnCode)))";
-                using (SqlCeCommand cmd = new SqlCeCommand(cmdstr, Conn))
-                    Result = cmd.ExecuteNonQuery();
+                string cmdstr = "select EtnCode from EtnBed";
+                using (SqlCeDataAdapter adapter = new SqlCeDataAdapter(cmdstr, Conn))
+                using (DataTable dt = new DataTable())
+                {
+                    adapter.Fill(dt);
+                    foreach (DataRow Row in dt.Rows)
+                    {
+                        short etn = (short)Row["EtnCode"];
+                        UpdateBedNo(GFun.GetFullLen(etn.ToString(), BedLen), etn);
+                        Result++;
+                    }
+                }
             }
             catch (Exception E)
             {
@@ -1727,7 +1736,7 @@ namespace ZENDAVO.DrameTia
                             // found, the default from TPatData.Create() is returned.
                             Result.PatID = PatID;
                             Result.PatName = reader["PatName"].ToString();
-                            Result.PatAge = Convert.ToByte(reader["PatAge"]);
+                            Result.PatAge = Convert.ToInt32(reader["PatAge"]);
                             Result.PatSex = reader["PatSex"].ToString();
                             Result.EtnCode = Convert.ToInt16(reader["EtnCode"]);
                             Result.InTime = Convert.ToDateTime(reader["InTime"]);

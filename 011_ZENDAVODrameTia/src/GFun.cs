@@ -19,9 +19,6 @@ using Microsoft.DirectX.DirectSound;
 
 using System.Timers;
 
-using ZENDAVO.DBM;
-using CNAppStartUp;
-using CExcp;
 
 namespace ZENDAVO.DrameTia
 {
@@ -30,16 +27,80 @@ namespace ZENDAVO.DrameTia
 
         #region Win32_Void
 
-        [DllImport("User32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Ansi)]
-        public static extern int SendMessageA(IntPtr hWnd, uint Msg, uint wParam, uint iParam);
+        //W 版(只传数值消息，与 A 版相同)：Mono 自带的替身库只有不投递的 SendMessageA，找不到 W 版时走本进程
+        [DllImport("User32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Unicode)]
+        private static extern int SendMessageUser32(IntPtr hWnd, uint Msg, uint wParam, uint iParam);
 
         [DllImport("User32.dll", EntryPoint = "PostMessage", CharSet = CharSet.Ansi)]
-        public static extern int PostMessageA(IntPtr hWnd, uint Msg, uint wParam, uint iParam);
+        private static extern int PostMessageUser32(IntPtr hWnd, uint Msg, uint wParam, uint iParam);
 
-        [DllImport("User32.dll")]
-        public static extern IntPtr FindWindow(
+        [DllImport("User32.dll", EntryPoint = "FindWindow")]
+        private static extern IntPtr FindWindowUser32(
             string lpClassName,
             string lpWindowName);
+
+        //无 user32 时(Mono)：在本进程打开的窗体中按标题查找
+        public static IntPtr FindWindow(string lpClassName, string lpWindowName)
+        {
+            try { return FindWindowUser32(lpClassName, lpWindowName); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                for (int i = 0; i < Application.OpenForms.Count; i++)
+                {
+                    Form frm = Application.OpenForms[i];
+                    if (frm.IsHandleCreated && frm.Text == lpWindowName) { return frm.Handle; }
+                }
+                return IntPtr.Zero;
+            }
+        }
+
+        public static int SendMessageA(IntPtr hWnd, uint Msg, uint wParam, uint iParam)
+        {
+            try { return SendMessageUser32(hWnd, Msg, wParam, iParam); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return WndProcInProcess(hWnd, Msg, wParam, iParam, false);
+            }
+        }
+
+        public static int PostMessageA(IntPtr hWnd, uint Msg, uint wParam, uint iParam)
+        {
+            try { return PostMessageUser32(hWnd, Msg, wParam, iParam); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return WndProcInProcess(hWnd, Msg, wParam, iParam, true);
+            }
+        }
+
+        //Mono 自用 WM_USER 之后的几个消息号(0x401 为 WM_MOUSE_ENTER 等)，与自定义消息同值
+        [ThreadStatic]
+        private static bool FInProcessMsg;
+
+        //是否为 Mono 自己发出的消息，而不是经本进程投递的自定义消息
+        public static bool IsMonoOwnMsg(Message m)
+        {
+            bool inProcess = FInProcessMsg;
+            FInProcessMsg = false;
+            return !inProcess && m.Msg > (int)TMsg.WM_USER && m.Msg <= 0x405 && Type.GetType("Mono.Runtime") != null;
+        }
+
+        //把消息交给本进程中该句柄控件的 WndProc，在其线程上执行(投递用 BeginInvoke，发送用 Invoke)
+        private static int WndProcInProcess(IntPtr hWnd, uint Msg, uint wParam, uint iParam, bool isPost)
+        {
+            Control ctrl = Control.FromHandle(hWnd);
+            if (ctrl == null) { return 0; }
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            Func<int> call = delegate
+            {
+                object[] args = { Message.Create(hWnd, (int)Msg, (IntPtr)(long)wParam, (IntPtr)(long)iParam) };
+                FInProcessMsg = true;
+                try { wndProc.Invoke(ctrl, args); }
+                finally { FInProcessMsg = false; }
+                return (int)((Message)args[0]).Result;
+            };
+            if (isPost) { ctrl.BeginInvoke(call); return 1; }
+            return (int)ctrl.Invoke(call);
+        }
         //User32.dll
         [DllImport("user32.dll")]
         public static extern bool ReleaseCapture();
@@ -756,6 +817,8 @@ namespace ZENDAVO.DrameTia
                 gp.AddLine(sx + w - r3, sy + h, sx + r4, sy + h);
                 gp.AddBezier(sx + r4, sy + h, sx, sy + h, sx, sy + h - r4, sx, sy + h - r4);
                 gp.AddLine(sx, sy + h - r4, sx, sy + r1);
+                // libgdiplus (Mono) does not close the figure itself; a Region from an open path is empty.
+                gp.CloseFigure();
             }
             catch (Exception Err)
             {
@@ -1689,7 +1752,7 @@ namespace ZENDAVO.DrameTia
             return Color.FromArgb(Convert.ToByte(Astr), Convert.ToByte(Rstr), Convert.ToByte(Gstr), Convert.ToByte(Bstr));
         }
 
-        public static void ReflectionFun(Type ObjType, String FunName, object[] Paras)
+        public static void ReflectionFun(Type ObjType, String FunName, params object[] Paras)
         {
             try
             {
@@ -1710,7 +1773,7 @@ namespace ZENDAVO.DrameTia
             }
         }
 
-        public static void ReflectionFun(String FormName, String FunName, object[] Paras)
+        public static void ReflectionFun(String FormName, String FunName, params object[] Paras)
         {
             try
             {
@@ -1731,7 +1794,7 @@ namespace ZENDAVO.DrameTia
             }
         }
 
-        public static Object ReflectionMain(String FunName, object[] Paras)
+        public static Object ReflectionMain(String FunName, params object[] Paras)
         {
             try
             {
@@ -1777,7 +1840,7 @@ namespace ZENDAVO.DrameTia
             return null;
         }
 
-        public static void ReflectionHost(String FunName, object[] Paras)
+        public static void ReflectionHost(String FunName, params object[] Paras)
         {
             try
             {
@@ -2299,7 +2362,7 @@ namespace ZENDAVO.DrameTia
             try
             {
                 string fpSrcFile = srcFile;
-                string fpTgtFile = tgtFile + srcFile.Substring(srcFile.LastIndexOf(@"\"));
+                string fpTgtFile = Path.Combine(tgtFile, Path.GetFileName(srcFile));
                 File.Copy(fpSrcFile, fpTgtFile, true);
             }
             catch (Exception Err)
@@ -2334,7 +2397,7 @@ namespace ZENDAVO.DrameTia
                 {
                     if (!fpStr.Contains("日志") && !fpStr.Contains("通话录音"))
                     {
-                        CopyDirectory(fpStr, tgtPath + fpStr.Substring(fpStr.LastIndexOf(@"\")), ref IsTrue);
+                        CopyDirectory(fpStr, Path.Combine(tgtPath, Path.GetFileName(fpStr)), ref IsTrue);
                     }
                 }
 
@@ -2368,7 +2431,7 @@ namespace ZENDAVO.DrameTia
                     string[] allPath = Directory.GetDirectories(path);
                     foreach (String fpStr in allPath)
                     {
-                        CopyDirectory(fpStr, tgtPath + fpStr.Substring(fpStr.LastIndexOf(@"\")), ref IsTrue);
+                        CopyDirectory(fpStr, Path.Combine(tgtPath, Path.GetFileName(fpStr)), ref IsTrue);
                     }
 
                     allPath = Directory.GetFiles(path);

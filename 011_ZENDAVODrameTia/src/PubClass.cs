@@ -210,6 +210,11 @@ namespace ZENDAVO.DrameTia
 		WM_STOP_MUSIC_ON_SETCODE,
 		WM_REFRESH_SYN_UPLOAD,
 		WM_AMPLIFIER_SHORT,
+		WM_BCSTED,
+		CALL_SET,
+		OPEN_BCST_S,
+		SAMPLE_EVENT,
+		WM_SET_TXBBEDNO,
 
 		/// <summary>
 		/// These three have fixed values below WM_USER (500 is 0x1F4), so they do not follow the
@@ -217,7 +222,8 @@ namespace ZENDAVO.DrameTia
 		/// </summary>
 		WM_BackUpAndReturn = 500,
 		WM_BackUpAndReturn_Start = 501,
-		WM_NEXT_MUSIC = 502
+		WM_NEXT_MUSIC = 502,
+		WM_LINK_BED_ONE
 	}
 
 	/// <summary>
@@ -297,7 +303,8 @@ namespace ZENDAVO.DrameTia
 	/// </summary>
 	public enum TTalkState
 	{
-		Pickup,BedNoExist,Conn,Talking,Bcsting,NotConn,MuliEtn
+		Pickup,BedNoExist,Conn,Talking,Bcsting,NotConn,MuliEtn,
+		监听,向外烟感报警,分机设置号,生理健康,向外病人回传,向外他机取消,向外监听值班
 	}
 
 	public enum TTalkType{Pickup,CommEtnCall,HostCall,Bcsting,ToiletCall,PlayRecord,LoopEtnCall}

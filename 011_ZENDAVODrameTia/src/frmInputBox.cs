@@ -62,10 +62,10 @@ namespace ZENDAVO.DrameTia
         {
             try
             {
-                // Whitespace-only input counts as empty. Only eEmpty mode accepts it.
+                // Whitespace-only input counts as empty. Only Empty mode accepts it.
                 if (tbInput.Text.Trim() == string.Empty)
                 {
-                    if (FEmptyMode == TEmptyMode.eEmpty)
+                    if (FEmptyMode == TEmptyMode.Empty)
                         DialogResult = DialogResult.OK;
                     else
                     {
@@ -100,7 +100,7 @@ namespace ZENDAVO.DrameTia
             try
             {
 
-                if (FInputMode == TInputMode.Num || FInputMode == TInputMode.SetNum || FInputMode == TInputMode.ResetBedNo)
+                if (FInputMode == TInputMode.Number || FInputMode == TInputMode.SetNum || FInputMode == TInputMode.ResetBedNo)
                 {
                     // Character 8 is Backspace, so deleting still works while filtering.
                     string validChar = "0123456789\r" + (char)(8);

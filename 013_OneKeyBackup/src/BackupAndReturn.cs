@@ -69,9 +69,7 @@ namespace OneKeyBackup {
         public static void CopyFiles(string srcFile, string tgtFile, ref bool IsTrue) {
             try {
                 string fileName = srcFile;
-                // Keeps the leading backslash of the file name, so tgtFile must not end with one.
-                // For example "C:\a\x.dll" with "D:\b" gives "D:\b\x.dll".
-                string newName = tgtFile + srcFile.Substring(srcFile.LastIndexOf("\\"));
+                string newName = Path.Combine(tgtFile, Path.GetFileName(srcFile));
                 File.Copy(fileName, newName, true);
             } catch (Exception ex) {
                 IsTrue = false;
@@ -107,7 +105,7 @@ namespace OneKeyBackup {
                     // Log and call-recording folders are skipped here. Restore copies back
                     // whatever folders exist in the backup.
                     if (!dir.Contains("日志") && !dir.Contains("通话录音")) {
-                        CopyDirectory(dir, BackupNowPath + dir.Substring(dir.LastIndexOf("\\")), ref IsTrue);
+                        CopyDirectory(dir, Path.Combine(BackupNowPath, Path.GetFileName(dir)), ref IsTrue);
                     }
                 }
 
@@ -145,7 +143,7 @@ namespace OneKeyBackup {
                     // under the startup path, overwriting files without deleting extras.
                     dirlist = Directory.GetDirectories(path);
                     foreach (string dir in dirlist) {
-                        CopyDirectory(dir, Appath + dir.Substring(dir.LastIndexOf("\\")), ref IsTrue);
+                        CopyDirectory(dir, Path.Combine(Appath, Path.GetFileName(dir)), ref IsTrue);
                     }
                     filelist = Directory.GetFiles(path);
                     foreach (string file in filelist) {

@@ -11,7 +11,7 @@ namespace OneKeyBackup {
         public static string GetDsignPath() {
             string path = string.Empty;
             try {
-                path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                path = AppDomain.CurrentDomain.BaseDirectory;
                 string Dsign_Path = path + "\\日志";
                 if (!Directory.Exists(Dsign_Path))
                     Directory.CreateDirectory(Dsign_Path);
@@ -53,7 +53,7 @@ namespace OneKeyBackup {
         private static string GetExeCmd() {
             string path = string.Empty;
             try {
-                path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                path = AppDomain.CurrentDomain.BaseDirectory;
                 string Cmd_Path = path + "\\日志";
                 if (!Directory.Exists(Cmd_Path))
                     Directory.CreateDirectory(Cmd_Path);
@@ -116,7 +116,7 @@ namespace OneKeyBackup {
         /// <param name="OnRecv"></param>
         public static void CommandLog(byte[] buff, bool OnRecv) {
             try {
-                string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                string path = AppDomain.CurrentDomain.BaseDirectory;
                 string SQL_Path = path + "\\命令日志";
                 if (!Directory.Exists(SQL_Path))
                     Directory.CreateDirectory(SQL_Path);
@@ -164,7 +164,7 @@ namespace OneKeyBackup {
         private static string GetTestPath() {
             string path = string.Empty;
             try {
-                path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase.ToString()).Substring(6);
+                path = AppDomain.CurrentDomain.BaseDirectory;
                 string W_path = path + "\\测试数据";
                 if (!Directory.Exists(W_path))
                     Directory.CreateDirectory(W_path);

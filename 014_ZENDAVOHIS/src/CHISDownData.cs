@@ -357,7 +357,7 @@ namespace ZENDAVO.HIS
                             }
                         }
                         break;
-                    case TConnType.MSSQL://MSSQL
+                    case TConnType.SQL_SERVER://MSSQL
                         using (SqlDataAdapter cmd = new SqlDataAdapter(sSql, DbOprt.FSqlConn))
                         {    
                             using (DataTable dt = new DataTable())
@@ -377,7 +377,7 @@ namespace ZENDAVO.HIS
                             }
                         }
                         break;
-                    case TConnType.OLEDB://OLEDB
+                    case TConnType.OLE://OLEDB
                         using (OleDbDataAdapter cmd = new OleDbDataAdapter(sSql, DbOprt.FOleConn))
                         {
                             using (DataTable dt = new DataTable())

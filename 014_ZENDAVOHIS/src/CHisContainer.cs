@@ -1004,11 +1004,10 @@ namespace ZENDAVO.HIS
                 SQLStr = SQLStr + " from " + tbTableName.Text.Trim() + " ";
                 if (tbFilter.Text.Trim() != string.Empty)
                 {
-                    // With a filter, both queries share the same where clause, so the patient
-                    // query carries no open "=" for a hospital number and returns the same rows as
-                    // the bed query.
+                    // With a filter, the patient query keeps the filter and still ends in an open
+                    // "=" on the PatID column, so a hospital number can be appended at read time.
                     FBedScript = SQLStr + "where " + tbFilter.Text.Trim();
-                    SQLStr = SQLStr + "where " + tbFilter.Text.Trim();
+                    SQLStr = SQLStr + "where (" + tbFilter.Text.Trim() + ") and " + tbPatID.Text + "=";
                 }
                 else
                 {

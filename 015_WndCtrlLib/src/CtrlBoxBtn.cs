@@ -49,7 +49,7 @@ namespace WndCtrlLib
 		{
 			try
 			{
-				FMouseState = TMouseState.smsNone;
+				FMouseState = TMouseState.None;
 			}
 			catch (Exception ex)
 			{
@@ -64,7 +64,7 @@ namespace WndCtrlLib
 		{
 			try
 			{
-				FMouseState = TMouseState.smsEnter;
+				FMouseState = TMouseState.Enter;
 				this.Invalidate();
 			}
 			catch (Exception ex)
@@ -138,7 +138,7 @@ namespace WndCtrlLib
 			try
 			{
 				// The highlight is drawn only while the pointer is over the button.
-				if (FMouseState == TMouseState.smsEnter)
+				if (FMouseState == TMouseState.Enter)
 				{
 					Rectangle mRect = new Rectangle(0, 0, Width - 1, Height - 1);
 					using (GraphicsPath path = GFun.RoundRect(mRect, 0, 0, 0, 0))

@@ -1003,15 +1003,7 @@ namespace ZENDAVO.CUseSet
         {
             try
             {
-                object openForm = DrameTia.GFun.GetOpenForm("frmMain");
-                if (openForm != null)
-                {
-                    MethodInfo method = openForm.GetType().GetMethod("HostReset", BindingFlags.Instance | BindingFlags.Public);
-                    if (method != null)
-                    {
-                        method.Invoke(openForm, new object[0]);
-                    }
-                }
+                DrameTia.GFun.ReflectionHost("HostReset", new object[0]);
             }
             catch (Exception exception)
             {

@@ -78,7 +78,7 @@ namespace ZENDAVO.CInstallSet
                 FBedExist = value;
                 if (FBedExist)
                 {
-                    UpdateEtnExist(TEtnType.etBed);
+                    UpdateEtnExist(TEtnType.CommEtn);
                 }
                 this.Invalidate();
             }
@@ -95,7 +95,7 @@ namespace ZENDAVO.CInstallSet
                 FToiletExist = value;
                 if (FToiletExist)
                 {
-                    UpdateEtnExist(TEtnType.etToilet);
+                    UpdateEtnExist(TEtnType.Toilet);
                 }
                 this.Invalidate();
             }
@@ -112,7 +112,7 @@ namespace ZENDAVO.CInstallSet
                 FDoorlampExist = value;
                 if (FDoorlampExist)
                 {
-                    UpdateEtnExist(TEtnType.etDoorLamp);
+                    UpdateEtnExist(TEtnType.DoorLamp);
                 }
                 this.Invalidate();
             }
@@ -129,11 +129,11 @@ namespace ZENDAVO.CInstallSet
                 FBedBcstBxist = value;
                 if (FBedBcstBxist)
                 {
-                    UpdateBcstExist(TEtnType.etBed, true);
+                    UpdateBcstExist(TEtnType.CommEtn, true);
                 }
                 else
                 {
-                    UpdateBcstExist(TEtnType.etBed, false);
+                    UpdateBcstExist(TEtnType.CommEtn, false);
                 }
                 this.Invalidate();
             }
@@ -175,7 +175,7 @@ namespace ZENDAVO.CInstallSet
         {
             try
             {
-                if (FSetMode != TSetMode.smBedSet)
+                if (FSetMode != TSetMode.CommEtn)
                 { return; }
 
                 // Icon side is a sixth of the width, at most 48 px; a 120 px tile gives 20 px.
@@ -241,7 +241,7 @@ namespace ZENDAVO.CInstallSet
                 {
                     s1 = this.RoomName + "房间";
                 }
-                if (FSetMode == TSetMode.smBedSet)
+                if (FSetMode == TSetMode.CommEtn)
                 {
                     s1 = s1 + " " + this.BedNo + "床";
                 }
@@ -250,13 +250,13 @@ namespace ZENDAVO.CInstallSet
 
                 switch (FSetMode)
                 {
-                    case TSetMode.smBedSet:
+                    case TSetMode.CommEtn:
                         s1 = "普通分机";
                         break;
-                    case TSetMode.smToiletSet:
+                    case TSetMode.Toilet:
                         s1 = "卫生间分机";
                         break;
-                    case TSetMode.smDoorLampSet:
+                    case TSetMode.DoorLamp:
                         s1 = "门灯";
                         break;
                 }
@@ -264,7 +264,7 @@ namespace ZENDAVO.CInstallSet
                 foramt.LineAlignment = StringAlignment.Center;
                 // Bed mode aligns the type label to the left so it does not run into the broadcast
                 // icon drawn on the right.
-                if (FSetMode == TSetMode.smBedSet)
+                if (FSetMode == TSetMode.CommEtn)
                 {
                     foramt.Alignment = StringAlignment.Near;
                 }
@@ -280,7 +280,7 @@ namespace ZENDAVO.CInstallSet
                 // small and grey.
                 switch (FSetMode)
                 {
-                    case TSetMode.smBedSet:
+                    case TSetMode.CommEtn:
                         if (this.BedExist)
                         {
                             g.DrawString(sEtnCode, TextFont1, fontSolidBrushBlack, Rect, foramt);
@@ -290,7 +290,7 @@ namespace ZENDAVO.CInstallSet
                             g.DrawString(sEtnCode, TextFont2, fontSolidBrushGray, Rect, foramt);
                         }
                         break;
-                    case TSetMode.smToiletSet:
+                    case TSetMode.Toilet:
                         if (FToiletExist)
                         {
                             g.DrawString(sEtnCode, TextFont1, fontSolidBrushBlack, Rect, foramt);
@@ -300,7 +300,7 @@ namespace ZENDAVO.CInstallSet
                             g.DrawString(sEtnCode, TextFont2, fontSolidBrushGray, Rect, foramt);
                         }
                         break;
-                    case TSetMode.smDoorLampSet:
+                    case TSetMode.DoorLamp:
                         if (FDoorlampExist)
                         {
                             g.DrawString(sEtnCode, TextFont1, fontSolidBrushBlack, Rect, foramt);
@@ -504,13 +504,13 @@ namespace ZENDAVO.CInstallSet
                 String sql = "";
                 switch (etnType)
                 {
-                    case TEtnType.etBed:
+                    case TEtnType.CommEtn:
                         sql = "update EtnBed set BedExist=1 where EtnCode=@etnCode";
                         break;
-                    case TEtnType.etToilet:
+                    case TEtnType.Toilet:
                         sql = "update EtnRoom set ToiletExist=1 where EtnCode=@etnCode";
                         break;
-                    case TEtnType.etDoorLamp:
+                    case TEtnType.DoorLamp:
                         sql = "update EtnRoom set DoorLampExist=1 where EtnCode=@etnCode";
                         break;
                 }
@@ -535,7 +535,7 @@ namespace ZENDAVO.CInstallSet
                 String sql = "";
                 switch (etnType)
                 {
-                    case TEtnType.etBed:
+                    case TEtnType.CommEtn:
                         sql = "update EtnBed set BedBcstExist=@isBcst where EtnCode=@etnCode";
                         break;
                     default:
@@ -567,13 +567,13 @@ namespace ZENDAVO.CInstallSet
             {
                 switch (etnType)
                 {
-                    case TEtnType.etBed:
+                    case TEtnType.CommEtn:
                         this.BedExist = true;
                         break;
-                    case TEtnType.etToilet:
+                    case TEtnType.Toilet:
                         this.ToiletExist = true;
                         break;
-                    case TEtnType.etDoorLamp:
+                    case TEtnType.DoorLamp:
                         this.DoorLampExist = true;
                         break;
                 }
@@ -588,7 +588,7 @@ namespace ZENDAVO.CInstallSet
         {
             try
             {
-                if (e.Button == MouseButtons.Right && this.FSetMode == TSetMode.smBedSet)
+                if (e.Button == MouseButtons.Right && this.FSetMode == TSetMode.CommEtn)
                 {
                     this.cmsSetBcst.Show(Control.MousePosition);
                 }

@@ -54,7 +54,7 @@ namespace ZENDAVO.CInstallSet
 
                 // Only bed-call mode has broadcast flags to clear, so the button stays hidden in
                 // the other modes.
-                if (SetMode == TSetMode.BedCall)
+                if (SetMode == TSetMode.CommEtn)
                 {
                     this.btnClearAllBcst.Visible = true;
                 }
@@ -190,7 +190,7 @@ namespace ZENDAVO.CInstallSet
 
                 switch (SetMode)
                 {
-                    case TSetMode.BedCall:
+                    case TSetMode.CommEtn:
                         // Bed mode reads the EtnBed table, while toilet and door-lamp modes both
                         // read EtnRoom. The three modes differ only in which existence flag is
                         // loaded.
@@ -223,7 +223,7 @@ namespace ZENDAVO.CInstallSet
                             }
                         }
                         break;
-                    case TSetMode.ToiletCall:
+                    case TSetMode.Toilet:
                         sSql = "select EtnCode, ToiletExist, RoomName from EtnRoom order by EtnCode";
                         using (SqlCeDataAdapter Db_Adapter = new SqlCeDataAdapter(sSql, DbOprt.Conn))
                         {
@@ -246,7 +246,7 @@ namespace ZENDAVO.CInstallSet
                             }
                         }
                         break;
-                    case TSetMode.DoorLampCall:
+                    case TSetMode.DoorLamp:
                         sSql = "select EtnCode, DoorLampExist, RoomName from EtnRoom order by EtnCode";
                         using (SqlCeDataAdapter Db_Adapter = new SqlCeDataAdapter(sSql, DbOprt.Conn))
                         {
@@ -306,7 +306,7 @@ namespace ZENDAVO.CInstallSet
             {
                 // Only toilet and door-lamp modes refresh the time on frmMain. Bed-call mode
                 // returns without it.
-                if (FSetMode == TSetMode.ToiletCall || FSetMode == TSetMode.DoorLampCall)
+                if (FSetMode == TSetMode.Toilet || FSetMode == TSetMode.DoorLamp)
                 {
                     object SetCodeShow = GFun.GetOpenForm("frmMain");
 

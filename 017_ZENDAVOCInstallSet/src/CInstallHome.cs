@@ -2225,7 +2225,7 @@ namespace ZENDAVO.CInstallSet
                 CheckSaveState();
                 // The set-code state is entered on the main form before the set-code view is shown
                 // in the parent container.
-                Into_NoSrn_SetCodeState(TSetCodeState.DoorLampSetCode);
+                Into_NoSrn_SetCodeState(TSetCodeState.DoorLamp);
                 CInstallCntr cntr = (CInstallCntr)GFun.GetParent(this, typeof(CInstallCntr));
                 if (cntr != null)
                 {
@@ -2249,7 +2249,7 @@ namespace ZENDAVO.CInstallSet
             try
             {
                 CheckSaveState();
-                Into_NoSrn_SetCodeState(TSetCodeState.ToiletEtnSetCode);
+                Into_NoSrn_SetCodeState(TSetCodeState.Toilet);
                 CInstallCntr cntr = (CInstallCntr)GFun.GetParent(this, typeof(CInstallCntr));
                 if (cntr != null)
                 {
@@ -2272,8 +2272,8 @@ namespace ZENDAVO.CInstallSet
             try
             {
                 CheckSaveState();
-                TSetMode SetMode = TSetMode.Etn;
-                TSetCodeState SetCodeState = TSetCodeState.EtnSetCode;
+                TSetMode SetMode = TSetMode.CommEtn;
+                TSetCodeState SetCodeState = TSetCodeState.CommEtn;
                 Into_NoSrn_SetCodeState(SetCodeState);
                 CInstallCntr cntr = (CInstallCntr)GFun.GetParent(this, typeof(CInstallCntr));
                 if (cntr != null)
@@ -2560,11 +2560,11 @@ namespace ZENDAVO.CInstallSet
                 // A label of "编  辑" sends the un-edit mode. Any other label sends edit mode.
                 if (btnEdit.ButtonText == "编  辑")
                 {
-                    GFun.ReflectionMain("ShowInfoPanel", TInfoEditMode.UnEditEditMode);
+                    GFun.ReflectionMain("ShowInfoPanel", TInfoEditMode.ClientEdit);
                 }
                 else
                 {
-                    GFun.ReflectionMain("ShowInfoPanel", TInfoEditMode.EditMode);
+                    GFun.ReflectionMain("ShowInfoPanel", TInfoEditMode.Edit);
                 }
             }
         }

@@ -23,7 +23,7 @@ namespace ZENDAVO.CInstallSet
             }
         }
 
-        public TSetMode SetMode = TSetMode.smToiletSet;
+        public TSetMode SetMode = TSetMode.Toilet;
 
         /// <summary>
         /// The ringtone plays only in bed mode, so the caller knows the call is active; other modes
@@ -41,14 +41,14 @@ namespace ZENDAVO.CInstallSet
                 btnSave.Enabled = true;
                 switch (this.SetMode)
                 {
-                    case TSetMode.smBedSet:
+                    case TSetMode.CommEtn:
                         this.Text = "普通分机设号,通话结束前请不要关闭";
                         Play_Music();
                         break;
-                    case TSetMode.smToiletSet:
+                    case TSetMode.Toilet:
                         this.Text = "卫生间分机设号";
                         break;
-                    case TSetMode.smDoorLampSet:
+                    case TSetMode.DoorLamp:
                         this.Text = "门灯设号";
                         break;
                 }
@@ -191,14 +191,14 @@ namespace ZENDAVO.CInstallSet
                 GFun.ReflectionHost("ChangeEtnCode", _code);
                 switch (this.SetMode)
                 {
-                    case TSetMode.smBedSet:
-                        GFun.ReflectionMain("ShowSetCodeResult", TEtnType.etBed, _code);
+                    case TSetMode.CommEtn:
+                        GFun.ReflectionMain("ShowSetCodeResult", TEtnType.CommEtn, _code);
                         break;
-                    case TSetMode.smToiletSet:
-                        GFun.ReflectionMain("ShowSetCodeResult", TEtnType.etToilet, _code);
+                    case TSetMode.Toilet:
+                        GFun.ReflectionMain("ShowSetCodeResult", TEtnType.Toilet, _code);
                         break;
-                    case TSetMode.smDoorLampSet:
-                        GFun.ReflectionMain("ShowSetCodeResult", TEtnType.etDoorLamp, _code);
+                    case TSetMode.DoorLamp:
+                        GFun.ReflectionMain("ShowSetCodeResult", TEtnType.DoorLamp, _code);
                         break;
                 }
                 this.Close();

@@ -153,7 +153,7 @@ namespace ZENDAVO.CInstallSet
             // the number was rejected, or an exception was logged.
             string Result = string.Empty;
 
-            using (var frmInput = new frmInputBox("请输入" + FBedLen + "位床位号", ABedNo, FBedLen, TInputMode.KeyboardOnly, TEmptyMode.AllowEmpty))
+            using (var frmInput = new frmInputBox("请输入" + FBedLen + "位床位号", ABedNo, FBedLen, TInputMode.ResetBedNo, TEmptyMode.Empty))
             {
                 try
                 {
@@ -225,7 +225,7 @@ namespace ZENDAVO.CInstallSet
                     }
 
                     //修改了床位号码，关闭弹出的键盘
-                    GFun.PostMsgToApp(TMsg.MSG_IME_CLOSE, 2);
+                    GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 2);
                 }
             }
             catch (Exception ex)
@@ -271,7 +271,7 @@ namespace ZENDAVO.CInstallSet
                     // reflection, in that argument order.
                     GFun.ReflectionMain("ShowBed_Custom", new object[] { EtnCode, ShowBed });
 
-                    GFun.PostMsgToApp(TMsg.MSG_IME_CLOSE, 2);
+                    GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 2);
                 }
             }
             catch (Exception ex)

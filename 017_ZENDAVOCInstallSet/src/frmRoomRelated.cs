@@ -91,7 +91,7 @@ namespace ZENDAVO.CInstallSet {
                 }
                 // Posted even when the dialog is cancelled, so the running application reloads
                 // after every use of this action.
-                GFun.PostMsgToApp(TMsg.WM_RELOAD_RTUINFO, 1);
+                GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 1);
             } catch (Exception ex) {
                 Excp.WriterExcp(ex);
             } finally {
@@ -114,7 +114,7 @@ namespace ZENDAVO.CInstallSet {
                     // Posted once per bed, in addition to the posts by UpdateRoomName and the
                     // caller, so the application may receive several reload requests for one
                     // action.
-                    GFun.PostMsgToApp(TMsg.WM_RELOAD_RTUINFO, 1);
+                    GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 1);
                 }
             } catch (Exception e) {
                 Excp.WriterExcp(e);
@@ -132,7 +132,7 @@ namespace ZENDAVO.CInstallSet {
                 if (UpdateRoomName != null) {
                     UpdateRoomName.Invoke(frm, new object[] { EtnCode, RoomName });
                 }                
-                GFun.PostMsgToApp(TMsg.WM_RELOAD_RTUINFO, 1);
+                GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 1);
             }
         }
 
@@ -141,11 +141,8 @@ namespace ZENDAVO.CInstallSet {
                 DataTable dt = dgvRoomInfo.DataSource as DataTable;
                 foreach (DataGridViewRow row in dgvRoomInfo.SelectedRows) {
                     short EtnCode = Convert.ToInt16(dt.Rows[row.Index]["EtnCode"]);
-                    MessageBox.Show(dt.Rows[row.Index]["RoomEtn"].ToString());
-                    // A bed never linked has a null RoomEtn from the left join, so this conversion
-                    // throws and the catch ends the loop, leaving the remaining selected rows
-                    // uncleared.
-                    short RoomEtn = Convert.ToInt16(dt.Rows[row.Index]["RoomEtn"]);
+                    // A bed never linked has a null RoomEtn from the left join; it counts as -1.
+                    short RoomEtn = dt.Rows[row.Index]["RoomEtn"] is DBNull ? (short)-1 : Convert.ToInt16(dt.Rows[row.Index]["RoomEtn"]);
                     dt.Rows[row.Index]["RoomName"] = string.Empty;
                     // Minus one marks an unlinked bed, both in the grid table and in EtnBed.
                     dt.Rows[row.Index]["RoomEtn"] = -1;

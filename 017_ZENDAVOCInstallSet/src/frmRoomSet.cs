@@ -279,7 +279,7 @@ namespace ZENDAVO.CInstallSet
 
                     // Flag 4 is posted only after the dialog returned OK. It is posted even if the
                     // insert wrote no row.
-                    GFun.PostMsgToApp(TMsg.WM_DATABASE_REFLESH, 4u);
+                    GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 4u);
                 }
             }
             catch (Exception Excp)
@@ -304,12 +304,11 @@ namespace ZENDAVO.CInstallSet
                 DataTable dt = dgvRoomInfo.DataSource as DataTable;
 
                 short RowCount = System.Convert.ToInt16(dt.Rows.Count);
-                // Rows are taken to hold codes 1..N in order, so the last room's code equals the
-                // row count. With 5 rooms, code 5 is deleted and row index 4 is removed. Nothing
-                // happens on an empty table.
+                // The room deleted is the one in the last grid row, the row removed below.
+                // Nothing happens on an empty table.
                 if (RowCount > 0)
                 {
-                    short RoomEtn = System.Convert.ToInt16(dt.Rows.Count);
+                    short RoomEtn = System.Convert.ToInt16(dt.Rows[RowCount - 1]["EtnCode"]);
                     // The database row goes first, and its linked beds are detached only if that
                     // delete hit a row. The grid row is removed whatever the result.
                     DelRoom(RoomEtn);
@@ -324,7 +323,7 @@ namespace ZENDAVO.CInstallSet
 
                 // The main window is told to refresh with flag 1 even when there was no room to
                 // delete.
-                GFun.PostMsgToApp(TMsg.WM_DATABASE_REFLESH, 1u);
+                GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 1u);
             }
             catch (Exception Excp)
             {
@@ -461,7 +460,7 @@ namespace ZENDAVO.CInstallSet
                                 dt.Rows[RowIndex]["EtnCode"] = Room_Data_Inst.Room_Etn;
                                 dt.Rows[RowIndex]["RoomName"] = Room_Data_Inst.Room_Name;
                             }
-                            GFun.PostMsgToApp(TMsg.WM_DATABASE_REFLESH, 4u);
+                            GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 4u);
                         }
                     }
                     catch (Exception Excp)
@@ -497,6 +496,13 @@ namespace ZENDAVO.CInstallSet
 
                     if (cmd.ExecuteNonQuery() > 0)
                     {
+                        // 房间号改变时，床位表中关联的房间号随之改变
+                        using (SqlCeCommand cmdBed = new SqlCeCommand("update EtnBed set RoomEtn=@RoomEtn where RoomEtn=@OldRoomEtn", DbOprt.Conn))
+                        {
+                            cmdBed.Parameters.AddWithValue("@RoomEtn", RoomEtn);
+                            cmdBed.Parameters.AddWithValue("@OldRoomEtn", OldRoomEtn);
+                            cmdBed.ExecuteNonQuery();
+                        }
                         //记录修改成功后，更新数据库中与其相关的记录
                         ModifyDB(RoomEtn, roomName);
                     }
