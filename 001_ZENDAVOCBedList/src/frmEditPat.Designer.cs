@@ -273,7 +273,7 @@ namespace ZENDAVO.CBedList
             // 
             // btnOK
             // 
-            this.btnOK.Location = new System.Drawing.Point(240, 420);
+            this.btnOK.Location = new System.Drawing.Point(170, 420);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new System.Drawing.Size(90, 30);
             this.btnOK.TabIndex = 27;
@@ -284,7 +284,7 @@ namespace ZENDAVO.CBedList
             // btnCancel
             // 
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnCancel.Location = new System.Drawing.Point(340, 420);
+            this.btnCancel.Location = new System.Drawing.Point(270, 420);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(90, 30);
             this.btnCancel.TabIndex = 28;

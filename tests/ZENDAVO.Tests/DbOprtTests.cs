@@ -9,7 +9,11 @@ public class DbOprtTests : IDisposable
 {
     public DbOprtTests() { ProgramDir.Use(); }
 
-    public void Dispose() { Scalar("delete from TalkLog where EtnCode between 100 and 199"); }
+    public void Dispose()
+    {
+        foreach (string t in new[] { "TalkLog", "EtnBed", "Patient" })
+            Scalar("delete from " + t + " where EtnCode between 100 and 1999");
+    }
 
     static object Scalar(string sql, params object[] nameValues)
     {
@@ -92,5 +96,19 @@ public class DbOprtTests : IDisposable
         Assert.Equal("COM7", p.HostData.HostPort);
         Assert.True(p.HostData.Open_PDA);
         Assert.Equal("内科01", p.HisConn.Nurse_Unit_Code);
+    }
+
+    [Fact]
+    public void Beds_reset_to_their_codes_and_a_patient_reads_back_with_a_packed_age()
+    {
+        Scalar("insert into EtnBed (EtnCode,BedNo) values (107,'x'),(1234,'y')");
+        DbOprt.SetBedToOri(3);
+        Assert.Equal("107", Scalar("select BedNo from EtnBed where EtnCode=107"));
+        Assert.Equal("1234", Scalar("select BedNo from EtnBed where EtnCode=1234"));
+
+        Scalar("insert into Patient (PatID,PatName,PatAge,EtnCode,InTime,NurseLevel,Insurance) values ('P107','张三',30512,107,@T,1,'医保')", "@T", DateTime.Now);
+        TPatData pat = DbOprt.GetPatInfo("P107");
+        Assert.Equal(30512, pat.PatAge);
+        Assert.Equal("医保", pat.Insurance);
     }
 }
