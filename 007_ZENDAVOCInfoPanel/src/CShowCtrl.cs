@@ -21,7 +21,7 @@ namespace ZENDAVO.CInfoPanel
         private System.Timers.Timer FtmrScroll;
         private int SCROLL_OFFSET;
         private Color FBorderColor = Color.Black;
-        private TMouseState FMouse = TMouseState.mmOut;
+        private TMouseState FMouse = TMouseState.None;
         public CShowCtrl(TBaseInfo info, frmInfoPanel obj)
         {
             InitializeComponent();
@@ -304,7 +304,7 @@ namespace ZENDAVO.CInfoPanel
                     // colour, has no image file of its own, the mouse is not held down, it is not
                     // inside "pnlBedList", and the board picture file exists. Otherwise the
                     // current background image is left as it is.
-                    if ((FData.BackColor.ToArgb() == Color.Transparent.ToArgb()) && (File.Exists(FData.ImagePath) == false) && FMouse == TMouseState.mmOut
+                    if ((FData.BackColor.ToArgb() == Color.Transparent.ToArgb()) && (File.Exists(FData.ImagePath) == false) && FMouse == TMouseState.None
                         && this.Parent != null && this.Parent.Name != "pnlBedList"
                         && File.Exists(FOwn.GetBakImagePath) == true)
                     {
@@ -333,7 +333,7 @@ namespace ZENDAVO.CInfoPanel
                             if (this.Data.UpdateInfoTag >= 3 && this.Data.UpdateInfoTag <= 6
                                 && FOwn.GetBakImagePath.Contains("信息看板1"))
                             {
-                                Color[] levelColor = (Color[])GFun.ReflectionMain("GetLevelColor");
+                                Color[] levelColor = FOwn.GetLevelColor();
                                 // The block colour is sampled from the centre pixel of the
                                 // cut-out. Every pixel exactly equal to it is recoloured, so a
                                 // centre that lands on text or a gradient changes little or
@@ -341,16 +341,16 @@ namespace ZENDAVO.CInfoPanel
                                 Color blockColor = desBitmap.GetPixel(desBitmap.Width / 2, desBitmap.Height / 2);
                                 switch ((TUpdateInfoTag)this.Data.UpdateInfoTag)
                                 {
-                                    case TUpdateInfoTag.TopLevel:
+                                    case TUpdateInfoTag.UIT_LEVEL0_COUNT:
                                         ResetLevelColor(ref desBitmap, blockColor, levelColor[0]);
                                         break;
-                                    case TUpdateInfoTag.Level1:
+                                    case TUpdateInfoTag.UIT_LEVEL1_COUNT:
                                         ResetLevelColor(ref desBitmap, blockColor, levelColor[1]);
                                         break;
-                                    case TUpdateInfoTag.Level2:
+                                    case TUpdateInfoTag.UIT_LEVEL2_COUNT:
                                         ResetLevelColor(ref desBitmap, blockColor, levelColor[2]);
                                         break;
-                                    case TUpdateInfoTag.Level3:
+                                    case TUpdateInfoTag.UIT_LEVEL3_COUNT:
                                         ResetLevelColor(ref desBitmap, blockColor, levelColor[3]);
                                         break;
                                     default:
@@ -522,7 +522,7 @@ namespace ZENDAVO.CInfoPanel
             {
                 frmInfoPanel obj = GFun.GetParent(this, typeof(frmInfoPanel)) as frmInfoPanel;
                 // Border lines are drawn only when the form is not in manage mode.
-                if (obj.EditMode != TInfoEditMode.EDM_Manage)
+                if (obj.EditMode != TInfoEditMode.Edit)
                 {
                     using (Pen iPen = new Pen(BorderColor))
                     {
@@ -730,7 +730,7 @@ namespace ZENDAVO.CInfoPanel
         private void tsmiModify_Click(object sender, EventArgs e)
         {
             frmInfoPanel obj = GFun.GetParent(this, typeof(frmInfoPanel)) as frmInfoPanel;
-            using (frmEditBaseInfo fm = new frmEditBaseInfo(this.Data, TEditMode.EDM_Modify))
+            using (frmEditBaseInfo fm = new frmEditBaseInfo(this.Data, TEditMode.Modify))
             {
                 try
                 {
@@ -753,7 +753,7 @@ namespace ZENDAVO.CInfoPanel
             {
                 frmInfoPanel family = GFun.GetParent(this, typeof(frmInfoPanel)) as frmInfoPanel;
                 // The menu opens only on a right click and only when some edit mode is active.
-                if ((family.EditMode != TInfoEditMode.EDM_None) &&
+                if ((family.EditMode != TInfoEditMode.Normal) &&
                     (e.Button == MouseButtons.Right))
                 {
                     cmsOprt.Show(Control.MousePosition);
@@ -772,7 +772,7 @@ namespace ZENDAVO.CInfoPanel
                 frmInfoPanel family = GFun.GetParent(this, typeof(frmInfoPanel)) as frmInfoPanel;
                 // Add, modify and delete, with their separators, appear only in manage mode. The
                 // page items stay as the designer set them.
-                if (family.EditMode == TInfoEditMode.EDM_Manage)
+                if (family.EditMode == TInfoEditMode.Edit)
                 {
                     this.tsmiAdd.Visible = this.tsmiModify.Visible = this.tsmiDelete.Visible =
                         this.tsslAdd.Visible = this.tssPage.Visible = true;
@@ -1031,12 +1031,12 @@ namespace ZENDAVO.CInfoPanel
         private void CShowCtrl_MouseDown(object sender, MouseEventArgs e)
         {
             // While the button is held, background rebuilds are suppressed through FMouse.
-            FMouse = TMouseState.mmDown;
+            FMouse = TMouseState.Down;
         }
 
         private void CShowCtrl_MouseUp(object sender, MouseEventArgs e)
         {
-            FMouse = TMouseState.mmOut;
+            FMouse = TMouseState.None;
             // On release, the background skipped during the drag is rebuilt for the new position.
             this.SetTransColorBackImage();
         }
@@ -1050,7 +1050,7 @@ namespace ZENDAVO.CInfoPanel
                 {
                     case MouseButtons.Left:
                         frmInfoPanel fp = this.TopLevelControl as frmInfoPanel;
-                        if (fp.EditMode == TInfoEditMode.EDM_Move)
+                        if (fp.EditMode == TInfoEditMode.ClientEdit)
                         {
                             // In move mode, a left-button drag on the panel moves the whole
                             // top-level form.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using RibbonMenuButtonControl;
 using System.Drawing;
 using ZENDAVO.DrameTia;
 using System.Drawing.Drawing2D;
@@ -553,7 +552,7 @@ namespace ZENDAVO.CInfoPanel
         private void CVisitorCtrl_MouseClick(object sender, MouseEventArgs e)
         {
             frmInfoPanel ifrm = GFun.GetParent(this, typeof(frmInfoPanel)) as frmInfoPanel;
-            if (ifrm.EditMode != TInfoEditMode.emNone)//编辑状态
+            if (ifrm.EditMode != TInfoEditMode.Normal)//编辑状态
             {
                 if (e.Button == MouseButtons.Right)
                 {

@@ -238,7 +238,7 @@ namespace ZENDAVO.CInfoPanel
             {
                 if (cmbUpdateInfoTag.SelectedIndex > 0)
                 {
-                    // Selecting any linked figure (index 1 to 10) clears the clock option.
+                    // Selecting any linked figure (index 1 to 12) clears the clock option.
                     // Clearing it raises chkShowAsTime_CheckedChanged, which leaves the link alone
                     // because the box is now unticked.
                     chkShowAsTime.Checked = false;
@@ -466,7 +466,9 @@ namespace ZENDAVO.CInfoPanel
             "今日住院人员",
             "今日出院人员",
             "今日手术人员",
-            "呼叫信息"});
+            "呼叫信息",
+            "危重人数",
+            "输液人数"});
             this.cmbUpdateInfoTag.Location = new System.Drawing.Point(10, 353);
             this.cmbUpdateInfoTag.Name = "cmbUpdateInfoTag";
             this.cmbUpdateInfoTag.Size = new System.Drawing.Size(100, 20);

@@ -52,7 +52,7 @@ namespace ZENDAVO.CInfoPanel
             {
                 // Anything other than AddNew gets the edit title.
                 FEditMode = value;
-                if (FEditMode == ZENDAVO.DrameTia.TEditMode.AddNew)
+                if (FEditMode == ZENDAVO.DrameTia.TEditMode.Add)
                 {
                     this.Text = "添加一个显示模块";
                 }

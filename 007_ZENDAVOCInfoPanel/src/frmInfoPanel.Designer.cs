@@ -145,6 +145,7 @@ namespace ZENDAVO.CInfoPanel
             this.tsmiAdd.Name = "tsmiAdd";
             this.tsmiAdd.Size = new System.Drawing.Size(152, 22);
             this.tsmiAdd.Text = "添加";
+            this.tsmiAdd.Click += new System.EventHandler(this.tsmiAdd_Click);
             // 
             // tssPage
             // 

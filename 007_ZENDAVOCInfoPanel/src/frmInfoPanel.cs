@@ -103,7 +103,7 @@ namespace ZENDAVO.CInfoPanel
                 this.FEditMode = myEditMode;
                 switch (FEditMode)
                 {
-                    case TInfoEditMode.AutoSet:     //显示模式,跟随配置信息变化   正常屏幕显示模式和背景图片编辑模式
+                    case TInfoEditMode.Normal:     //显示模式,跟随配置信息变化   正常屏幕显示模式和背景图片编辑模式
                         this.FormBorderStyle = FormBorderStyle.None;
                         this.Visible = true;
                         this.ShowInTaskbar = false;
@@ -132,19 +132,19 @@ namespace ZENDAVO.CInfoPanel
                         ZENDAVO.DrameTia.GFun.Prevent_Form_Minimized(this.Handle);
                         ResetShowEditBorder(false);
                         break;
-                    case TInfoEditMode.InEdit:      //编辑模式
+                    case TInfoEditMode.Edit:      //编辑模式
                         InEditMode();
                         ResetShowEditBorder(true);
                         ZENDAVO.DrameTia.GFun.SetStartPostion(this);
                         break;
-                    case TInfoEditMode.InShow:
+                    case TInfoEditMode.ClientEdit:
                         InEditMode();
                         ResetShowEditBorder(false);
                         ZENDAVO.DrameTia.GFun.SetStartPostion(this);
                         break;
                 }
 
-                if (FEditMode == TInfoEditMode.AutoSet)
+                if (FEditMode == TInfoEditMode.Normal)
                 {
                     this.btnClose.Visible = false;
                 }
@@ -153,7 +153,7 @@ namespace ZENDAVO.CInfoPanel
                     this.btnClose.Visible = true;
                     this.btnClose.BringToFront();
                 }
-                btnClose.FMouseState = TMouseState.Normal;
+                btnClose.FMouseState = TMouseState.None;
                 btnClose.Invalidate();
             }
             catch (Exception er) { ZENDAVO.DrameTia.Excp.WriterExcp(er); }
@@ -289,9 +289,9 @@ namespace ZENDAVO.CInfoPanel
                 ZENDAVO.DrameTia.GFun.SetRedrawStyle(this);
                 this.Visible = false;
 
-                SetEditMode(TInfoEditMode.AutoSet);
+                SetEditMode(TInfoEditMode.Normal);
                 ScrollPage = TScrollPage.BedList;
-                EditMode = TInfoEditMode.InEdit;
+                EditMode = TInfoEditMode.Edit;
                 FInfo = ZENDAVO.DrameTia.GInfoPanelConfig.Data;
                 ShowEveryCtrl();
 
@@ -301,7 +301,7 @@ namespace ZENDAVO.CInfoPanel
         }
         private void MoveForm_MouseDown(object sender, MouseEventArgs e)
         {
-            if (FEditMode == ZENDAVO.DrameTia.TInfoEditMode.InShow)
+            if (FEditMode == ZENDAVO.DrameTia.TInfoEditMode.ClientEdit)
                 ZENDAVO.DrameTia.GFun.FormMove(this.Handle);
         }
 
@@ -333,8 +333,8 @@ namespace ZENDAVO.CInfoPanel
                 {
                     CShowCtrl fCtrl = new CShowCtrl(fInfo, this);
                     fCtrl.BorderColor = this.FInfo.BorderColor;
-                    fCtrl.In_Edit = (this.EditMode == TInfoEditMode.InEdit);
-                    fCtrl.ClientEdit = (this.EditMode == TInfoEditMode.InShow);
+                    fCtrl.In_Edit = (this.EditMode == TInfoEditMode.Edit);
+                    fCtrl.ClientEdit = (this.EditMode == TInfoEditMode.ClientEdit);
 
                     this.pnlClient.Controls.Add(fCtrl);
                 }
@@ -420,12 +420,18 @@ namespace ZENDAVO.CInfoPanel
 
         protected override void WndProc(ref Message m)
         {
+            // Mono 自己的消息与自定义消息同值(0x401 为 WM_MOUSE_ENTER)，只交给基类处理
+            if (GFun.IsMonoOwnMsg(m))
+            {
+                base.WndProc(ref m);
+                return;
+            }
             switch ((ZENDAVO.DrameTia.TMsg)m.Msg)
             {
                 case ZENDAVO.DrameTia.TMsg.WM_SYSCOMMAND:
                     if ((int)m.WParam == SC_CLOSE && (int)m.LParam == 255)//屏蔽关闭
                     {
-                        ZENDAVO.CInfoPanel.frmInfoPanel.Send_To_MAIN("ShowInfoPanel", new object[] { ZENDAVO.DrameTia.TInfoEditMode.AutoSet });
+                        ZENDAVO.CInfoPanel.frmInfoPanel.Send_To_MAIN("ShowInfoPanel", new object[] { ZENDAVO.DrameTia.TInfoEditMode.Normal });
                         return;
                     }
                     break;
@@ -433,7 +439,7 @@ namespace ZENDAVO.CInfoPanel
                     RecvCopyData(m);
                     break;
 
-                case ZENDAVO.DrameTia.TMsg.TmsgRestart:
+                case ZENDAVO.DrameTia.TMsg.WM_APP_RESTART:
                     //重启动
                     ZENDAVO.CInfoPanel.Program.CanRestart = true;
                     Application.Exit();
@@ -692,7 +698,7 @@ namespace ZENDAVO.CInfoPanel
             try
             {
                 IntPtr P = ZENDAVO.DrameTia.GFun.FindWindow(null, this.Text);
-                if (P != IntPtr.Zero) ZENDAVO.DrameTia.GFun.SendMessage(P, TMsg.TmsgRestart, 0, 0);
+                if (P != IntPtr.Zero) ZENDAVO.DrameTia.GFun.SendMessage(P, TMsg.WM_APP_RESTART, 0, 0);
             }
             catch (Exception er) { ZENDAVO.DrameTia.Excp.WriterExcp(er); }
         }
@@ -715,19 +721,19 @@ namespace ZENDAVO.CInfoPanel
             try
             {
                 IntPtr P = ZENDAVO.DrameTia.GFun.FindWindow(null, this.Text);
-                if (P != IntPtr.Zero) ZENDAVO.DrameTia.GFun.SendMessage(P, TMsg.TmsgRestart, 0, 0);
+                if (P != IntPtr.Zero) ZENDAVO.DrameTia.GFun.SendMessage(P, TMsg.WM_APP_RESTART, 0, 0);
             }
             catch (Exception er) { ZENDAVO.DrameTia.Excp.WriterExcp(er); }
         }
 
         private void TrayICO_DoubleClick(object sender, EventArgs e)
         {
-            ZENDAVO.CInfoPanel.frmInfoPanel.Send_To_MAIN("ShowInfoPanel", new object[] { ZENDAVO.DrameTia.TInfoEditMode.InShow });
+            ZENDAVO.CInfoPanel.frmInfoPanel.Send_To_MAIN("ShowInfoPanel", new object[] { ZENDAVO.DrameTia.TInfoEditMode.ClientEdit });
         }
 
         private void tsmiShowToUse_Click(object sender, EventArgs e)
         {
-            ZENDAVO.CInfoPanel.frmInfoPanel.Send_To_MAIN("ShowInfoPanel", new object[] { ZENDAVO.DrameTia.TInfoEditMode.InShow });
+            ZENDAVO.CInfoPanel.frmInfoPanel.Send_To_MAIN("ShowInfoPanel", new object[] { ZENDAVO.DrameTia.TInfoEditMode.ClientEdit });
         }
 
         public void SetDetpName(string myDeptName)
@@ -967,8 +973,8 @@ namespace ZENDAVO.CInfoPanel
                         fCtrl.Data = tInfo[i];
                     }
                     fCtrl.BorderColor = this.FInfo.BorderColor;
-                    fCtrl.In_Edit = (this.EditMode == TInfoEditMode.InEdit);
-                    fCtrl.ClientEdit = (this.EditMode == TInfoEditMode.InShow);
+                    fCtrl.In_Edit = (this.EditMode == TInfoEditMode.Edit);
+                    fCtrl.ClientEdit = (this.EditMode == TInfoEditMode.ClientEdit);
 
                     fCtrl.SetTransColorBackImage();
                 }
@@ -1012,7 +1018,7 @@ namespace ZENDAVO.CInfoPanel
             // 如果是正式显示模式,不显示添加按钮和父级菜单标签线.
             try
             {
-                if (this.FEditMode == TInfoEditMode.InEdit)
+                if (this.FEditMode == TInfoEditMode.Edit)
                 {
                     this.tsmiAdd.Visible = this.tssPage.Visible = true;
                 }
@@ -1064,7 +1070,7 @@ namespace ZENDAVO.CInfoPanel
             try
             {
                 ResetAllClient();
-                if (this.FEditMode != TInfoEditMode.AutoSet && e.Button == MouseButtons.Right)
+                if (this.FEditMode != TInfoEditMode.Normal && e.Button == MouseButtons.Right)
                     this.cmsOprt.Show(MousePosition);
                 ZENDAVO.DrameTia.GFun.FormMove(this.Handle);
             }

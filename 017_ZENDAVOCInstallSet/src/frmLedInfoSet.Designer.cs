@@ -30,7 +30,7 @@ namespace ZENDAVO.CInstallSet
             this.colHeight = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.pnlOprt = new System.Windows.Forms.Panel();
             this.lblAddr = new System.Windows.Forms.Label();
-            this.nudAddr = new System.Windows.Forms.NumericUpDown();
+            this.cmbAddr = new System.Windows.Forms.ComboBox();
             this.lblWidth = new System.Windows.Forms.Label();
             this.cmbWidth = new System.Windows.Forms.ComboBox();
             this.lblHeight = new System.Windows.Forms.Label();
@@ -41,7 +41,6 @@ namespace ZENDAVO.CInstallSet
             this.btnSetAddr = new System.Windows.Forms.Button();
             this.btnExit = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.dgvLed)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nudAddr)).BeginInit();
             this.pnlOprt.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -97,7 +96,7 @@ namespace ZENDAVO.CInstallSet
             // 
             this.pnlOprt.BackColor = System.Drawing.Color.Transparent;
             this.pnlOprt.Controls.Add(this.lblAddr);
-            this.pnlOprt.Controls.Add(this.nudAddr);
+            this.pnlOprt.Controls.Add(this.cmbAddr);
             this.pnlOprt.Controls.Add(this.lblWidth);
             this.pnlOprt.Controls.Add(this.cmbWidth);
             this.pnlOprt.Controls.Add(this.lblHeight);
@@ -121,13 +120,14 @@ namespace ZENDAVO.CInstallSet
             this.lblAddr.TabIndex = 0;
             this.lblAddr.Text = "地  址：";
             // 
-            // nudAddr
+            // cmbAddr
             // 
-            this.nudAddr.Location = new System.Drawing.Point(76, 12);
-            this.nudAddr.Maximum = new decimal(new int[] { 255, 0, 0, 0 });
-            this.nudAddr.Name = "nudAddr";
-            this.nudAddr.Size = new System.Drawing.Size(120, 21);
-            this.nudAddr.TabIndex = 1;
+            this.cmbAddr.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbAddr.FormattingEnabled = true;
+            this.cmbAddr.Location = new System.Drawing.Point(76, 12);
+            this.cmbAddr.Name = "cmbAddr";
+            this.cmbAddr.Size = new System.Drawing.Size(120, 20);
+            this.cmbAddr.TabIndex = 1;
             // 
             // lblWidth
             // 
@@ -247,7 +247,6 @@ namespace ZENDAVO.CInstallSet
             this.Paint += new System.Windows.Forms.PaintEventHandler(this.frmLedInfoSet_Paint);
             this.Shown += new System.EventHandler(this.frmLedInfoSet_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.dgvLed)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.nudAddr)).EndInit();
             this.pnlOprt.ResumeLayout(false);
             this.pnlOprt.PerformLayout();
             this.ResumeLayout(false);
@@ -261,7 +260,7 @@ namespace ZENDAVO.CInstallSet
         private System.Windows.Forms.DataGridViewTextBoxColumn colHeight;
         private System.Windows.Forms.Panel pnlOprt;
         private System.Windows.Forms.Label lblAddr;
-        private System.Windows.Forms.NumericUpDown nudAddr;
+        private System.Windows.Forms.ComboBox cmbAddr;
         private System.Windows.Forms.Label lblWidth;
         private System.Windows.Forms.ComboBox cmbWidth;
         private System.Windows.Forms.Label lblHeight;

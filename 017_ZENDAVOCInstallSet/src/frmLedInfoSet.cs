@@ -17,6 +17,11 @@ namespace ZENDAVO.CInstallSet
             try
             {
                 GFun.SetRedrawStyle(this);
+                for (int i = 0; i <= 255; i++)
+                {
+                    cmbAddr.Items.Add(i.ToString());
+                }
+                cmbAddr.SelectedIndex = 0;
             }
             catch (Exception ex)
             {
@@ -70,7 +75,7 @@ namespace ZENDAVO.CInstallSet
                 if (dgvLed.SelectedRows.Count > 0)
                 {
                     DataRow DR = ((DataRowView)dgvLed.SelectedRows[0].DataBoundItem).Row;
-                    nudAddr.Value = Convert.ToInt32(DR["Addr"]);
+                    cmbAddr.SelectedIndex = Convert.ToInt32(DR["Addr"]);
                     cmbWidth.Text = DR["Width"].ToString();
                     cmbHeight.Text = DR["Height"].ToString();
                 }
@@ -94,7 +99,7 @@ namespace ZENDAVO.CInstallSet
         {
             try
             {
-                int Addr = (int)nudAddr.Value;
+                int Addr = cmbAddr.SelectedIndex;
                 if (AddrExist(Addr))
                 {
                     MessageBox.Show("该地址已存在", "YH-916系统提示");
@@ -122,7 +127,7 @@ namespace ZENDAVO.CInstallSet
             {
                 int OldAddr = SelectAddr;
                 if (OldAddr < 0) return;
-                int Addr = (int)nudAddr.Value;
+                int Addr = cmbAddr.SelectedIndex;
                 if (Addr != OldAddr && AddrExist(Addr))
                 {
                     MessageBox.Show("该地址已存在", "YH-916系统提示");
@@ -172,7 +177,7 @@ namespace ZENDAVO.CInstallSet
         {
             try
             {
-                GFun.ReflectionMain("SendLedAddr", new object[] { (byte)nudAddr.Value });
+                GFun.ReflectionMain("SendLedAddr", new object[] { (byte)cmbAddr.SelectedIndex });
             }
             catch (Exception ex)
             {

@@ -272,7 +272,7 @@ public class InstallSetTests : IDisposable
         using (frmLedInfoSet f = new frmLedInfoSet())
         {
             Shown(f);
-            F<NumericUpDown>(f, "nudAddr").Value = 7;
+            F<ComboBox>(f, "cmbAddr").SelectedIndex = 7;
             F<ComboBox>(f, "cmbWidth").Text = "10";
             F<ComboBox>(f, "cmbHeight").Text = "1";
             Click(f, "btnAdd_Click");
@@ -280,7 +280,7 @@ public class InstallSetTests : IDisposable
 
             DataGridView g = F<DataGridView>(f, "dgvLed");
             g.ClearSelection(); g.Rows[1].Selected = true;
-            F<NumericUpDown>(f, "nudAddr").Value = 9;
+            F<ComboBox>(f, "cmbAddr").SelectedIndex = 9;
             F<ComboBox>(f, "cmbHeight").Text = "2";
             Click(f, "btnModify_Click");
             Assert.Equal(0, Q("select count(*) from LedPara where Addr=7"));

@@ -5,12 +5,17 @@ using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using ZENDAVO.CBedList;
 using ZENDAVO.CallRecord;
+using ZENDAVO.CUseSet;
 using ZENDAVO.DrameTia;
+using ZENDAVO.LookOver;
 
 // Screens: bed list (001), call records (002), extension patrol (004), call settings (016).
 public class ScreensTests : IDisposable
@@ -180,5 +185,119 @@ public class ScreensTests : IDisposable
         Assert.StartsWith("呼叫标识\t分机类型\t分机号\t床位号", lines[0]);
         Assert.Equal(new[] { " 分机呼叫主机 ", " 床头分机 ", " 1 ", " 01 " }, lines[1].Split('\t').Take(4));
         Assert.EndsWith("\t02:15", lines[1]);
+    }
+
+    // The program's main window on its own UI thread; its host port goes to a TCP listener that plays the host device.
+    sealed class MainRun : IDisposable
+    {
+        public ZENDAVO.frmMain Frm;
+        readonly TcpListener FDev = new TcpListener(IPAddress.Loopback, 0);
+        readonly List<byte> FSeen = new List<byte>();
+        readonly Thread FUi;
+        NetworkStream FS;
+
+        public MainRun()
+        {
+            FDev.Start();
+            Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", "COM3=" + ((IPEndPoint)FDev.LocalEndpoint).Port);
+            ManualResetEvent shown = new ManualResetEvent(false);
+            FUi = new Thread(() => { Frm = new ZENDAVO.frmMain(); Frm.Shown += (s, e) => shown.Set(); Application.Run(Frm); });
+            FUi.SetApartmentState(ApartmentState.STA);
+            FUi.Start();
+            Assert.True(shown.WaitOne(60000), "frmMain was not shown");
+            var accept = FDev.AcceptTcpClientAsync();
+            Assert.True(accept.Wait(30000), "the host port was not opened");
+            FS = accept.Result.GetStream();
+            FS.ReadTimeout = 30000;
+            Expect(0x07);
+            Send(0xAA);
+        }
+
+        public T Ui<T>(Func<T> f) { return (T)Frm.Invoke(f); }
+
+        public void Send(params byte[] frame)
+        {
+            byte[] b = frame.Concat(new byte[] { 0xCD, 0xCE }).ToArray();
+            FS.Write(b, 0, b.Length);
+        }
+
+        // Reads what the PC sends, from the last match on, until `want` comes.
+        public void Expect(params byte[] want)
+        {
+            byte[] buff = new byte[256];
+            while (true)
+            {
+                for (int i = 0; i + want.Length <= FSeen.Count; i++)
+                    if (FSeen.Skip(i).Take(want.Length).SequenceEqual(want)) { FSeen.RemoveRange(0, i + want.Length); return; }
+                int len = FS.Read(buff, 0, buff.Length);
+                Assert.True(len > 0, "the port was closed");
+                FSeen.AddRange(buff.Take(len));
+            }
+        }
+
+        public void WaitFor(Func<bool> cond, string what)
+        {
+            for (int i = 0; i < 100 && !Ui(cond); i++) Thread.Sleep(100);
+            Assert.True(Ui(cond), what);
+        }
+
+        public void Dispose()
+        {
+            try { Frm.Invoke(new Action(Frm.Close)); } catch (Exception) { }
+            FUi.Join(30000);
+            FDev.Stop();
+        }
+    }
+
+    [Fact]
+    public void Patrol_shows_host_version_current_voltage_and_marks_the_units_that_answer()
+    {
+        GSysPara.TSysParaData p = GSysPara.SysPara;
+        p.BedLayout.Begin_BedNo = 1;
+        p.BedLayout.End_BedNo = 3;
+        GSysPara.SysPara = p;
+        using (MainRun run = new MainRun())
+        {
+            run.Ui(() => { Call(run.Frm, "tsmiLookOver_Click", null, EventArgs.Empty); return 0; });
+            run.Expect(0x0A); run.Send(0x42, 1, 5);
+            run.Expect(0x0E); run.Send(0x43, 0, 100);
+            run.Expect(0x0D); run.Send(0x44, 0, 100);
+            CLookHome home = run.Ui(() => All<CLookHome>(run.Frm).Single());
+            run.WaitFor(() => Field<Label>(home, "lblHostSoftVer").Text.EndsWith("V1.5") && Field<Label>(home, "lblHostCurrent").Text.EndsWith("115mA")
+                && Field<Label>(home, "lblHostVoltage").Text.EndsWith("V"), "host info");
+
+            run.Ui(() => { Call(home, "btnDetectEtn_Click", null, EventArgs.Empty); return 0; });
+            run.Expect(0x2C, 1);
+            run.Send(0x2E, (byte)TTalkState.向外病人回传);
+            run.Expect(0x21, 1);
+            run.Expect(0x2C, 2);
+            run.Expect(0x2C, 3);
+            Func<short, TEtnDetectState> state = etn => run.Ui(() => All<CEtn>(run.Frm).Single(t => t.EtnCode == etn).EtnState);
+            run.WaitFor(() => state(2) == TEtnDetectState.NotExist, "bed 2 not answering");
+            Assert.Equal(TEtnDetectState.OneExist, state(1));
+            Assert.Equal(true, run.Ui(() => Sql("select BedExist from EtnBed where EtnCode=1")));
+            Assert.Equal(false, run.Ui(() => Sql("select BedExist from EtnBed where EtnCode=2")));
+        }
+    }
+
+    [Fact]
+    public void Call_settings_are_saved_and_the_volumes_sent_to_the_host()
+    {
+        using (MainRun run = new MainRun())
+        {
+            run.Ui(() => { Call(run.Frm, "btnCallSet_Click", null, EventArgs.Empty); return 0; });
+            DrameTiaHome home = run.Ui(() => All<DrameTiaHome>(run.Frm).Single());
+            run.Ui(() =>
+            {
+                Field<WndCtrlLib.CTrackBar>(home, "tBarEtn2HostVol").Position = 2;
+                Field<WndCtrlLib.CTrackBar>(home, "tBarHost2EtnVol").Position = 4;
+                Call(home, "btnSave_Click", null, EventArgs.Empty);
+                return 0;
+            });
+            run.Expect(0x41, 0x01, 0xE1);
+            run.Expect(0x41, 0x02, 0xE7);
+            Assert.Equal((byte)2, GSysPara.SysPara.HostData.EtnLoudspeakerVolume);
+            Assert.Equal((byte)4, GSysPara.SysPara.HostData.PhoneReceiverVolume);
+        }
     }
 }

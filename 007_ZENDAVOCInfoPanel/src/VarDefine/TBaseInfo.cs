@@ -296,7 +296,7 @@ namespace ZENDAVO.CInfoPanel.VarDefine
                 // with height 234, ending at 676. Each header's extra pixel (40+1) overlaps the
                 // body below it by one pixel, so no gap shows between them. Label and value cells
                 // alternate between WhiteSmoke and White and are 50–51 pixels tall. Every non-zero
-                // UpdateInfoTag (1–7 and 11–13) appears on only one element.
+                // UpdateInfoTag (1–7 and 10–12) appears on only one element.
                 TBaseInfo[] bis = new TBaseInfo[] 
                 {
                     // 标题栏背景
@@ -350,11 +350,11 @@ namespace ZENDAVO.CInfoPanel.VarDefine
                     Create(string.Empty,
                     325, 476, 158, 51, Color.WhiteSmoke, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "危重人数", 2, 5, 0, AS_IS_NOT_TIME, 0),
                     Create(string.Empty,
-                    325, 526, 158, 51, Color.White, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "0", 2, 5, 0, AS_IS_NOT_TIME, 12),
+                    325, 526, 158, 51, Color.White, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "0", 2, 5, 0, AS_IS_NOT_TIME, 11),
                     Create(string.Empty,
                     482, 476, 158, 51, Color.WhiteSmoke, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "输液人数", 2, 5, 0, AS_IS_NOT_TIME, 0),
                     Create(string.Empty,
-                    482, 526, 158, 51, Color.White, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "0", 2, 5, 0, AS_IS_NOT_TIME, 13),
+                    482, 526, 158, 51, Color.White, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "0", 2, 5, 0, AS_IS_NOT_TIME, 12),
                     // 科目名称
                     Create(string.Empty,
                     10, 576, 158, 51, Color.WhiteSmoke, 15, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, System.Drawing.FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "特级护理", 2, 5, 0, AS_IS_NOT_TIME, 0),
@@ -386,7 +386,7 @@ namespace ZENDAVO.CInfoPanel.VarDefine
                     Create(string.Empty,
                    650, 90+40+300-40+12, 364, 40+1, Color.WhiteSmoke, 7, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    20, FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleCenter, "呼叫信息", 2, 5, 0, AS_IS_NOT_TIME, 0),
                     Create(string.Empty,
-                    650, 90+40+300-40+12+40, 364, 274-40, Color.White, 13, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    18, FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.TopLeft, "", 2, 5, 1, AS_IS_NOT_TIME, 11),
+                    650, 90+40+300-40+12+40, 364, 274-40, Color.White, 13, string.Empty, ImageLayout.Stretch, IInfoPanel.msyh,    18, FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.TopLeft, "", 2, 5, 1, AS_IS_NOT_TIME, 10),
                     Create(string.Empty,
                     0, 698, 1024, 70, Color.WhiteSmoke, 0, string.Empty, ImageLayout.None, IInfoPanel.msyh, 45, FontStyle.Regular, Color.Black, AS_IS_VERTICAL, ContentAlignment.MiddleLeft, "请输入天气", 2, 6, 0, AS_IS_NOT_TIME, 0)
                 };
