@@ -198,7 +198,7 @@ namespace ZENDAVO
                 // The ring mode is read again on every Play. RePlay reuses the mode stored here.
                 FRingMode = (TRingMode)FMainObj.SysInfo.HostData.RingMode;
                 if (FVoiceLen > 0)
-                    if (FRingMode == TRingMode.RoomRing)
+                    if (FRingMode == TRingMode.Voice)
                     {
                         FMainObj.FHost.SetVoiceVolume(System.DateTime.Now);
                         // The device is rebuilt on every Play, and the previous one is released
@@ -255,7 +255,7 @@ namespace ZENDAVO
             try
             {
                 if (FVoiceLen > 0)
-                    if (FRingMode == TRingMode.RoomRing)
+                    if (FRingMode == TRingMode.Voice)
                     {
                         // The existing buffer and device are reused. The timer is armed even when
                         // the card is not found, so the repeat count still runs down silently.
@@ -307,7 +307,7 @@ namespace ZENDAVO
             get
             {
                 // True only for Room calls, whether or not anything is playing.
-                if (FVoiceData.VoiceType == TTalkType.Room)
+                if (FVoiceData.VoiceType == TTalkType.CommEtnCall)
                     return true;
 
                 return false;
@@ -319,7 +319,7 @@ namespace ZENDAVO
         {
             get
             {
-                if (FVoiceData.VoiceType == TTalkType.Room)
+                if (FVoiceData.VoiceType == TTalkType.CommEtnCall)
                     return true;
 
                 return false;
@@ -331,7 +331,7 @@ namespace ZENDAVO
         {
             get
             {
-                if (FVoiceData.VoiceType == TTalkType.Toilet)
+                if (FVoiceData.VoiceType == TTalkType.ToiletCall)
                     return true;
 
                 return false;
@@ -342,7 +342,7 @@ namespace ZENDAVO
         public bool IsToiletCall(short EtnCode)
         {
             // Matches only a Toilet call for this code while playing.
-            if (FVoiceData.VoiceType == TTalkType.Toilet && FVoiceData.EtnCode == EtnCode && this.Playing)
+            if (FVoiceData.VoiceType == TTalkType.ToiletCall && FVoiceData.EtnCode == EtnCode && this.Playing)
                 return true;
             return false;
         }

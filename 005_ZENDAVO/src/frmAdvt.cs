@@ -125,7 +125,7 @@ namespace ZENDAVO
             try
             {
                 // The input box takes at most 32 characters and does not allow an empty message.
-                using (frmInputBox inputbox = new frmInputBox("请输入新的广告内容", "", 32, TInputMode.Multi, TEmptyMode.NotAllowed))
+                using (frmInputBox inputbox = new frmInputBox("请输入新的广告内容", "", 32, TInputMode.Normal, TEmptyMode.Notempty))
                 {
                     if (inputbox.ShowDialog() == DialogResult.OK)
                     {
@@ -225,7 +225,7 @@ namespace ZENDAVO
                 DataTable dtAdvt = dgvAdvt.DataSource as DataTable;
                 int iRow = dgvAdvt.SelectedRows[0].Index;
                 DataRow dr = dtAdvt.Rows[iRow];
-                using (frmInputBox inputbox = new frmInputBox("请修改广告内容", dr["AdvtMsg"].ToString(), 32, TInputMode.Multi, TEmptyMode.NotAllowed))
+                using (frmInputBox inputbox = new frmInputBox("请修改广告内容", dr["AdvtMsg"].ToString(), 32, TInputMode.Normal, TEmptyMode.Notempty))
                 {
                     if (inputbox.ShowDialog() == DialogResult.OK)
                     {

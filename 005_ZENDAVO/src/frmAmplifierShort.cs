@@ -5,16 +5,11 @@ using System.Windows.Forms;
 using WndCtrlLib;
 using ZENDAVO.DrameTia;
 using ZENDAVO.CInstallSet;
-using ZENDAVO.CDeviceManage;
 using ZENDAVO.HIS;
 using System.Threading;
-using ZENDAVO.CDataIni;
 using System.Data.SqlServerCe;
-using ZENDAVO.信息看板;
 using ZENDAVO.VServer;
 using CDevice;
-using ZENDAVO.CCommonInterface;
-using CDevice.SoundCardCtrl;
 using ZENDAVO.LookOver;
 
 namespace ZENDAVO

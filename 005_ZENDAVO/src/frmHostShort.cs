@@ -6,14 +6,9 @@ using System.Data.SqlServerCe;
 using WndCtrlLib;
 using ZENDAVO.DrameTia;
 using ZENDAVO.CInstallSet;
-using ZENDAVO.CDeviceManage;
 using ZENDAVO.HIS;
-using ZENDAVO.CDataIni;
-using ZENDAVO.信息看板;
 using ZENDAVO.VServer;
 using CDevice;
-using ZENDAVO.CCommonInterface;
-using CDevice.SoundCardCtrl;
 using ZENDAVO.LookOver;
 
 namespace ZENDAVO

@@ -3,7 +3,6 @@ namespace ZENDAVO
     using CDevice.Host;
     using CDevice.LED;
     using CPlayer;
-    using Microsoft.DirectX.DirectSound;
     using ZENDAVO.CBedList;
     using ZENDAVO.CInstallSet;
     using ZENDAVO.DrameTia;
@@ -16,7 +15,6 @@ namespace ZENDAVO
     using System.IO;
     using System.Windows.Forms;
     using WndCtrlLib;
-    using NAudio;
 
     public partial class frmMain : Form
     {
@@ -116,7 +114,7 @@ namespace ZENDAVO
                     OneKeyClear();
                     // Posted, not sent, so the sync refresh is queued behind this handler and runs
                     // as the form closes.
-                    GFun.PostMsgToApp(TMsg.MSG_REFRESH_SYN_INFO, 8);
+                    GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 8);
                     this.Close();
                 }
             }
@@ -127,6 +125,12 @@ namespace ZENDAVO
         }
         protected override void WndProc(ref Message m)
         {
+            // Mono 自己的消息与自定义消息同值(0x401 为 WM_MOUSE_ENTER)，只交给基类处理
+            if (GFun.IsMonoOwnMsg(m))
+            {
+                base.WndProc(ref m);
+                return;
+            }
             switch ((DrameTia.TMsg)m.Msg)
             {
                 // 关闭窗体
@@ -139,90 +143,90 @@ namespace ZENDAVO
                     }
                     break;
                 // 重启应用程序
-                case DrameTia.TMsg.MSG_APPRESTART:
+                case DrameTia.TMsg.WM_APP_RESTART:
                     AppRestart(m);
                     break;
                 // 床位呼叫
-                case DrameTia.TMsg.MSG_ETN_CALLING:
+                case DrameTia.TMsg.WM_ETN_CALLING:
                     MsgEtnCalling(m);
                     break;
                 // 拿起摘机；放下挂机
-                case DrameTia.TMsg.MSG_ETN_PICKUP:
+                case DrameTia.TMsg.WM_PHONE_PICKUP:
                     // WParam carries the handset state: non-zero means picked up, zero means hung
                     // up. MsgPlayVoice reads this flag to decide whether to replay the voice.
                     Pickup = Convert.ToBoolean((int)m.WParam);
                     break;
                 // 床位取消
-                case DrameTia.TMsg.MSG_ETN_CLEAR:
+                case DrameTia.TMsg.WM_ETN_CLEAR:
                     MsgEtnClear(m);
                     break;
                 // 值班通话状态
-                case DrameTia.TMsg.MSG_ETN_TALK_STATE:
+                case DrameTia.TMsg.WM_ETN_TALK_STATE:
                     MsgEtnTalkState(m);
                     break;
                 // 分机拨号状态
-                case DrameTia.TMsg.MSG_DIALUP_STATE:
+                case DrameTia.TMsg.WM_DIALUP_STATE:
                     MsgDialupState(m);
                     break;
                 // 卫生间呼叫
-                case DrameTia.TMsg.MSG_TOILET_CALLING:
+                case DrameTia.TMsg.WM_TOILET_CALLING:
                     // The flag is set before the handler runs, so it stays true even when toilet
                     // calls are switched off and MsgToiletCalling returns early.
                     ISToiletCall = true;
                     MsgToiletCalling(m);
                     break;
                 // 病区卫生间清除
-                case DrameTia.TMsg.MSG_TOILET_CLEAR:
+                case DrameTia.TMsg.WM_TOILET_CLEAR:
                     MsgToiletClear(m);
                     break;
                 // 输入卫生间号
-                case DrameTia.TMsg.MSG_TOILET_SETCODE:
+                case DrameTia.TMsg.WM_TOILET_SETCODE:
                     MsgToiletSetCode(m);
                     break;
                 // 病区分机设置号
-                case DrameTia.TMsg.MSG_ETN_SETCODE_COMM:
+                case DrameTia.TMsg.WM_SETCODE_COMM:
                     MsgEtnSetCodeComm(m);
                     break;
                 // LED屏时间显示
-                case DrameTia.TMsg.MSG_SHOW_LEDTIME:
+                case DrameTia.TMsg.WM_SHOW_LEDTIME:
                     MsgShowLedTime(m);
                     break;
                 // 设置主机短接状态窗体显示
-                case DrameTia.TMsg.MSG_HOST_SHORT:
+                case DrameTia.TMsg.WM_HOST_SHORT:
                     MsgHostShort(m);
                     break;
                 // 设置功放短接状态窗体显示
-                case DrameTia.TMsg.MSG_AMPLIFIERSHORT:
+                case DrameTia.TMsg.WM_AMPLIFIER_SHORT:
                     MsgAmplifierShort(m);
                     break;
                 // 呼叫后叫停
-                case DrameTia.TMsg.MSG_CALLSTORE_ONCALLSTOP:
+                case DrameTia.TMsg.WM_CALL_STORE_ONCALL:
                     CallStoreOnCallStop(m);
                     break;
                 // 是否显示LED时间
-                case DrameTia.TMsg.MSG_CALLSTORE_SET_CALLTIME:
+                case DrameTia.TMsg.WM_SEND_LED_TIME:
                     ShowLedTime();
                     break;
                 // 主机连接状态
-                case DrameTia.TMsg.MSG_HOST_CONN_STATE:
+                case DrameTia.TMsg.WM_HOST_CONN_STATE:
                     MsgHostConnState(m);
                     break;
                 // LampPhoto设置号
-                case DrameTia.TMsg.MSG_DOORLAMP_SET_CODE:
+                case DrameTia.TMsg.WM_DOOLAMP_SETCODE:
                     MsgDoorLampSetcode(m); 
                     break;
                 // 刷新医嘱显示
-                case DrameTia.TMsg.MSG_HIS_REFRESH:
+                case DrameTia.TMsg.WM_REFRESH_HIS:
                     RefreshHIS();
                     break;
                 // 播放值班免提信号
-                case DrameTia.TMsg.MSG_PLAY_VOICE:
+                case DrameTia.TMsg.WM_PLAY_VOICE:
                     MsgPlayVoice();
                     break;
-                case DrameTia.TMsg.MSG_STOP_MUSIC_ONSETCODE:
+                case DrameTia.TMsg.WM_STOP_MUSIC_ON_SETCODE:
                     MsgStopMusicOnSetcode();
                     break;
-                case DrameTia.TMsg.MSG_REFRESH_SYN_INFO:
+                case DrameTia.TMsg.WM_REFRESH_SYN_UPLOAD:
                     // WParam is read as unsigned; ExitApp posts this message with 8 just before
                     // closing.
                     Refresh_Syn(((uint)m.WParam));
@@ -230,7 +234,7 @@ namespace ZENDAVO
                 case DrameTia.TMsg.WM_COPYDATA:
                     RecvCopyData(m);
                     break;
-                case DrameTia.TMsg.MSG_BACKUP:
+                case DrameTia.TMsg.WM_BackUpAndReturn_Start:
                     Is_BackUp = true;
                     break;
             }
@@ -267,7 +271,7 @@ namespace ZENDAVO
                 // already open, it just receives the new code.
                 if (_frmNoSrnSetCode == null)
                 {
-                    _frmNoSrnSetCode = new frmNoSrnSetCode(_EtnCode, TSetMode.DoorLampSet);
+                    _frmNoSrnSetCode = new frmNoSrnSetCode(_EtnCode, TSetMode.DoorLamp);
                     try
                     {
                         _frmNoSrnSetCode.ShowDialog();
@@ -334,10 +338,11 @@ namespace ZENDAVO
         {
             try
             {
-                // Setting this flag before Application.Exit lets the program entry point tell a
-                // restart from a normal exit.
+                // Setting this flag before the window closes lets the program entry point tell a
+                // restart from a normal exit. Close raises FormClosed (ClearSysData) under Mono too,
+                // where Application.Exit does not.
                 Program.CanRestart = true;
-                Application.Exit();
+                this.Close();
             }
             catch (Exception _excp)
             {
@@ -445,8 +450,8 @@ namespace ZENDAVO
                             // empty RoomEtn throws and is only logged; that call is then not
                             // queued.
                             short _RoomEtn = Convert.ToInt16(_DataReader["RoomEtn"]);
-                            TTalkType _TalkType = TTalkType.BedHead;
-                            DbOprt.TRecordType _recordType = DbOprt.TRecordType.常规;
+                            TTalkType _TalkType = TTalkType.CommEtnCall;
+                            DbOprt.TRecordType _recordType = DbOprt.TRecordType.CommEtn;
                             // The call record starts before the bed is queued, so the queue entry
                             // always has a matching record.
                             DbOprt.RecordStart(EtnCode, false, _recordType, _BedNo, _RoomName);
@@ -563,12 +568,12 @@ namespace ZENDAVO
                     }
                     else
                     {
-                        ClearEtn(_BedEtn, TClearEtnMode.等待中清除呼叫);
+                        ClearEtn(_BedEtn, TClearEtnMode.NotSendCommand);
                     }
                 }
                 else
                 {
-                    ClearEtn(_BedEtn, TClearEtnMode.等待中清除呼叫);
+                    ClearEtn(_BedEtn, TClearEtnMode.NotSendCommand);
                 }
             }
             catch (Exception _excp)
@@ -593,7 +598,7 @@ namespace ZENDAVO
                 // mode.
                 if (_frmNoSrnSetCode == null)
                 {
-                    _frmNoSrnSetCode = new frmNoSrnSetCode(_BedEtn, TSetMode.BedFenJiSet);
+                    _frmNoSrnSetCode = new frmNoSrnSetCode(_BedEtn, TSetMode.CommEtn);
                     try
                     {
                         _frmNoSrnSetCode.ShowDialog();
@@ -632,7 +637,7 @@ namespace ZENDAVO
                 {
                     // Only an ongoing conversation with the same bed is hung up. Ringing or
                     // listening states are left alone.
-                    if (_frmTalk.IsEtnBedCall && _frmTalk.EtnCode == _BedEtn && _frmTalk.TalkState == TTalkState.通话中)
+                    if (_frmTalk.IsEtnBedCall && _frmTalk.EtnCode == _BedEtn && _frmTalk.TalkState == TTalkState.Talking)
                     {
                         _frmTalk.Hangup(true, false, true);
                     }
@@ -653,9 +658,9 @@ namespace ZENDAVO
                 {
                     // A dialled number is only taken while the talk window is idle, listening,
                     // ringing or in the outgoing smoke-alarm state; during a call it is ignored.
-                    if (_frmTalk.TalkState == TTalkState.空闲中 ||
+                    if (_frmTalk.TalkState == TTalkState.Pickup ||
                         _frmTalk.TalkState == TTalkState.监听 ||
-                        _frmTalk.TalkState == TTalkState.响铃中 ||
+                        _frmTalk.TalkState == TTalkState.Conn ||
                         _frmTalk.TalkState == TTalkState.向外烟感报警)
                     {
                         short _EtnCode = 0;
@@ -670,7 +675,7 @@ namespace ZENDAVO
                         else
                         {
                             // An unknown bed number puts the window back to ringing.
-                            _frmTalk.TalkState = TTalkState.响铃中;
+                            _frmTalk.TalkState = TTalkState.Conn;
                         }
                     }
                 }
@@ -717,13 +722,13 @@ namespace ZENDAVO
                             switch (_State)
                             {
                                 case (int)TTalkState.向外病人回传:
-                                    ShowDetectResult(TEtnDetectState.对话, _EtnCode);
+                                    ShowDetectResult(TEtnDetectState.OneExist, _EtnCode);
                                     break;
                                 case (int)TTalkState.向外他机取消:
-                                    ShowDetectResult(TEtnDetectState.他机, _EtnCode);
+                                    ShowDetectResult(TEtnDetectState.MultiExist, _EtnCode);
                                     break;
                                 case (int)TTalkState.向外监听值班:
-                                    ShowDetectResult(TEtnDetectState.监听, _EtnCode);
+                                    ShowDetectResult(TEtnDetectState.NotExist, _EtnCode);
                                     break;
                             }
                         }
@@ -828,8 +833,8 @@ namespace ZENDAVO
                         PhotoEtn = _frmTalk.EtnCode;
                         NurseLevel = _frmTalk.NurseLevel;
                     }
-                    // 铃声不为生理声音时，才抛入未处理呼叫
-                    if (_frmTalk.TalkState != TTalkState.生理健康)
+                    // 铃声不为生理声音时，才抛入未处理呼叫(空闲的通话窗没有分机，EtnCode 为 -1)
+                    if (_frmTalk.TalkState != TTalkState.生理健康 && _frmTalk.EtnCode != -1)
                     {
                         NotDealBedEtn(@_frmTalk.EtnCode, _frmTalk.RoomEtn, _frmTalk.TalkType, _frmTalk.NurseLevel, _frmTalk.BedNo, _frmTalk.RoomName, _frmTalk.NurseLevel, _frmTalk.FCalling_Time);
                     }
@@ -945,7 +950,7 @@ namespace ZENDAVO
                 frmNoSrnSetCode _frmNoSrnSetCode = GFun.GetOpenForm(typeof(frmNoSrnSetCode)) as frmNoSrnSetCode;
                 if (_frmNoSrnSetCode == null)
                 {
-                    _frmNoSrnSetCode = new frmNoSrnSetCode(_ToiletEtn, TSetMode.ToiletCtrtSet);
+                    _frmNoSrnSetCode = new frmNoSrnSetCode(_ToiletEtn, TSetMode.Toilet);
                     try
                     {
                         _frmNoSrnSetCode.ShowDialog();
@@ -1260,9 +1265,9 @@ namespace ZENDAVO
                 ShowPatCount(FSysInfo.HostData.ShowAllInHospital, FSysInfo.HostData.ShowAllNOCalling);
                 ShowLedScreen(FSysInfo.PcData.IsShowLed);
                 
-                ShowInfoPanel(TInfoEditMode.常规);
+                ShowInfoPanel(TInfoEditMode.Normal);
                 CreateLed();
-                Send_To_InfoSys("SetDetpName", FSysInfo.HostData.DetpName);
+                Send_To_InfoSys("SetDetpName", new object[] { FSysInfo.HostData.DetpName });
                 if (FHisDownData != null)
                 {
                     FHisDownData.BedLen = info.BedLayout.BedLen;

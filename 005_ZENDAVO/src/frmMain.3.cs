@@ -180,6 +180,7 @@ namespace ZENDAVO
 				if (FtmrAdvt == null)
 				{
 					FtmrAdvt = new System.Timers.Timer(Interval);
+					FtmrAdvt.SynchronizingObject = this;  //在界面线程上运行
 					FtmrAdvt.Elapsed += FtmrAdvt_Elapsed;
 				}
 				else if ( FtmrAdvt.Interval != Interval)
@@ -317,7 +318,7 @@ namespace ZENDAVO
 						GFun.PostMsgToApp(TMsg.WM_BCSTED, Convert.ToUInt32(false), 0);
 						break;
 					case 0x04: //建立主机通话
-						GFun.PostMsgToApp(TMsg.WM_TALKING, Convert.ToUInt32(true), 0);
+						GFun.PostMsgToApp(TMsg.WM_PHONE_PICKUP, Convert.ToUInt32(true), 0);
 						break;
 					case 0x05: //Host联机测试，PC主机查询
 						FHost.PcReply();
@@ -342,42 +343,42 @@ namespace ZENDAVO
                             // every coding state. Whether the call is treated as a room-code
                             // assignment or as a normal call depends on FSetCodeState.
                             FHost.CallReply();
-							if (FSetCodeState == TSetCodeState.SetCallerRoomCode)//呼叫器病室编码状态
+							if (FSetCodeState == TSetCodeState.Toilet)//呼叫器病室编码状态
 							{
 								FHost.TalkOnChangeEtnCode(EtnCode);
-								GFun.PostMsgToApp(TMsg.SET_CALL_ROOM_CODE, Convert.ToUInt32(false), Convert.ToUInt32(EtnCode));
+								GFun.PostMsgToApp(TMsg.WM_TOILET_SETCODE, Convert.ToUInt32(false), Convert.ToUInt32(EtnCode));
 								OpenHost();
 							}
-							if (FSetCodeState == TSetCodeState.FormMain)
+							if (FSetCodeState == TSetCodeState.No)
 							{
-								GFun.PostMsgToApp(TMsg.EVENT_CALL, 0, Convert.ToUInt32(EtnCode));
+								GFun.PostMsgToApp(TMsg.WM_TOILET_CALLING, 0, Convert.ToUInt32(EtnCode));
 							}
 							break;
 						case 0x21: //有呼叫器取消 病床
                             //下面这个消息在有的病床也会发送，只不过是备用位。
-							GFun.PostMsgToApp(TMsg.EVENT_CANCEL, 0, Convert.ToUInt32(EtnCode));
+							GFun.PostMsgToApp(TMsg.WM_TOILET_CLEAR, 0, Convert.ToUInt32(EtnCode));
 							break;
                         case 0x24://有呼叫器呼叫 病床
                             FHost.CallReply();
-								if (FSetCodeState == TSetCodeState.SetCallerBedCode)//呼叫器病床编码状态
+								if (FSetCodeState == TSetCodeState.CommEtn)//呼叫器病床编码状态
 								{
 									FHost.TalkOnChangeEtnCode(EtnCode);
-									GFun.PostMsgToApp(TMsg.SET_CALL_BED_CODE, 0, Convert.ToUInt32(EtnCode));
+									GFun.PostMsgToApp(TMsg.WM_SETCODE_COMM, 0, Convert.ToUInt32(EtnCode));
 								}
 								else//正常状态
 								{
-									GFun.PostMsgToApp(TMsg.EVENT_CALL_2, 0, Convert.ToUInt32(EtnCode));
+									GFun.PostMsgToApp(TMsg.WM_ETN_CALLING, 0, Convert.ToUInt32(EtnCode));
 								}
 							break;
 						case 0x25: //有呼叫器取消 病床
                             //下面这个消息在有的病床也会发送，只不过是备用位。
-							GFun.PostMsgToApp(TMsg.EVENT_CANCEL_2, 0, Convert.ToUInt32(EtnCode));
+							GFun.PostMsgToApp(TMsg.WM_ETN_CLEAR, 0, Convert.ToUInt32(EtnCode));
 							break;
 						case 0x26://病床分机编码状态
-							if (FSetCodeState == TSetCodeState.BedSetCode)
+							if (FSetCodeState == TSetCodeState.DoorLamp)
 							{
 								FHost.TalkOnChangeEtnCode(EtnCode);
-								GFun.PostMsgToApp(TMsg.SET_BED_ETN_CODE, 0, Convert.ToUInt32(EtnCode));
+								GFun.PostMsgToApp(TMsg.WM_DOOLAMP_SETCODE, 0, Convert.ToUInt32(EtnCode));
 							}
 							break;
                         case 0x29://一键式采血操作
@@ -386,7 +387,7 @@ namespace ZENDAVO
                         case 0x2E:
                             // This passes buff[1] as wParam, unlike the other cases, which pass
                             // the extension code as lParam.
-                            GFun.PostMsgToApp(TMsg.TEST_ETN_STEP, (uint)buff[1], 0);
+                            GFun.PostMsgToApp(TMsg.WM_ETN_TALK_STATE, (uint)buff[1], 0);
 							break;
 					}
 					break;
@@ -452,11 +453,11 @@ namespace ZENDAVO
                     }
 					FSndPlay.Stop(false); //停止所有声音，如果时间到，则直接广播
 					frmTalk fr = (frmTalk)GFun.GetOpenForm(typeof(frmTalk));
-                    if (fr is frmTalk && fr.TalkType == TTalkType.Comm)
+                    if (fr is frmTalk && fr.TalkType == TTalkType.CommEtnCall)
 					{
 						//对话窗已存在（不可能存在非广播状态）
                         //判断当前是否有来电
-						if (fr.TalkState == TTalkState.Ring)
+						if (fr.TalkState == TTalkState.Conn)
 						{
 							fr.StartTalk_On_EtnCall(); //正在响铃，接听电话
 						}
@@ -469,7 +470,7 @@ namespace ZENDAVO
 						{
 							fr = new frmTalk(this);//注： ShowDialog会导致上下文颠倒
 							fr.Show();
-							fr.TalkState = TTalkState.Order; //对话窗为待命状态							
+							fr.TalkState = TTalkState.Pickup; //对话窗为待命状态							
                             ispickup = false;
 						}
                         ispickup = true;
@@ -556,7 +557,7 @@ namespace ZENDAVO
 						{
 							strHostVersion = fpFirstByte.ToString() + "." + fpSecondByte.ToString();
 						}
-						(c as CLookContainer).ShowHostInfo(TQueryHostType.Ver, strHostVersion);
+						(c as CLookContainer).ShowHostInfo(TQueryHostType.HostVersion, strHostVersion);
 					}
 				}
             }
@@ -589,7 +590,7 @@ namespace ZENDAVO
 							d = ((fpFirstByte * 256 + fpSecondByte) & 0x0FFF);
 							currt = ((d * 1.2 - 5.0)).ToString();
 						}
-						(c as CLookContainer).ShowHostInfo(TQueryHostType.Current, currt);
+						(c as CLookContainer).ShowHostInfo(TQueryHostType.BusCurrent, currt);
 					}
 				}
 			}
@@ -622,7 +623,7 @@ namespace ZENDAVO
 							// decimals.
 							Voltage = String.Format("{0:F}", d * 0.0336 - 1.0);
 						}
-						(c as CLookContainer).ShowHostInfo(TQueryHostType.Voltage, Voltage);
+						(c as CLookContainer).ShowHostInfo(TQueryHostType.BusVoltage, Voltage);
 					}
 				}
             }
@@ -1111,7 +1112,7 @@ namespace ZENDAVO
             {
                 bool flag = false;
                 frmTalk fr = (frmTalk)GFun.GetOpenForm(typeof(frmTalk));
-                if (fr is frmTalk && fr.TalkType == TTalkType.Bcst)
+                if (fr is frmTalk && fr.TalkType == TTalkType.Bcsting)
                 {
                     flag = true;
                 }

@@ -3,10 +3,8 @@ namespace ZENDAVO
     using CDevice.Host;
     using CDevice.LED;
     using CDevice.Recording;
-    using My;
     using ZENDAVO.CBedList;
     using ZENDAVO.DrameTia;
-    using ZENDAVO.DrameTia.SysCheck;
     using ZENDAVO.HIS;
     using ZENDAVO.LookOver;
     using ZENDAVO.VServer;
@@ -53,9 +51,9 @@ namespace ZENDAVO
                 // one is added, so this path never grows the list past 9. ClearEtn also stops and
                 // restarts FtmrNodeal.
                 if (this.FNoDealLst.Count >= 9)
-                    ClearEtn(this.FNoDealLst[0].EtnCode, TClearEtnMode.cemPat);
+                    ClearEtn(this.FNoDealLst[0].EtnCode, TClearEtnMode.NotSendCommand);
 
-                Send_Watch_Call(bedNo + "床呼叫未处理", TWire_Call_Type.Cus);
+                Send_Watch_Call(bedNo + "床呼叫未处理", TWire_Call_Type.Bed);
 
                 // Builds the spoken and displayed text. For room "3", bed "12" with no ready-made
                 // voice for "12" and CallBedUseRoom on, the result is "3房间12床呼叫".
@@ -104,8 +102,8 @@ namespace ZENDAVO
                 }
 
                 this.DoorLampOnEtnStorage(EtnCode, storageLevel);
-                this.FBedList.CallNotDeal(EtnCode, DbOprt.TRecordType.trtPat);
-                this.FNoDealLst.Add(new TNoDealData(TTalkType.ttCallBed, RoomEtn, EtnCode, nurseLevel, bedNo, FullBedNo, "", CallingTime));
+                this.FBedList.CallNotDeal(EtnCode, DbOprt.TRecordType.CommEtn);
+                this.FNoDealLst.Add(new TNoDealData(TTalkType.CommEtnCall, RoomEtn, EtnCode, nurseLevel, bedNo, FullBedNo, "", CallingTime));
                 this.FLastNodealTime = System.DateTime.Now;
                 // Drops the timer to 500 ms so the new entry is picked up quickly. The voice index
                 // restarts at the head, and the loop flag is cleared so the whole list is played
@@ -131,6 +129,7 @@ namespace ZENDAVO
             try
             {
                 this.FtmrNodeal = new System.Timers.Timer(3000);
+                this.FtmrNodeal.SynchronizingObject = this;  //在界面线程上运行
                 this.FtmrNodeal.Elapsed += new System.Timers.ElapsedEventHandler(this.FtmrNodeal_Elapsed);
                 this.FtmrNodeal.Start();
             }
@@ -185,7 +184,7 @@ namespace ZENDAVO
                             // playing holds the display on the current entry.
                             if (!this.FSndPlay.Playing)
                             {
-                                this.FBedList.CallNotDeal(this.FNoDealLst[this.FDealIndex].EtnCode, DbOprt.TRecordType.trtPat);
+                                this.FBedList.CallNotDeal(this.FNoDealLst[this.FDealIndex].EtnCode, DbOprt.TRecordType.CommEtn);
                                 ShowLed(Node.SrnText, false, 0);
                                 ShowNixietube(Node.BedNo, false);
 
@@ -311,7 +310,7 @@ namespace ZENDAVO
 
                 // While a sound-backup call is active and calls are still queued, the amplifier is
                 // left on. Only the flags are cleared.
-                if (iscallType != TTalkType.ttSoundBackup || FNoDealLst.Count == 0)
+                if (iscallType != TTalkType.LoopEtnCall || FNoDealLst.Count == 0)
                 {
                   FHost.CloseHostAmplifier();
                 }
@@ -397,7 +396,7 @@ namespace ZENDAVO
                 {
                     if (FSysInfo.PcData.IsLed && (FLedDigbo != null)) //文字箱
                     {
-                        FLedDigbo.SendData(srnText, TLedDataMode.LdmNoTime);
+                        FLedDigbo.SendData(srnText, TLedDataMode.Text);
                     }
                 }
 
@@ -444,7 +443,7 @@ namespace ZENDAVO
                             {
                                 while (rsSel.Read())
                                 {
-                                    LedDFXT.LedFormat format = new LedDFXT.LedFormat(Convert.ToByte(rsSel["Addr"]), Convert.ToByte(rsSel["Width"]), Convert.ToByte(rsSel["Height"]), LedDFXT.CAppend.lxaNoTime);
+                                    LedDFXT.LedFormat format = new LedDFXT.LedFormat(Convert.ToByte(rsSel["Addr"]), Convert.ToByte(rsSel["Width"]), Convert.ToByte(rsSel["Height"]), LedDFXT.CAppend.ClearBefore);
                                     // Each box gets the current time as HH:mm:ss.
                                     FLedDFXT.SendData(format, DateTime.Now.ToString("HH:mm:ss"));
                                 }
@@ -478,7 +477,7 @@ namespace ZENDAVO
         {
             try
             {
-                if (FSysInfo.PcData.IsMusicNixietube && FSetCodeState == TSetCodeState.tscNone)
+                if (FSysInfo.PcData.IsMusicNixietube && FSetCodeState == TSetCodeState.No)
                 {
                     frmTalk talkForm = (frmTalk)ZENDAVO.DrameTia.GFun.GetOpenForm(typeof(frmTalk));
                     frmToiletCall ToiletCallFrom = (frmToiletCall)ZENDAVO.DrameTia.GFun.GetOpenForm(typeof(frmToiletCall));
@@ -644,7 +643,7 @@ namespace ZENDAVO
                 frmTalk TalkFrm = (frmTalk)ZENDAVO.DrameTia.GFun.GetOpenForm(typeof(frmTalk));
                 if (TalkFrm != null)
                 {
-                    if (TalkFrm.TalkState == TTalkState.tsTalking)
+                    if (TalkFrm.TalkState == TTalkState.Talking)
                     {
                         if (FHost != null)
                         {
@@ -776,7 +775,7 @@ namespace ZENDAVO
                 {
                     TNoDealData Data = FNoDealLst[i];
 
-                    FBedList.ClearEtn(Data.EtnCode, DrameTia.TClearEtnMode.cemAll);
+                    FBedList.ClearEtn(Data.EtnCode, DrameTia.TClearEtnMode.NotSendCommand);
 
                     RemoveNodealList(Data.EtnCode);
                 }
@@ -1100,22 +1099,22 @@ namespace ZENDAVO
                 {
                     switch ((TSync_Flag)Refresh_FLAG)
                     {
-                        case TSync_Flag.tsAll:
+                        case TSync_Flag.ALL:
                             this.FSyncDownData.Refresh_ALL = true;
                             break;
 
-                        case TSync_Flag.TsBedRoom:
+                        case TSync_Flag.Bed_Room:
                             this.FSyncDownData.Refresh_Bed_Room = true;
                             break;
 
-                        case TSync_Flag.tsBed:
+                        case TSync_Flag.Bed:
                             this.FSyncDownData.Refresh_Bed = true;
                             break;
 
-                        case TSync_Flag.tsRoom:
+                        case TSync_Flag.Room:
                             this.FSyncDownData.Refresh_Room = true;
                             break;
-                        case TSync_Flag.tsTalklog:
+                        case TSync_Flag.CALLING_LOG:
                             this.FSyncDownData.Refresh_Talklog = true;
                             break;
                         default:
@@ -1131,7 +1130,7 @@ namespace ZENDAVO
 
         private void tsmiHisRefresh_Click(object sender, EventArgs e)
         {
-            GFun.PostMsgToApp(TMsg.WM_Sync_Start, 0, 0);
+            GFun.PostMsgToApp(TMsg.WM_REFRESH_HIS, 0, 0);
         }
 
         /// <summary>
@@ -1264,7 +1263,7 @@ namespace ZENDAVO
                 DbOprt.ResetUnexpectedRecord();
                 DeleteOver180Rec();
                 IniInfoPanel();     //主机房首先初始化
-                ShowInfoPanel(TInfoEditMode.pemNone);   //如果没打开就打开
+                ShowInfoPanel(TInfoEditMode.Normal);   //如果没打开就打开
                 Update_All_InfoPanel_Tag();
             }
             catch (System.Exception exception)
@@ -1304,7 +1303,7 @@ namespace ZENDAVO
                 CreateChkSndTimer();
                 Time_check();
 
-                GFun.PostMsgToApp(TMsg.WM_SetSendState, 0);
+                GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 0);
 
                 Create_PDA_Server();
             }
@@ -1366,7 +1365,7 @@ namespace ZENDAVO
             try
             {
                 ClearSysData();
-                GFun.PostMsgToApp(TMsg.WM_SetSendState, 8u);
+                GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 8u);
 
             }
             catch (System.Exception exception)

@@ -32,7 +32,7 @@ namespace ZENDAVO {
         private void tsmiSkin_Default_Click(object sender, EventArgs e) {
             try {
                 Color oldColor = GSkin.Skin.Base;
-                var newskin = TColor.Create();
+                var newskin = GSkin.TColor.Create();
                 GSkin.Skin = newskin;
                 Color newColor = GSkin.Skin.Base;
                 Invalidate(true);
@@ -48,7 +48,7 @@ namespace ZENDAVO {
             try {
                 Color oldColor = GSkin.Skin.Base;
 
-                var newskin = TColor.SpringGrassGreen();
+                var newskin = GSkin.TColor.SpringGrassGreen();
                 GSkin.Skin = newskin;
 
                 Color newColor = GSkin.Skin.Base;
@@ -66,7 +66,7 @@ namespace ZENDAVO {
             try {
                 Color oldColor = GSkin.Skin.Base;
 
-                var newskin = TColor.RoseRed();
+                var newskin = GSkin.TColor.RoseRed();
                 GSkin.Skin = newskin;
                 Color newColor = GSkin.Skin.Base;
                 Invalidate(true);
@@ -82,7 +82,7 @@ namespace ZENDAVO {
 
             try {
                 Color oldColor = GSkin.Skin.Base;
-                var newskin = TColor.EnergyYellow();
+                var newskin = GSkin.TColor.EnergyYellow();
                 GSkin.Skin = newskin;
                 Color newColor = GSkin.Skin.Base;
                 Invalidate(true);
@@ -259,7 +259,7 @@ namespace ZENDAVO {
 
         #region "窗体事件"
         private void pnlCaption_DoubleClick(object sender, EventArgs e) {
-            GFun.PostMsgToApp(TMsg.WM_SysCmd, 0u, 1u);
+            GFun.PostMsgToApp(TMsg.WM_SYSCOMMAND, 0u, 1u);
         }
         #endregion
 
@@ -332,7 +332,7 @@ namespace ZENDAVO {
                         item.Kill();
                     }
                 }
-                ShowInfoPanel(TInfoEditMode.IEM_NORMAL);
+                ShowInfoPanel(TInfoEditMode.Normal);
             } catch (Exception Ex) {
                 Excp.WriterExcp(Ex);
             }
@@ -455,7 +455,7 @@ namespace ZENDAVO {
         public void SaveInfoPanel(GInfoPanelConfig.TInfoPanel info) {
             try {
                 InfoPanelData = info;
-                ShowInfoPanel(TInfoEditMode.IEM_NORMAL);
+                ShowInfoPanel(TInfoEditMode.Normal);
                 if (FSysInfo.BedLayout.IsOpenInfopanel) {
                     Send_To_InfoSys("SetData", new object[] { info });
                 }
@@ -706,7 +706,7 @@ namespace ZENDAVO {
                         var sendBytes = Encoding.Default.GetBytes(copyText);
                         //发送字符串到带走子fun funName
                         COPYDATASTRUCT cds;
-                        cds.dwData = (IntPtr)0;
+                        cds.dwData = 0;
                         cds.lpData = copyText;
                         cds.cbData = sendBytes.Length + 1;
                         GFun.SendCopyData(parentHWND, ref cds);
@@ -854,7 +854,7 @@ namespace ZENDAVO {
             try {
                 Process[] p = Process.GetProcessesByName("信息看板");
                 if (p == null || p.Length <= 0) {
-                    var path = Application.StartupPath + "\\信息看板.exe";
+                    var path = Path.Combine(Application.StartupPath, "信息看板.exe");
                     if (File.Exists(path)) {
                         Process.Start(path);
                         Thread.Sleep(1000);
@@ -880,7 +880,7 @@ namespace ZENDAVO {
 
         private void tsmiShowInfoPanel_Click(object sender, EventArgs e) {
             try {
-                ShowInfoPanel(TInfoEditMode.IEM_SING_BED);
+                ShowInfoPanel(TInfoEditMode.ClientEdit);
             }
             catch (Exception Ex) {
                 Excp.WriterExcp(Ex);
@@ -947,7 +947,7 @@ namespace ZENDAVO {
 
         public void PDA_ClearAll() {
             try {
-                Enqueue_InfoSys("OneKeyClear", new object[2]);
+                Enqueue_InfoSys("OneKeyClear");
                 FServer.Send_AllClear();
             }
             catch (Exception Ex) {
@@ -967,7 +967,7 @@ namespace ZENDAVO {
                 if (FFrmTalk != null) {
                     FFrmTalk.Hangup(true, true, true);
                 } else {
-                    GFun.PostMsgToApp(TMsg.WM_App_Cmd, 0u, Convert.ToUInt32(BedEtn));
+                    GFun.PostMsgToApp(TMsg.WM_ETN_CLEAR, 0u, Convert.ToUInt32(BedEtn));
                     FHost.ClearEtn(BedEtn);
                 }
                 if (FNoDealLst.Count > 0) {

@@ -184,7 +184,7 @@ namespace ZENDAVO
                 Int16 RoomEtn = DbOprt.Get_RoomEtn_By_RoomName(RoomName);
                 // The room number travels as the message's lparam, so a negative Int16 becomes a
                 // large unsigned value.
-                GFun.PostMsgToApp(TMsg.wm_ConfirmInHouse, 0, Convert.ToUInt32(RoomEtn));
+                GFun.PostMsgToApp(TMsg.WM_TOILET_CLEAR, 0, Convert.ToUInt32(RoomEtn));
             }
             catch (Exception ex)
             {
@@ -333,11 +333,11 @@ namespace ZENDAVO
                 // code.
                 if (info.BedNo == string.Empty)
                 {
-                    PlayVoice(TTalkType.ttEtn, info.EtnCode, voic, txt, info.EtnCode.ToString(), SysInfo.HostData.VoiceFrequency);
+                    PlayVoice(TTalkType.LoopEtnCall, info.EtnCode, voic, txt, info.EtnCode.ToString(), SysInfo.HostData.VoiceFrequency);
                 }
                 else
                 {
-                    PlayVoice(TTalkType.ttEtn, info.EtnCode, voic, txt, info.BedNo, SysInfo.HostData.VoiceFrequency);
+                    PlayVoice(TTalkType.LoopEtnCall, info.EtnCode, voic, txt, info.BedNo, SysInfo.HostData.VoiceFrequency);
                 }
 
             }
@@ -646,7 +646,7 @@ namespace ZENDAVO
                 {
                     // The message goes only to the first matching process. If that process has no
                     // main window yet, the handle is zero.
-                    GFun.PostMessage(existProcess[0].MainWindowHandle, TMsg.wm_AutoTask_BackAndReturn, flag, 0);
+                    GFun.PostMessage(existProcess[0].MainWindowHandle, TMsg.WM_BackUpAndReturn, flag, 0);
                 }
             }
             catch (Exception ex)

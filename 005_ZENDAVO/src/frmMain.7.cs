@@ -10,16 +10,7 @@ using ZENDAVO.CBedList;
 using ZENDAVO.LookOver;
 using ZENDAVO.CallRecord;
 using ZENDAVO.VIntrfc;
-using HIS;
-using ldsb;
-using Device;
-using CDev.Host;
-using CDev.LED;
-using CDev.SndCrdCtrl;
-using CDev.RcdCtrl;
-using Excp;
 using CPlayer;
-using ZENDAVO.DrameTia.Properties;
 using WndCtrlLib;
 namespace ZENDAVO
 {

@@ -59,7 +59,7 @@ namespace ZENDAVO
 
         private bool FIsPickup = false;
 
-        private TSetCodeState FSetCodeState = TSetCodeState.首次设置;
+        private TSetCodeState FSetCodeState = TSetCodeState.No;
 
         private System.Timers.Timer FtmrNodeal;
 
@@ -281,12 +281,12 @@ namespace ZENDAVO
                 HostOpened = false;
                 switch (callType)
                 {
-                    case TTalkType.病人呼叫:
+                    case TTalkType.CommEtnCall:
                         // Only patient calls switch the host into talk with the calling extension;
                         // toilet calls reach OpenHost without it.
                         this.FHost.Talk_On_EtnCall(EtnCode);
                         break;
-                    case TTalkType.卫生间呼叫:
+                    case TTalkType.ToiletCall:
                         break;
                 }
                 // The host must be opened before PlayVoice so the audio path exists when playback
@@ -296,16 +296,16 @@ namespace ZENDAVO
                 //广播站数码管不能显示
                 switch (callType)
                 {
-                    case TTalkType.病人呼叫:
-                    case TTalkType.未知提示:
+                    case TTalkType.CommEtnCall:
+                    case TTalkType.LoopEtnCall:
                         ShowLed(ledInfo, false, 0);
                         ShowNixietube(nixNo, false);
                         break;
-                    case TTalkType.卫生间呼叫:
+                    case TTalkType.ToiletCall:
                         ShowLed(ledInfo, false, 0);
                         ShowNixietube(nixNo, true);
                         break;
-                    case TTalkType.广播呼叫:
+                    case TTalkType.Bcsting:
                         break;
                 }
                 // Power the amplifier only when this call opened the host and voice output is not
@@ -343,7 +343,7 @@ namespace ZENDAVO
             try
             {
                 bool isSetHostVolume = true;
-                if (info.VoiceType != TTalkType.未知提示)
+                if (info.VoiceType != TTalkType.LoopEtnCall)
                 {
                     // A prompt that stopped normally with nothing else queued resumes music
                     // without resetting the host volume.
@@ -407,7 +407,7 @@ namespace ZENDAVO
         /// <summary>
         /// 语音播放完成后调用
         /// </summary>
-        private TTalkType iscallType = TTalkType.被监听;
+        private TTalkType iscallType = TTalkType.Pickup;
         /// <summary>
         /// Runs when a queued voice finishes. The host is closed first, so every following branch
         /// starts from a closed host. A toilet prompt with Time 0 hands the next caller to the open
@@ -417,10 +417,16 @@ namespace ZENDAVO
         {
             try
             {
+                // 播放结束的定时器线程上来的事件交给界面线程
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new SndPlay.PlayOverEventHandler(this.FSndPlay_OnPlayOver), Sender, info);
+                    return;
+                }
                 CloseHost();
                 switch (info.VoiceType)
                 {
-                    case TTalkType.病人呼叫:
+                    case TTalkType.CommEtnCall:
                         // A finished patient-call prompt lets waiting (no-deal) calls be replayed
                         // again.
                         if (FNoDealLst.Count > 0)
@@ -428,7 +434,7 @@ namespace ZENDAVO
                             this.PlayNodeal = false;
                         }
                         break;
-                    case TTalkType.卫生间呼叫:
+                    case TTalkType.ToiletCall:
                         frmToiletCall frmToilet = (frmToiletCall)GFun.GetOpenForm(typeof(frmToiletCall));
                         if (frmToilet != null)
                         {
@@ -441,10 +447,10 @@ namespace ZENDAVO
                             }
                         }
                         break;
-                    case TTalkType.未知提示:
+                    case TTalkType.LoopEtnCall:
                         this.PlayNodeal = false;
                         break;
-                    case TTalkType.广播呼叫:
+                    case TTalkType.Bcsting:
                         break;
                 }
                 if (info.NormalStop)
@@ -453,7 +459,7 @@ namespace ZENDAVO
                     // through an app message carrying the extension number.
                     if (this.FSndPlay.IsCalling && this.FSndPlay.PlayTime == 0)
                     {
-                        GFun.PostMsgToApp(TMsg.BrHangup, 0, (uint)info.EtnCode);
+                        GFun.PostMsgToApp(TMsg.WM_CALL_STORE_ONCALL, 0, (uint)info.EtnCode);
                     }
                     // Short pause before reopening the host for music, so the close sent by
                     // CloseHost above is not followed at once by an open.
@@ -509,7 +515,7 @@ namespace ZENDAVO
                         this.pnlClient.Controls.Remove(ct);
                         if (this.IsOnMusic)
                         {
-                            GFun.PostMessage(this.FMedia.Handle, (TMsg)0x112, (uint)ZENDAVO.CMedia.VarDefine.SC_CLOSE, 0);
+                            GFun.PostMessage(this.FMedia.Handle, (TMsg)0x112, (uint)TMsg.SC_CLOSE, 0);
                         }
                         IntoSetClose();
                     }
@@ -529,7 +535,7 @@ namespace ZENDAVO
                         // starts as a first-time setup.
                         if (ct.GetType() == typeof(ZENDAVO.CInstallSet.CInstallCntr))
                         {
-                            FSetCodeState = TSetCodeState.首次设置;
+                            FSetCodeState = TSetCodeState.No;
                         }
                         // Disposing a control also takes it out of pnlClient.Controls, which keeps
                         // the index used by the backwards loop valid.
@@ -593,7 +599,7 @@ namespace ZENDAVO
                     }
                     // Showing the bed list always puts the set-code state back to first-time
                     // setup.
-                    FSetCodeState = TSetCodeState.首次设置;
+                    FSetCodeState = TSetCodeState.No;
                 }
                 else
                 {
@@ -979,14 +985,20 @@ namespace ZENDAVO
         {
             try
             {
+                // 串口线程上来的事件交给界面线程(Mono 的 GDI+ 不能跨线程改控件)
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new CDevice.Host.CHostComm.StatusChangeEventHandler(this.FHost_OnStatusChange), sender, PortState);
+                    return;
+                }
                 this.tsslHostConn.Text = (sender as CDevice.Host.CHostComm).GetStateText(PortState);
                 switch (PortState)
                 {
-                    case TPortState.未激活:
-                        GFun.PostMsgToApp(TMsg.HostConnChg, Convert.ToUInt32(false), 0);
+                    case TPortState.NotExist:
+                        GFun.PostMsgToApp(TMsg.WM_HOST_CONN_STATE, Convert.ToUInt32(false), 0);
                         break;
-                    case TPortState.连接成功:
-                        GFun.PostMsgToApp(TMsg.HostConnChg, Convert.ToUInt32(true), 0);
+                    case TPortState.Connected:
+                        GFun.PostMsgToApp(TMsg.WM_HOST_CONN_STATE, Convert.ToUInt32(true), 0);
                         break;
                 }
 
@@ -1044,8 +1056,8 @@ namespace ZENDAVO
                 TLedCardType CardType = (TLedCardType)FSysInfo.PcData.LedCardType;
                 // && binds tighter than ||, so this reads (IsLed and DFXT card) or wireless
                 // enabled.
-                bool DFXT = FSysInfo.PcData.IsLed && CardType == TLedCardType.东方兴恺6打1代卡 || FSysInfo.WirelessWatch.OpenWireless;
-                bool Digbo_W168 = FSysInfo.PcData.IsLed && CardType == TLedCardType.金彩虹W168代卡 ;
+                bool DFXT = FSysInfo.PcData.IsLed && CardType == TLedCardType.DFXT || FSysInfo.WirelessWatch.OpenWireless;
+                bool Digbo_W168 = FSysInfo.PcData.IsLed && CardType == TLedCardType.Digibo ;
                 if (DFXT)
                 {
                     // DFXT and Digbo are not kept together: the Digbo driver is freed before DFXT
@@ -1088,6 +1100,12 @@ namespace ZENDAVO
         {
             try
             {
+                // 串口线程上来的事件交给界面线程
+                if (this.InvokeRequired)
+                {
+                    this.BeginInvoke(new Action<object, TPortState>(this.FLed_OnStatusChange), sender, PortState);
+                    return;
+                }
                 if (sender is CDevice.LED.LedDFXT)
                 {
                     // The port name is re-read from global settings on every status change, so a

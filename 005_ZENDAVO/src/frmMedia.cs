@@ -160,9 +160,10 @@ namespace ZENDAVO
             try
             {
                 this.btnPlay.BackColor = this.btnPause.BackColor = this.btnStop.BackColor = Color.Transparent;
-                this.btnPlay.BackImagePath = GFun.Get_Media_Image_Path + "播放.png";
-                this.btnPause.BackImagePath = GFun.Get_Media_Image_Path + "暂停.png";
-                this.btnStop.BackImagePath = GFun.Get_Media_Image_Path + "停止.png";
+                // 图片由 GDI+ 自己打开文件，路径中的 \ 要换成本系统的分隔符
+                this.btnPlay.BackImagePath = (GFun.Get_Media_Image_Path + "播放.png").Replace('\\', Path.DirectorySeparatorChar);
+                this.btnPause.BackImagePath = (GFun.Get_Media_Image_Path + "暂停.png").Replace('\\', Path.DirectorySeparatorChar);
+                this.btnStop.BackImagePath = (GFun.Get_Media_Image_Path + "停止.png").Replace('\\', Path.DirectorySeparatorChar);
 
                 this.LoadButtonImage(this.btnAddMusic, "Btn_Add_Leave");
                 this.LoadButtonImage(this.btnDelMusic, "Btn_Del_Leave");
@@ -461,7 +462,7 @@ namespace ZENDAVO
                     // The close box does not close the form; the main window handles it through
                     // Close_Media. Playback is stopped and resources are released only in
                     // FormClosed.
-                    if ((Int32)m.WParam == (Int32)TSysCommand.SC_CLOSE)
+                    if ((Int32)m.WParam == (Int32)TMsg.SC_CLOSE)
                     {
                         this.FMainObj.Close_Media();
                         return;
@@ -470,7 +471,7 @@ namespace ZENDAVO
 
                 // Playback stopping is reported through this posted message, and the loop goes on
                 // to the next track here.
-                case TMsg.WM_CLOSE_MEDIA_PLAY:
+                case TMsg.WM_NEXT_MUSIC:
                     Play_Next();
                     break;
             }
@@ -931,7 +932,7 @@ namespace ZENDAVO
                 // later on the window thread via WndProc.
                 if (Auto_Stop && lstMusic.Items.Count > 0)
                 {
-                    GFun.PostMessage(this.Handle, TMsg.WM_CLOSE_MEDIA_PLAY, 0, 0);
+                    GFun.PostMessage(this.Handle, TMsg.WM_NEXT_MUSIC, 0, 0);
                 }
             }
             catch (Exception ex)

@@ -69,22 +69,22 @@ namespace ZENDAVO
                 FTalkType = value;
                 switch (FTalkType)
                 {
-                    case TTalkType.ttNone:
+                    case TTalkType.Pickup:
                         {
                             Text = "通话";
                             break;
                         }
-                    case TTalkType.ttEtnCall:
+                    case TTalkType.CommEtnCall:
                         {
                             Text = "分机呼叫";
                             break;
                         }
-                    case TTalkType.ttHostCall:
+                    case TTalkType.HostCall:
                         {
                             Text = "呼叫分机";
                             break;
                         }
-                    case TTalkType.ttBcst:
+                    case TTalkType.Bcsting:
                         {
                             Text = "话筒广播";
                             break;
@@ -99,7 +99,7 @@ namespace ZENDAVO
             get
             {
                 // Same test as OnEtnCalling and IsCommCall: true only for ttEtnCall.
-                TTalkType[] te = new TTalkType[] { TTalkType.ttEtnCall };
+                TTalkType[] te = new TTalkType[] { TTalkType.CommEtnCall };
                 bool result = false;
                 foreach (TTalkType t in te)
                 {
@@ -174,7 +174,7 @@ namespace ZENDAVO
                 // The hangup button is shown only for an incoming extension call that is still
                 // connecting while the handset is on the hook. In every other combination it is
                 // hidden, so the console hangs up through the handset instead.
-                if (!FMainObj.Pickup && OnEtnCalling && value == TTalkState.tsConn)
+                if (!FMainObj.Pickup && OnEtnCalling && value == TTalkState.Conn)
                 {
                     btnHangup.Visible = true;
                 }
@@ -190,51 +190,51 @@ namespace ZENDAVO
 
                 // Once the window leaves idle, the broadcast button is hidden. This setter never
                 // shows it again, even when the state later returns to tsIdle.
-                if (FTalkState != TTalkState.tsIdle)
+                if (FTalkState != TTalkState.Pickup)
                 {
                     ((WndCtrlLib.BaseButton)btnPhoneBcst).Visible = false;
                 }
 
                 switch (FTalkState)
                 {
-                    case TTalkState.tsIdle:
+                    case TTalkState.Pickup:
                         {
                             OnTalkStateChange("请拨" + this.BedLen.ToString() + "位床位号或点击床位号");
 
                             break;
                         }
-                    case TTalkState.tsConn:
+                    case TTalkState.Conn:
                         {
                             OnConnState();
 
 
                             break;
                         }
-                    case TTalkState.tsTalking:
+                    case TTalkState.Talking:
                         {
                             OnTalkState();
 
                             break;
                         }
-                    case TTalkState.tsBcsting:
+                    case TTalkState.Bcsting:
                         {
                             OnBcsting();
 
                             break;
                         }
-                    case TTalkState.tsBedError:
+                    case TTalkState.BedNoExist:
                         {
                             OnTalkStateChange("该床不存在\r\n请重新拨号或挂机");
 
                             break;
                         }
-                    case TTalkState.tsBedConnError:
+                    case TTalkState.NotConn:
                         {
                             OnTalkStateChange("该床未能连接");
 
                             break;
                         }
-                    case TTalkState.tsDoubleEtn:
+                    case TTalkState.MuliEtn:
                         {
                             OnTalkStateChange("分机重号");
 
@@ -253,10 +253,10 @@ namespace ZENDAVO
             {
                 switch (this.TalkType)
                 {
-                    case TTalkType.ttEtnCall:
-                    case TTalkType.ttHostCall:
+                    case TTalkType.CommEtnCall:
+                    case TTalkType.HostCall:
                         {
-                            if (this.TalkState == TTalkState.tsTalking)
+                            if (this.TalkState == TTalkState.Talking)
                             {
                                 RecordStop();
                             }
@@ -276,7 +276,7 @@ namespace ZENDAVO
             try
             {
                 this.OnTalkStateChange("话筒广播中……");
-                TalkType = TTalkType.ttBcst;
+                TalkType = TTalkType.Bcsting;
                 // The room clock is hidden and the music flag is set before the microphone
                 // broadcast starts. BeforeHangeup reverses these three steps in the opposite
                 // order.
@@ -294,7 +294,7 @@ namespace ZENDAVO
             bool result = false;
             try
             {
-                TTalkType[] te = new TTalkType[] { TTalkType.ttEtnCall, TTalkType.ttHostCall };
+                TTalkType[] te = new TTalkType[] { TTalkType.CommEtnCall, TTalkType.HostCall };
                 foreach (TTalkType t in te)
                 {
                     if (type == t)
@@ -384,7 +384,7 @@ namespace ZENDAVO
             try
             {
                 this.StopRecordBeforeOtherTalking();
-                if (TalkType == TTalkType.ttBcst)
+                if (TalkType == TTalkType.Bcsting)
                 {
                     FMainObj.FHost.MicBcstStop();
                     FMainObj.FHost.ShowDisplayTime();
@@ -393,7 +393,7 @@ namespace ZENDAVO
 
                 // Only a call that reached tsTalking is closed or re-queued here. A call still
                 // connecting is handled by Hangup itself.
-                if (this.TalkState == TTalkState.tsTalking)
+                if (this.TalkState == TTalkState.Talking)
                 {
                     if (IsCloseTalk)
                     {
@@ -450,8 +450,8 @@ namespace ZENDAVO
         {
             try
             {
-                this.TalkType = TTalkType.ttNone;
-                this.TalkState = TTalkState.tsIdle;
+                this.TalkType = TTalkType.Pickup;
+                this.TalkState = TTalkState.Pickup;
                 this.RoomEtn = 0;
                 this.RoomName = string.Empty;
                 this.EtnCode = -1;
@@ -473,7 +473,7 @@ namespace ZENDAVO
             {
                 bool IsHave = false;
                 //分机主机呼入中用户关闭关闭通话，是否清除来电
-                if (OnEtnCalling && TalkState == TTalkState.tsConn && !ClearConn)
+                if (OnEtnCalling && TalkState == TTalkState.Conn && !ClearConn)
                 {
                     IsHave = BeforeHangeup(CloseTalk,false);
                 }
@@ -483,7 +483,7 @@ namespace ZENDAVO
                 }
                 // BeforeHangeup does not change TalkState, so this test still sees the state the
                 // call had when Hangup was entered.
-                if (OnEtnCalling && TalkState == TTalkState.tsConn)
+                if (OnEtnCalling && TalkState == TTalkState.Conn)
                 {
 
                     if (ClearConn)
@@ -545,7 +545,7 @@ namespace ZENDAVO
         {
             get
             {
-                TTalkState[] te = new TTalkState[] { TTalkState.tsTalking, TTalkState.tsConn };
+                TTalkState[] te = new TTalkState[] { TTalkState.Talking, TTalkState.Conn };
                 bool result = false;
                 foreach (TTalkState t in te)
                 {
@@ -562,7 +562,7 @@ namespace ZENDAVO
         {
             get
             {
-                if (TalkState == TTalkState.tsTalking)
+                if (TalkState == TTalkState.Talking)
                 {
                     return true;
                 }
@@ -579,7 +579,7 @@ namespace ZENDAVO
         {
             get
             {
-                TTalkType[] te = new TTalkType[] { TTalkType.ttEtnCall, TTalkType.ttHostCall };
+                TTalkType[] te = new TTalkType[] { TTalkType.CommEtnCall, TTalkType.HostCall };
                 bool result = false;
                 foreach (TTalkType t in te)
                 {
@@ -596,7 +596,7 @@ namespace ZENDAVO
         {
             get
             {
-                if (TalkState == TTalkState.tsBcsting)
+                if (TalkState == TTalkState.Bcsting)
                 {
                     return true;
                 }
@@ -611,7 +611,7 @@ namespace ZENDAVO
         {
             get
             {
-                TTalkState[] te = new TTalkState[] { TTalkState.tsBedError, TTalkState.tsBedConnError };
+                TTalkState[] te = new TTalkState[] { TTalkState.BedNoExist, TTalkState.NotConn };
                 bool result = false;
                 foreach (TTalkState t in te)
                 {
@@ -631,7 +631,7 @@ namespace ZENDAVO
         {
             get
             {
-                TTalkType[] te = new TTalkType[] { TTalkType.ttEtnCall };
+                TTalkType[] te = new TTalkType[] { TTalkType.CommEtnCall };
                 bool result = false;
                 foreach (TTalkType t in te)
                 {
@@ -648,7 +648,7 @@ namespace ZENDAVO
         {
             get
             {
-                TTalkType[] te = new TTalkType[] { TTalkType.ttHostCall };
+                TTalkType[] te = new TTalkType[] { TTalkType.HostCall };
                 bool result = false;
                 foreach (TTalkType t in te)
                 {
@@ -665,7 +665,7 @@ namespace ZENDAVO
         {
             get
             {
-                TTalkType[] te = new TTalkType[] { TTalkType.ttEtnCall };
+                TTalkType[] te = new TTalkType[] { TTalkType.CommEtnCall };
                 bool result = false;
                 foreach (TTalkType t in te)
                 {
@@ -685,7 +685,7 @@ namespace ZENDAVO
         {
             get
             {
-                if (this.TalkState == TTalkState.tsConn)
+                if (this.TalkState == TTalkState.Conn)
                 {
                     return true;
                 }
@@ -921,7 +921,7 @@ namespace ZENDAVO
                 {
                     // Nothing happens if BedExist passes but the query returns no row. Only a
                     // failed BedExist reports the bed error.
-                    this.TalkState = TTalkState.tsBedError;
+                    this.TalkState = TTalkState.BedNoExist;
                 }
             }
             catch (Exception e)
@@ -1053,7 +1053,7 @@ namespace ZENDAVO
 
                                     // The room name is hidden during a broadcast, since the window
                                     // then shows no bed.
-                                    if (RoomName != string.Empty && TalkState != TTalkState.tsBcsting)
+                                    if (RoomName != string.Empty && TalkState != TTalkState.Bcsting)
                                     {
                                         g.DrawString(RoomName + "房间", f, bt, Rct, mStringFormat);
                                     }
@@ -1069,7 +1069,7 @@ namespace ZENDAVO
                                         //床号
                                         string mBedNo = BedNo;
 
-                                        if (OnTalkingOrConn || TalkState == TTalkState.tsBedError || TalkState == TTalkState.tsBedConnError)
+                                        if (OnTalkingOrConn || TalkState == TTalkState.BedNoExist || TalkState == TTalkState.NotConn)
                                         {
                                             // Bed numbers containing "#" are not given the "床"
                                             // suffix. Neither are numbers that have their own
@@ -1144,9 +1144,9 @@ namespace ZENDAVO
                 Rectangle Rect = new Rectangle(3, 3, this.Width - 7, HalfW);
                 // The black outline around the level band is drawn only while connecting, talking,
                 // or after a connect error, and only when a patient is known.
-                if (TalkState == TTalkState.tsConn ||
-                   TalkState == TTalkState.tsTalking ||
-                   TalkState == TTalkState.tsBedConnError)
+                if (TalkState == TTalkState.Conn ||
+                   TalkState == TTalkState.Talking ||
+                   TalkState == TTalkState.NotConn)
                 {
                     if (ID != string.Empty)//有编号
                     {
@@ -1281,7 +1281,7 @@ namespace ZENDAVO
                     }
                 }
                 // The highlight band behind the bed number is not drawn during a broadcast.
-                if (TalkState != TTalkState.tsBcsting)
+                if (TalkState != TTalkState.Bcsting)
                 {
                     //椭圆
                     Rect = new Rectangle(this.Width / 10, this.Height / 3 - 20, this.Width * 4 / 5, this.Height * 3 / 5 - (this.Height / 3) + 20);
@@ -1668,7 +1668,7 @@ namespace ZENDAVO
         /// </summary>
         private void MicphoneBcst()
         {
-            this.TalkState = TTalkState.tsBcsting;
+            this.TalkState = TTalkState.Bcsting;
         }
         public void ShowCallerID()
         {
@@ -1722,7 +1722,7 @@ namespace ZENDAVO
                     {
                         switch (this.TalkType)
                         {
-                            case TTalkType.ttEtnCall:
+                            case TTalkType.CommEtnCall:
                                 {
                                     // A call that is bumped is queued with its own level. The
                                     // exception is when the new call comes from the same room:
@@ -1769,19 +1769,19 @@ namespace ZENDAVO
                 this.NurseLevel = nurseLevel;
                 if (HostCall)
                 {
-                    TalkType = TTalkType.ttHostCall;
+                    TalkType = TTalkType.HostCall;
                 }
                 else
                 {
 
 
-                    TalkType = TTalkType.ttEtnCall;
+                    TalkType = TTalkType.CommEtnCall;
                 }
 
                 GetPatDetailInfo(this.EtnCode);
                 // The connect state is set last, so the status text and painting see the new bed
                 // and patient.
-                this.TalkState = TTalkState.tsConn;
+                this.TalkState = TTalkState.Conn;
             }
             catch (Exception e)
             {
@@ -1802,14 +1802,14 @@ namespace ZENDAVO
                 {
                     // The ringing announcement must stop before the talk channel opens.
                     this.StopVoice();
-                    if (this.TalkType == TTalkType.ttEtnCall)
+                    if (this.TalkType == TTalkType.CommEtnCall)
                     {
                         // For extension calls, the device is told to talk first. Then the local
                         // state moves to talking and recording starts.
                         FMainObj.FHost.Talk_On_EtnCall(EtnCode);
                         this.StartTalk_On_EtnCall();
                     }
-                    if (this.TalkType == TTalkType.ttHostCall)
+                    if (this.TalkType == TTalkType.HostCall)
                     {
                         FMainObj.FHost.Talk_On_HostCall(EtnCode);
                     }
@@ -1894,7 +1894,7 @@ namespace ZENDAVO
                             mVoiceStr += ",特级护理.wav";
                             mSendVoiceStr += "特级护理";
                         }
-                        else if (NurseLevel != 3 || NurseLevel != 4)
+                        else if (NurseLevel != 3 && NurseLevel != 4)
                         {
                             mVoiceStr += "," + NurseLevel.ToString() + ".wav,级护理.wav";
                             mSendVoiceStr += NurseLevel.ToString() + "级护理";
@@ -1902,7 +1902,7 @@ namespace ZENDAVO
                     }
                 }
                 //记客户端与控制端通信日志信息
-                FMainObj.Send_Watch_Call(mSendVoiceStr,TWire_Call_Type.CBCS_CLIENT_CALL);
+                FMainObj.Send_Watch_Call(mSendVoiceStr,TWire_Call_Type.Bed);
 
                 // The label passed on is the bed number, or the extension number when there is no
                 // bed.
@@ -1931,9 +1931,9 @@ namespace ZENDAVO
                 // Clear any state left from an earlier call by the same extension before the new
                 // call is logged and the lamp is lit. Otherwise the new call would be recorded on
                 // top of stale state.
-                FMainObj.ClearEtn(etnCode, TClearEtnMode.clCalling);//清理可能是自己的一些状态
+                FMainObj.ClearEtn(etnCode, TClearEtnMode.NotSendCommand);//清理可能是自己的一些状态
                 //记录来电
-                DbOprt.RecordStart(etnCode, HostCall, DbOprt.TRecordType.CALL, bedNo, roomName);
+                DbOprt.RecordStart(etnCode, HostCall, DbOprt.TRecordType.CommEtn, bedNo, roomName);
                 if (!HostCall)
                 {
                     // 分机呼入--非护于级优先亮警灯
@@ -1957,7 +1957,7 @@ namespace ZENDAVO
 
                 // While a microphone broadcast runs, no incoming call takes over the window.
                 // Extension calls then fall through to the queue branch below.
-                if (this.TalkType != TTalkType.ttBcst)
+                if (this.TalkType != TTalkType.Bcsting)
                 {
                     if (HostCall)
                     {
@@ -2008,7 +2008,7 @@ namespace ZENDAVO
                         //分机来电。等级不够，但不是一台分机重复呼入
                         if (etnCode != this.EtnCode)
                         {
-                            TTalkType aType = TTalkType.ttEtnCall;
+                            TTalkType aType = TTalkType.CommEtnCall;
                             byte aoldLevel = nurseLevel;
                             // Same room as the shown call: the queued entry carries the shown
                             // call's level instead of the new caller's.
@@ -2053,7 +2053,7 @@ namespace ZENDAVO
             {
                 // Clicking a bed while already talking is ignored. While connecting, the new host
                 // call replaces the pending one.
-                if (TalkState != TTalkState.tsTalking)
+                if (TalkState != TTalkState.Talking)
                 {
                     short roomEtn = FMainObj.GetRoomEtnByBedEtn(etnCode);
                     EtnCalling(bedNo, roomName, etnCode, roomEtn, nurseLevel, true);
@@ -2097,10 +2097,10 @@ namespace ZENDAVO
                 }
                 FMainObj.PDA_Send_BedClear(EtnCode);
                 //显示状态
-                this.TalkState = TTalkState.tsTalking;
+                this.TalkState = TTalkState.Talking;
 
                 //启动客户端通话记录
-                DbOprt.TRecordType MyType = DbOprt.TRecordType.CALL;
+                DbOprt.TRecordType MyType = DbOprt.TRecordType.CommEtn;
                 this.RecordStart(OnEtnCalling, MyType);
             }
             catch (Exception e)
@@ -2115,7 +2115,7 @@ namespace ZENDAVO
         {
             try
             {
-                if (this.TalkState == TTalkState.tsConn && this.TalkType == TTalkType.ttEtnCall)
+                if (this.TalkState == TTalkState.Conn && this.TalkType == TTalkType.CommEtnCall)
                 {
                     if (FMainObj.FSndPlay.Playing)
                     {
@@ -2165,7 +2165,7 @@ namespace ZENDAVO
             try
             {
                 GSysPara.THostData ahost = FMainObj.SysInfo.HostData;
-                DbOprt.TRecordType rcrdType = DbOprt.TRecordType.CALL;
+                DbOprt.TRecordType rcrdType = DbOprt.TRecordType.CommEtn;
                 // The call's end time in the database is written even when audio recording is
                 // disabled.
                 DbOprt.RecordStop(EtnCode, (byte)rcrdType);

@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Reflection;
-using System.Text;
-using System.Xml;
 using ZENDAVO.DrameTia;
 
 namespace ZENDAVO.HIS
@@ -12,118 +9,6 @@ namespace ZENDAVO.HIS
     /// </summary>
     public class HisData
     {
-        #region 代码公用
-        /// <summary>
-        /// 确保数据文件及每个字段节点存在，返回文件路径
-        /// </summary>
-        static string CheckData(THisData info)
-        {
-            string path = GFun.GetDataDir();
-            try
-            {
-                if (!Directory.Exists(path))
-                    Directory.CreateDirectory(path);
-                path += "HisData.xml";
-                if (!File.Exists(path))
-                {
-                    XmlTextWriter xmlWriter = new XmlTextWriter(path, Encoding.Unicode);
-                    try
-                    {
-                        xmlWriter.Formatting = Formatting.Indented;
-                        xmlWriter.WriteStartDocument();
-                        xmlWriter.WriteStartElement("Config");
-                        xmlWriter.WriteEndElement();
-                        xmlWriter.WriteEndDocument();
-                    }
-                    catch (Exception exp)
-                    {
-                        Excp.WriterExcp(exp);
-                    }
-                    finally
-                    {
-                        xmlWriter.Close();
-                    }
-                }
-
-                XmlDocument doc = new XmlDocument();
-                doc.XmlResolver = null;
-                doc.Load(path);
-                XmlNode root = doc.DocumentElement;
-                bool Changed = false;
-                foreach (FieldInfo fInfo in info.GetType().GetFields())
-                {
-                    if (root.SelectSingleNode(fInfo.Name) == null)
-                    {
-                        XmlNode node = doc.CreateElement(fInfo.Name);
-                        node.AppendChild(doc.CreateTextNode(Convert.ToString(fInfo.GetValue(info))));
-                        root.AppendChild(node);
-                        Changed = true;
-                    }
-                }
-                if (Changed)
-                    doc.Save(path);
-            }
-            catch (Exception exp)
-            {
-                Excp.WriterExcp(exp);
-            }
-            return path;
-        }
-
-        static THisData GetData()
-        {
-            THisData info = THisData.Create();
-            try
-            {
-                string path = CheckData(info);
-                XmlDocument doc = new XmlDocument();
-                doc.XmlResolver = null;
-                doc.Load(path);
-                XmlNode root = doc.DocumentElement;
-                object item = (object)info;
-                foreach (FieldInfo fInfo in info.GetType().GetFields())
-                {
-                    fInfo.SetValue(item, root.SelectSingleNode(fInfo.Name).InnerText);
-                }
-                info = (THisData)item;
-            }
-            catch (Exception exp)
-            {
-                Excp.WriterExcp(exp);
-            }
-            return info;
-        }
-
-        static void SetData(THisData info)
-        {
-            try
-            {
-                string path = CheckData(info);
-                XmlDocument doc = new XmlDocument();
-                doc.XmlResolver = null;
-                doc.Load(path);
-                XmlNode root = doc.DocumentElement;
-                bool Changed = false;
-                foreach (FieldInfo fInfo in info.GetType().GetFields())
-                {
-                    XmlNode node = root.SelectSingleNode(fInfo.Name);
-                    string value = Convert.ToString(fInfo.GetValue(info));
-                    if (node.InnerText != value)
-                    {
-                        node.InnerText = value;
-                        Changed = true;
-                    }
-                }
-                if (Changed)
-                    doc.Save(path);
-            }
-            catch (Exception exp)
-            {
-                Excp.WriterExcp(exp);
-            }
-        }
-        #endregion
-
         #region 实际调用
         /// <summary>
         /// HIS下载字段设置，每次读取都从文件重新读出，赋值即写入文件
@@ -132,11 +17,11 @@ namespace ZENDAVO.HIS
         {
             set
             {
-                SetData(value);
+                GFunVar.GToXml.SetData(GFun.GetDataDir() + "HisData.xml", value);
             }
             get
             {
-                return GetData();
+                return (THisData)GFunVar.GToXml.GetData(GFun.GetDataDir() + "HisData.xml", THisData.Create());
             }
         }
 

@@ -72,6 +72,7 @@ public class HisTests
         frmMain main = new frmMain();
         try
         {
+            Sql(false, "delete from Patient"); Sql(false, "delete from EtnBed");    // no other bed may be numbered 001-003
             for (short etn = 201; etn <= 203; etn++)
                 Sql(false, "insert into EtnBed (EtnCode, BedNo) values (@E, @B)", "@E", etn, "@B", "00" + (etn - 200));
             TPatData gone = TPatData.Create();

@@ -24,6 +24,14 @@ public class InfoPanelTests
         return ((Control)typeof(frmInfoPanel).GetField("pnlClient", Own).GetValue(frm)).Controls.Cast<CShowCtrl>().ToArray();
     }
 
+    // The elements' scroll/clock timers Invoke onto this thread, which pumps no messages: stop them and run what they
+    // queued, or their pool threads stay blocked and timers keep firing through the later tests.
+    static void Stop(frmInfoPanel frm)
+    {
+        foreach (CShowCtrl c in Elements(frm)) c.SetStartScoll(false);
+        Application.DoEvents();
+    }
+
     [Fact]
     public void First_start_lays_out_the_default_template_and_flips_between_bed_and_info_page()
     {
@@ -36,6 +44,7 @@ public class InfoPanelTests
             Assert.Equal(TScrollPage.InfoList, frm.ScrollPage);
             frm.BrowerNextPage();
             Assert.Equal(TScrollPage.BedList, frm.ScrollPage);
+            Stop(frm);
         }
     }
 
@@ -46,6 +55,7 @@ public class InfoPanelTests
         {
             frm.UpdateText(TUpdateInfoTag.UIT_CALLING_LIST, "12床呼叫");
             Assert.Equal(new System.Drawing.Point(650, 442), Elements(frm).Single(c => c.Data.Text == "12床呼叫").Location);
+            Stop(frm);
         }
     }
 
@@ -66,11 +76,15 @@ public class InfoPanelTests
             }
             ctrl.Left += 20; ctrl.Width -= 30;
             frm.SaveEveryCtrl();
+            Stop(frm);
         }
         TBaseInfo saved = CBaseInfo.Data[i];
         Assert.Equal(new object[] { 502, 128, 15 - 2, (byte)12 }, new object[] { saved.Left, saved.Width, (int)saved.BorderMode, saved.UpdateInfoTag });
         using (frmInfoPanel frm = new frmInfoPanel())
+        {
             Assert.Equal(new System.Drawing.Rectangle(502, 526, 128, 51), Elements(frm)[i].Bounds);
+            Stop(frm);
+        }
     }
 
     [Fact]
@@ -81,6 +95,7 @@ public class InfoPanelTests
             // Mono's own WM_MOUSE_ENTER has the number of TMsg.WM_APP_RESTART (0x401)
             typeof(frmInfoPanel).GetMethod("WndProc", Own).Invoke(frm, new object[] { Message.Create(frm.Handle, 0x401, IntPtr.Zero, IntPtr.Zero) });
             Assert.False((bool)typeof(frmInfoPanel).Assembly.GetType("ZENDAVO.CInfoPanel.Program").GetField("CanRestart").GetValue(null));
+            Stop(frm);
         }
     }
 }

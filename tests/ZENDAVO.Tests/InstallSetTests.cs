@@ -48,8 +48,9 @@ public class InstallSetTests : IDisposable
 
     public void Dispose()
     {
-        if (main.FHost != null) main.FHost.Dispose();
+        if (main.FHost != null) { main.FHost.Goto_Close(); main.FHost.Dispose(); }    // as frmMain closes it: no timer reconnects later
         if (host != null) host.Stop();
+        Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", null);
         main.Dispose();
         Q("delete from EtnBed"); Q("delete from EtnRoom"); Q("delete from LedPara where Addr<>0");
     }

@@ -170,7 +170,7 @@ public class ScreensTests : IDisposable
             Field<ComboBox>(sel, "cbName").Text = "01";
             Field<CheckBox>(sel, "chkTimeSpan").Checked = true;
             Field<DateTimePicker>(sel, "dtpBegin").Value = DateTime.Today.AddDays(-1);
-            Field<DateTimePicker>(sel, "dtpEnd").Value = DateTime.Now.AddMinutes(1);
+            Field<DateTimePicker>(sel, "dtpEnd").Value = DateTime.Today.AddDays(1);
             sel.DialogResult = DialogResult.OK;
         };
         Application.Idle += fill;
@@ -221,14 +221,16 @@ public class ScreensTests : IDisposable
             FS.Write(b, 0, b.Length);
         }
 
-        // Reads what the PC sends, from the last match on, until `want` comes.
+        // Reads what the PC sends, from the last match on, until `want` comes (within 30 s: other frames keep coming).
         public void Expect(params byte[] want)
         {
             byte[] buff = new byte[256];
+            DateTime end = DateTime.Now.AddSeconds(30);
             while (true)
             {
                 for (int i = 0; i + want.Length <= FSeen.Count; i++)
                     if (FSeen.Skip(i).Take(want.Length).SequenceEqual(want)) { FSeen.RemoveRange(0, i + want.Length); return; }
+                Assert.True(DateTime.Now < end, BitConverter.ToString(want) + " was not sent");
                 int len = FS.Read(buff, 0, buff.Length);
                 Assert.True(len > 0, "the port was closed");
                 FSeen.AddRange(buff.Take(len));
