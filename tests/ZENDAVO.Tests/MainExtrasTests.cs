@@ -31,7 +31,6 @@ public class MainExtrasTests : IDisposable
         public byte[] Reply;
         public Dev() { FL = new TcpListener(IPAddress.Loopback, 0); FL.Start(); }
         public Dev(int port) { FS = new TcpClient("127.0.0.1", port).GetStream(); }
-        string Port0() { return FL == null ? "pad" : Port.ToString(); }
         public int Port { get { return ((IPEndPoint)FL.LocalEndpoint).Port; } }
         public void Send(params byte[] b) { Expect(); FS.Write(b, 0, b.Length); }
         public void Expect(params byte[] want)
@@ -51,7 +50,6 @@ public class MainExtrasTests : IDisposable
                 int len = FS.Read(buff, 0, buff.Length);
                 Assert.True(len > 0, "the line was closed");
                 FSeen.AddRange(buff.Take(len));
-                File.AppendAllText("/tmp/extras-trace.txt", Port0() + " got " + BitConverter.ToString(buff, 0, len) + "\n");
                 if (Reply != null) { Thread.Sleep(100); FS.Write(Reply, 0, Reply.Length); }   // as the board answers a frame
             }
         }
@@ -73,12 +71,12 @@ public class MainExtrasTests : IDisposable
             if (host == null) return;
             host.Expect(0x07);                                   // 询问通信代码
             host.Send(0xAA, 0xCD, 0xCE);
-            WaitFor(() => Field<ToolStripStatusLabel>(Frm, "tsslHostConn").Text.EndsWith("已连接"), "host link");
+            host.Expect(0x02, 0x41, 0x01);                       // 复位分机, volume: the link is set up
         }
         public T Do<T>(Func<T> f) { return (T)Frm.Invoke(f); }
-        public void WaitFor(Func<bool> cond, string what, int tenths = 300)
+        public void WaitFor(Func<bool> cond, string what)
         {
-            for (int i = 0; i < tenths && !Do(cond); i++) Thread.Sleep(100);
+            for (int i = 0; i < 300 && !Do(cond); i++) Thread.Sleep(100);
             Assert.True(Do(cond), what);
         }
         public void Dispose()
@@ -160,8 +158,8 @@ public class MainExtrasTests : IDisposable
         using (var led = new Dev { Reply = new byte[] { 0x55, 0, 0, 0, 0, 0x5A } })
         using (var run = new Run("COM3=" + host.Port + ";/dev/ttyS0=" + led.Port, host))
         {
+            led.Expect(0x55, 0x0C);                              // the board is opened and its clock set
             host.Send(0x24, 12, 0xCD, 0xCE);
-            File.AppendAllText("/tmp/extras-trace.txt", "host linked\n");
             byte[] text = GB.GetBytes("12床呼叫");
             led.Expect(text);
             led.Expect(0x55, 0xAA, 0x01, 0xB1);                  // watch frame
@@ -182,8 +180,8 @@ public class MainExtrasTests : IDisposable
         {
             try
             {
-                DateTime at = DateTime.Now.AddSeconds(62);
-                at = at.Date.AddHours(at.Hour).AddMinutes(at.Minute);
+                DateTime at = DateTime.Now.AddSeconds(3);
+                at = at.Date.AddHours(at.Hour).AddMinutes(at.Minute + 1);       // the next whole minute
                 run.Do(() => { var p = run.Frm.SysInfo; p.HostData.AutoBackup = true; p.HostData.BackupTime = at.ToString("HH:mm:ss"); p.HostData.BackAndReturnDay = 10; run.Frm.SysInfo = p; return 0; });
                 Func<string[]> made = () => Directory.GetDirectories(bak).Where(d => File.Exists(Path.Combine(d, "ZENDAVO.exe"))).ToArray();
                 for (int i = 0; i < 900 && made().Length == 0; i++) Thread.Sleep(100);

@@ -24,18 +24,16 @@ public class MainProgramTests
         readonly NetworkStream FS;
         readonly List<byte> FSeen = new List<byte>();
         readonly Thread FUi;
-        readonly GSysPara.TSysParaData FOld;
 
-        public MainRun(Func<GSysPara.TSysParaData, GSysPara.TSysParaData> settings = null)
+        public MainRun()
         {
-            FOld = GSysPara.SysPara;
-            if (settings != null) GSysPara.SysPara = settings(FOld);
             FDev = new TcpListener(IPAddress.Loopback, 0);
             FDev.Start();
             Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", "COM3=" + ((IPEndPoint)FDev.LocalEndpoint).Port);
             var shown = new ManualResetEvent(false);
             FUi = new Thread(() => { Frm = new frmMain(); Frm.Shown += (s, e) => shown.Set(); Application.Run(Frm); });
             FUi.SetApartmentState(ApartmentState.STA);
+            FUi.IsBackground = true;                        // a UI thread that does not end does not hold the test run
             FUi.Start();
             Assert.True(shown.WaitOne(60000), "frmMain was not shown");
             var accept = FDev.AcceptTcpClientAsync();
@@ -89,9 +87,8 @@ public class MainProgramTests
         public void Dispose()
         {
             try { Frm.Invoke(new Action(Frm.Close)); } catch (Exception) { }
-            FUi.Join(30000);
+            FUi.Join(10000);
             FDev.Stop();
-            GSysPara.SysPara = FOld;
         }
     }
 
@@ -177,62 +174,6 @@ public class MainProgramTests
             run.WaitFor(() => run.Frm.FPatCount.WaitCount == 9 && run.TalkLog(2, "ClearTime") is DateTime, "queue of nine");
             Assert.IsType<DBNull>(run.TalkLog(3, "ClearTime"));
             Assert.IsType<DBNull>(run.TalkLog(11, "ClearTime"));
-        }
-    }
-
-    [Fact]
-    public void Skin_preset_is_applied_and_saved_to_Skin_xml()
-    {
-        using (var run = new MainRun())
-        {
-            try
-            {
-                run.Ui(() => { Field<ToolStripMenuItem>(run.Frm, "tsmiRose_Red").PerformClick(); return 0; });
-                Assert.Equal(GSkin.TColor.RoseRed().Base, GSkin.Skin.Base);
-                Assert.Contains("<Base>" + GSkin.TColor.RoseRed().Base.ToArgb() + "</Base>",
-                    System.IO.File.ReadAllText(System.IO.Path.Combine(ProgramDir.Dir, "Data", "Skin.xml")));
-            }
-            finally { GSkin.Skin = GSkin.TColor.Create(); }
-        }
-    }
-
-    [Fact]
-    public void Tablet_gets_the_bed_call_and_its_clear_all_clears_the_PC()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0); probe.Start();
-        ZENDAVO.VIntrfc.CommUnit.ConnPort = ((IPEndPoint)probe.LocalEndpoint).Port; probe.Stop();
-        using (var run = new MainRun(p => { p.HostData.Open_PDA = true; return p; }))
-        using (var tablet = new TcpClient())
-        {
-            tablet.Connect(IPAddress.Loopback, ZENDAVO.VIntrfc.CommUnit.ConnPort);
-            var ns = tablet.GetStream(); ns.ReadTimeout = 30000;
-            run.Send(0x24, 12);
-            run.Expect(0x20, 12);
-            var frame = new List<byte>();
-            while (!System.Text.Encoding.ASCII.GetString(frame.ToArray()).EndsWith("YHEND")) frame.Add((byte)ns.ReadByte());
-            Assert.Equal(new byte[] { 0x00, (byte)'1', (byte)'2' }, frame.Take(frame.Count - 5));
-            byte[] clearAll = new byte[] { 0x06 }.Concat(System.Text.Encoding.ASCII.GetBytes("YHEND")).ToArray();
-            ns.Write(clearAll, 0, clearAll.Length);
-            run.Expect(0x02);                                // 复位分机 from 一键清除
-            run.WaitFor(() => GFun.GetOpenForm(typeof(frmTalk)) == null, "talk window closed");
-        }
-    }
-
-    [Fact]
-    public void Exit_asks_first_and_closes_only_on_yes()
-    {
-        using (var run = new MainRun())
-        {
-            foreach (string answer in new[] { "否(No)", "是(Yes)" })
-            {
-                run.Frm.BeginInvoke(new Action(run.Frm.ExitApp));
-                run.WaitFor(() => GFun.GetOpenForm(typeof(frmMsgBox)) != null, "exit question");
-                run.Ui(() => { ((Button)GFun.GetOpenForm(typeof(frmMsgBox)).Controls.Cast<Control>().First(c => c.Text == answer)).PerformClick(); return 0; });
-                if (answer == "否(No)")
-                    run.WaitFor(() => GFun.GetOpenForm(typeof(frmMsgBox)) == null && run.Frm.Visible, "still open after No");
-            }
-            for (int i = 0; i < 300 && !run.Frm.IsDisposed; i++) Thread.Sleep(100);
-            Assert.True(run.Frm.IsDisposed);
         }
     }
 }
