@@ -375,10 +375,10 @@ namespace ZENDAVO
 							GFun.PostMsgToApp(TMsg.WM_ETN_CLEAR, 0, Convert.ToUInt32(EtnCode));
 							break;
 						case 0x26://病床分机编码状态
-							if (FSetCodeState == TSetCodeState.DoorLamp)
+							if (FSetCodeState == TSetCodeState.CommEtn)
 							{
 								FHost.TalkOnChangeEtnCode(EtnCode);
-								GFun.PostMsgToApp(TMsg.WM_DOOLAMP_SETCODE, 0, Convert.ToUInt32(EtnCode));
+								GFun.PostMsgToApp(TMsg.WM_SETCODE_COMM, 0, Convert.ToUInt32(EtnCode));
 							}
 							break;
                         case 0x29://一键式采血操作

@@ -56,7 +56,7 @@ public class MainProgramTests
         public void Expect(params byte[] want)
         {
             byte[] buff = new byte[256];
-            while (true)
+            for (DateTime until = DateTime.Now.AddSeconds(60); ; Assert.True(DateTime.Now < until, "not received"))
             {
                 for (int i = 0; i + want.Length <= FSeen.Count; i++)
                     if (FSeen.Skip(i).Take(want.Length).SequenceEqual(want)) { FSeen.RemoveRange(0, i + want.Length); return; }
@@ -142,6 +142,19 @@ public class MainProgramTests
             run.Send(0x21, 3);
             run.Expect(0x27, 3);                             // door lamp cleared
             run.WaitFor(() => GFun.GetOpenForm(typeof(frmToiletCall)) == null, "room call list closed");
+        }
+    }
+
+    [Fact]
+    public void Extension_set_code_frame_opens_the_set_code_dialog_in_bed_set_code_state()
+    {
+        using (var run = new MainRun())
+        {
+            run.Ui(() => { run.Frm.Into_NoSrn_SetCodeState(TSetCodeState.CommEtn); return 0; });
+            run.Send(0x26, 12);                              // 病床分机编码状态
+            run.Expect(0x2D, 12);                            // 通话中更改分机号
+            run.WaitFor(() => GFun.GetOpenForm(typeof(ZENDAVO.CInstallSet.frmNoSrnSetCode)) != null, "set-code dialog");
+            run.Ui(() => { ((Form)GFun.GetOpenForm(typeof(ZENDAVO.CInstallSet.frmNoSrnSetCode))).Close(); return 0; });
         }
     }
 
