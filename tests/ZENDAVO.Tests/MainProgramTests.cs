@@ -17,7 +17,7 @@ public class MainProgramTests
 {
     public MainProgramTests() { ProgramDir.Use(); }
 
-    sealed class MainRun : IDisposable
+    internal sealed class MainRun : IDisposable
     {
         public frmMain Frm;
         readonly TcpListener FDev;

@@ -16,6 +16,7 @@ using ZENDAVO.CallRecord;
 using ZENDAVO.CUseSet;
 using ZENDAVO.DrameTia;
 using ZENDAVO.LookOver;
+using MainRun = MainProgramTests.MainRun;
 
 // Screens: bed list (001), call records (002), extension patrol (004), call settings (016).
 public class ScreensTests : IDisposable
@@ -185,70 +186,6 @@ public class ScreensTests : IDisposable
         Assert.StartsWith("呼叫标识\t分机类型\t分机号\t床位号", lines[0]);
         Assert.Equal(new[] { " 分机呼叫主机 ", " 床头分机 ", " 1 ", " 01 " }, lines[1].Split('\t').Take(4));
         Assert.EndsWith("\t02:15", lines[1]);
-    }
-
-    // The program's main window on its own UI thread; its host port goes to a TCP listener that plays the host device.
-    sealed class MainRun : IDisposable
-    {
-        public ZENDAVO.frmMain Frm;
-        readonly TcpListener FDev = new TcpListener(IPAddress.Loopback, 0);
-        readonly List<byte> FSeen = new List<byte>();
-        readonly Thread FUi;
-        NetworkStream FS;
-
-        public MainRun()
-        {
-            FDev.Start();
-            Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", "COM3=" + ((IPEndPoint)FDev.LocalEndpoint).Port);
-            ManualResetEvent shown = new ManualResetEvent(false);
-            FUi = new Thread(() => { Frm = new ZENDAVO.frmMain(); Frm.Shown += (s, e) => shown.Set(); Application.Run(Frm); });
-            FUi.SetApartmentState(ApartmentState.STA);
-            FUi.Start();
-            Assert.True(shown.WaitOne(60000), "frmMain was not shown");
-            var accept = FDev.AcceptTcpClientAsync();
-            Assert.True(accept.Wait(30000), "the host port was not opened");
-            FS = accept.Result.GetStream();
-            FS.ReadTimeout = 30000;
-            Expect(0x07);
-            Send(0xAA);
-        }
-
-        public T Ui<T>(Func<T> f) { return (T)Frm.Invoke(f); }
-
-        public void Send(params byte[] frame)
-        {
-            byte[] b = frame.Concat(new byte[] { 0xCD, 0xCE }).ToArray();
-            FS.Write(b, 0, b.Length);
-        }
-
-        // Reads what the PC sends, from the last match on, until `want` comes (within 30 s: other frames keep coming).
-        public void Expect(params byte[] want)
-        {
-            byte[] buff = new byte[256];
-            DateTime end = DateTime.Now.AddSeconds(30);
-            while (true)
-            {
-                for (int i = 0; i + want.Length <= FSeen.Count; i++)
-                    if (FSeen.Skip(i).Take(want.Length).SequenceEqual(want)) { FSeen.RemoveRange(0, i + want.Length); return; }
-                Assert.True(DateTime.Now < end, BitConverter.ToString(want) + " was not sent");
-                int len = FS.Read(buff, 0, buff.Length);
-                Assert.True(len > 0, "the port was closed");
-                FSeen.AddRange(buff.Take(len));
-            }
-        }
-
-        public void WaitFor(Func<bool> cond, string what)
-        {
-            for (int i = 0; i < 100 && !Ui(cond); i++) Thread.Sleep(100);
-            Assert.True(Ui(cond), what);
-        }
-
-        public void Dispose()
-        {
-            try { Frm.Invoke(new Action(Frm.Close)); } catch (Exception) { }
-            FUi.Join(30000);
-            FDev.Stop();
-        }
     }
 
     [Fact]
