@@ -12,7 +12,6 @@ namespace Microsoft.DirectX.DirectSound
     {
         public Guid DriverGuid;
         public string Description;
-        public string ModuleName;
     }
 
     public class DevicesCollection : IEnumerable
@@ -24,7 +23,7 @@ namespace Microsoft.DirectX.DirectSound
 
         protected DevicesCollection(Guid guid)
         {
-            FList.Add(new DeviceInformation { DriverGuid = guid, Description = "USB Audio Device", ModuleName = "usbaudio.sys" });
+            FList.Add(new DeviceInformation { DriverGuid = guid, Description = "USB Audio Device" });
         }
 
         public int Count { get { return FList.Count; } }
@@ -46,22 +45,13 @@ namespace Microsoft.DirectX.DirectSound
 
     public class Device : IDisposable
     {
-        private readonly Guid FGuid;
-        private IntPtr FOwner;
-        private CooperativeLevel FLevel;
-
         public Device(Guid driverGuid)
         {
             if (driverGuid != DevicesCollection.UsbGuid)
                 throw new ArgumentException("No sound device with this GUID.", "driverGuid");
-            FGuid = driverGuid;
         }
 
-        public void SetCooperativeLevel(IntPtr owner, CooperativeLevel level)
-        {
-            FOwner = owner;
-            FLevel = level;
-        }
+        public void SetCooperativeLevel(IntPtr owner, CooperativeLevel level) { }
 
         public void Dispose() { }
     }

@@ -147,17 +147,6 @@ namespace Microsoft.Office.Interop.Excel
         public object ColumnWidth { get; set; }
         public object HorizontalAlignment { get; set; }
 
-        public object Value2
-        {
-            get
-            {
-                object v;
-                _sheet.Cells.TryGetValue(Worksheet.Key(Row, Column), out v);
-                return v;
-            }
-            set { _sheet.Set(Row, Column, value); }
-        }
-
         // Cells[row, col], counted from this range's first cell: reads give the cell's Range, writes set its value.
         public object this[object RowIndex, object ColumnIndex]
         {

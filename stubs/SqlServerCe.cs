@@ -9,13 +9,12 @@ using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.IO;
-using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public enum RepairOption { DeleteCorruptedRows = 0, RecoverCorruptedRows = 1, RecoverAllPossibleRows = 2, RecoverAllOrFail = 3 }
+    public enum RepairOption { RecoverCorruptedRows = 1 }
 
     internal static class SqlCeSql
     {
@@ -265,8 +264,6 @@ namespace System.Data.SqlServerCe
             Type t = FReader.GetFieldType(i);
             return t == typeof(long) ? typeof(int) : t;
         }
-
-        public void Close() { FReader.Close(); }
 
         public void Dispose()
         {

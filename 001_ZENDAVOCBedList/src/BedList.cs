@@ -790,7 +790,7 @@ namespace ZENDAVO.CBedList
                         Bed.SetLevelColor(FIsForeColor);
                     }
                 }
-                // The flag toggles once per tick, after all tiles, so every idle tile flashes in
+                // The flag toggles once per tick, after all tiles, so every calling tile flashes in
                 // step.
                 FIsForeColor = !FIsForeColor;
             }

@@ -77,11 +77,7 @@ namespace ZENDAVO.CallRecord
         {
             try
             {
-                if (pnlClient.Controls.Count == 0)
-                {
-                    CCallRecord record = new CCallRecord();
-                    pnlClient.Controls.Add(record);
-                }
+                pnlClient.Controls.Add(new CCallRecord());
             }
             catch (Exception ex)
             {

@@ -12,15 +12,12 @@ namespace ZENDAVO.CallRecord
     {
         public enum TShowType { Room, Bed, No }
 
-        private TShowType FShowType;
-
         public frmSelTime(TShowType ShowType)
         {
             InitializeComponent();
 
             try
             {
-                FShowType = ShowType;
                 dtpBegin.Value = DateTime.Today;
                 dtpEnd.Value = DateTime.Today.AddDays(1).AddSeconds(-1);
 

@@ -271,7 +271,7 @@ namespace CDevice.Host
                 /*检查串口是否在计算机中已存在而不是检查串口连接状态来更改工具栏按钮状态*/
                 int CurrentPort = Convert.ToInt32(FPortName.Substring(3));
                 // Checks that the configured port exists on the computer, not whether it is
-                // connected. A vanished port that is still open only triggers a state refresh.
+                // connected. A vanished port that is still open makes the program restart.
                 if (!GFun.EnumAllSerialPorts(CurrentPort, true))
                 {
                     if (FPort.IsOpen)

@@ -306,7 +306,7 @@ namespace ZENDAVO
         {
             get
             {
-                // True only for Room calls, whether or not anything is playing.
+                // True only for bed extension calls, whether or not anything is playing.
                 if (FVoiceData.VoiceType == TTalkType.CommEtnCall)
                     return true;
 

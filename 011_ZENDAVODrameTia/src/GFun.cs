@@ -817,7 +817,7 @@ namespace ZENDAVO.DrameTia
                 gp.AddLine(sx + w - r3, sy + h, sx + r4, sy + h);
                 gp.AddBezier(sx + r4, sy + h, sx, sy + h, sx, sy + h - r4, sx, sy + h - r4);
                 gp.AddLine(sx, sy + h - r4, sx, sy + r1);
-                // libgdiplus (Mono) does not close the figure itself; a Region from an open path is empty.
+                //闭合图形：libgdiplus 由未闭合的路径生成的 Region 为空，控件不显示
                 gp.CloseFigure();
             }
             catch (Exception Err)

@@ -215,6 +215,7 @@ namespace ZENDAVO.DrameTia
 		OPEN_BCST_S,
 		SAMPLE_EVENT,
 		WM_SET_TXBBEDNO,
+		WM_LINK_BED_ONE,
 
 		/// <summary>
 		/// These three have fixed values below WM_USER (500 is 0x1F4), so they do not follow the
@@ -222,8 +223,7 @@ namespace ZENDAVO.DrameTia
 		/// </summary>
 		WM_BackUpAndReturn = 500,
 		WM_BackUpAndReturn_Start = 501,
-		WM_NEXT_MUSIC = 502,
-		WM_LINK_BED_ONE
+		WM_NEXT_MUSIC = 502
 	}
 
 	/// <summary>

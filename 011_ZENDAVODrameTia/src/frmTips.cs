@@ -17,7 +17,7 @@ namespace ZENDAVO.DrameTia
             try
             {
                 lblTip.Text = ATip;
-                tmrClose.Interval = Math.Max(ASeconds, 1) * 1000;
+                tmrClose.Interval = ASeconds * 1000;
                 tmrClose.Start();
             }
             catch (Exception ex)

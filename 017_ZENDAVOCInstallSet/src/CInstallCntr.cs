@@ -54,15 +54,6 @@ namespace ZENDAVO.CInstallSet
             {
                 for (int i = this.Controls.Count - 1; i >= 0; i--)
                 {
-                    if (this.Controls[i] is CEtnSetCode)
-                    {
-                        frmDetectProgress frmDetect = GFun.GetOpenForm(typeof(frmDetectProgress)) as frmDetectProgress;
-                        if (frmDetect != null)
-                        {
-                            frmDetect.Close();
-                            frmDetect.Dispose();
-                        }
-                    }
                     this.Controls[i].Dispose();
                 }
             }

@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using MainRun = MainProgramTests.MainRun;
 using ZENDAVO;
 using ZENDAVO.DrameTia;
 
@@ -56,36 +57,6 @@ public class MainExtrasTests : IDisposable
         public void Dispose() { if (FL != null) FL.Stop(); if (FS != null) FS.Close(); }
     }
 
-    sealed class Run : IDisposable
-    {
-        public frmMain Frm;
-        public readonly Thread Ui;
-        public Run(string serial, Dev host)
-        {
-            Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", serial);
-            var shown = new ManualResetEvent(false);
-            Ui = new Thread(() => { Frm = new frmMain(); Frm.Shown += (s, e) => shown.Set(); Application.Run(Frm); });
-            Ui.SetApartmentState(ApartmentState.STA);
-            Ui.Start();
-            Assert.True(shown.WaitOne(60000), "frmMain was not shown");
-            if (host == null) return;
-            host.Expect(0x07);                                   // 询问通信代码
-            host.Send(0xAA, 0xCD, 0xCE);
-            host.Expect(0x02, 0x41, 0x01);                       // 复位分机, volume: the link is set up
-        }
-        public T Do<T>(Func<T> f) { return (T)Frm.Invoke(f); }
-        public void WaitFor(Func<bool> cond, string what)
-        {
-            for (int i = 0; i < 300 && !Do(cond); i++) Thread.Sleep(100);
-            Assert.True(Do(cond), what);
-        }
-        public void Dispose()
-        {
-            try { Frm.BeginInvoke(new Action(Frm.Close)); } catch (Exception) { }
-            Ui.Join(30000);
-        }
-    }
-
     static T Field<T>(object o, string name)
     {
         return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
@@ -101,12 +72,12 @@ public class MainExtrasTests : IDisposable
     [Fact]
     public void Skin_preset_repaints_the_window_and_is_saved_to_Skin_xml()
     {
-        using (var run = new Run("", null))
+        using (var run = new MainRun())
         {
             try
             {
                 var red = GSkin.TColor.RoseRed();
-                run.Do(() => typeof(frmMain).GetMethod("tsmiRose_Red_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                run.Ui(() => typeof(frmMain).GetMethod("tsmiRose_Red_Click", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(run.Frm, new object[] { null, EventArgs.Empty }));
                 Assert.True(GSkin.Skin.Equal(red));                  // what the window's paint handlers draw with
                 GSkin.mNuance_InfoSkin();                            // read back as the next start does
@@ -125,25 +96,25 @@ public class MainExtrasTests : IDisposable
         free.Stop();
         Set(p => p[0].HostData.Open_PDA = true);
         byte[] end = GB.GetBytes("YHEND");
-        using (var host = new Dev())
-        using (var run = new Run("COM3=" + host.Port, host))
+        using (var run = new MainRun())
         using (var pad = new Dev(ZENDAVO.VIntrfc.CommUnit.ConnPort))
         {
             try
             {
-                host.Send(0x24, 12, 0xCD, 0xCE);
+                run.Expect(0x02, 0x41, 0x01);                                                        // 复位分机, volume: the link is set up
+                run.Send(0x24, 12);
                 pad.Expect(new byte[] { 0x00 }.Concat(GB.GetBytes("12")).Concat(end).ToArray());     // bed call
                 pad.Send(new byte[] { 0x01 }.Concat(GB.GetBytes("12")).Concat(end).ToArray());       // tablet clears bed 12
-                host.Expect(0x21, 12);
+                run.Expect(0x21, 12);
                 run.WaitFor(() => GFun.GetOpenForm(typeof(frmTalk)) == null, "talk window closed");
-                host.Send(0x24, 13, 0xCD, 0xCE);
-                host.Expect(0x20, 13);
-                host.Send(0x24, 14, 0xCD, 0xCE);
+                run.Send(0x24, 13);
+                run.Expect(0x20, 13);
+                run.Send(0x24, 14);
                 run.WaitFor(() => run.Frm.FPatCount.WaitCount == 1, "bed 14 waiting");
                 pad.Send(new byte[] { 0x06 }.Concat(end).ToArray());                                 // tablet clears all
                 pad.Expect(new byte[] { 0x06 }.Concat(end).ToArray());
-                host.Expect(0x21, 13);
-                host.Expect(0x02);                                                                   // 复位分机
+                run.Expect(0x21, 13);
+                run.Expect(0x02);                                                                    // 复位分机
                 run.WaitFor(() => run.Frm.FPatCount.WaitCount == 0 && GFun.GetOpenForm(typeof(frmTalk)) == null, "all calls cleared");
             }
             finally { ZENDAVO.VIntrfc.CommUnit.ConnPort = 6001; }
@@ -154,12 +125,12 @@ public class MainExtrasTests : IDisposable
     public void Bed_call_text_goes_to_the_LED_board_its_preview_and_the_watch()
     {
         Set(p => { p[0].PcData.IsLed = p[0].PcData.IsShowLed = p[0].WirelessWatch.OpenWireless = true; p[0].PcData.LedCardType = 0; p[0].PcData.LedPort = "/dev/ttyS0"; });
-        using (var host = new Dev())
         using (var led = new Dev { Reply = new byte[] { 0x55, 0, 0, 0, 0, 0x5A } })
-        using (var run = new Run("COM3=" + host.Port + ";/dev/ttyS0=" + led.Port, host))
+        using (var run = new MainRun(";/dev/ttyS0=" + led.Port))
         {
+            run.Expect(0x02, 0x41, 0x01);                        // 复位分机, volume: the link is set up
             led.Expect(0x55, 0x0C);                              // the board is opened and its clock set
-            host.Send(0x24, 12, 0xCD, 0xCE);
+            run.Send(0x24, 12);
             byte[] text = GB.GetBytes("12床呼叫");
             led.Expect(text);
             led.Expect(0x55, 0xAA, 0x01, 0xB1);                  // watch frame
@@ -176,13 +147,13 @@ public class MainExtrasTests : IDisposable
         Directory.CreateDirectory(old);
         Directory.SetLastWriteTime(old, DateTime.Now.AddDays(-30));   // Mono reports this as the folder's creation time
         CAutoBackup.Data = TBackup_Data.Create(bak);
-        using (var run = new Run("", null))
+        using (var run = new MainRun())
         {
             try
             {
                 DateTime at = DateTime.Now.AddSeconds(3);
                 at = at.Date.AddHours(at.Hour).AddMinutes(at.Minute + 1);       // the next whole minute
-                run.Do(() => { var p = run.Frm.SysInfo; p.HostData.AutoBackup = true; p.HostData.BackupTime = at.ToString("HH:mm:ss"); p.HostData.BackAndReturnDay = 10; run.Frm.SysInfo = p; return 0; });
+                run.Ui(() => { var p = run.Frm.SysInfo; p.HostData.AutoBackup = true; p.HostData.BackupTime = at.ToString("HH:mm:ss"); p.HostData.BackAndReturnDay = 10; run.Frm.SysInfo = p; return 0; });
                 Func<string[]> made = () => Directory.GetDirectories(bak).Where(d => File.Exists(Path.Combine(d, "ZENDAVO.exe"))).ToArray();
                 for (int i = 0; i < 900 && made().Length == 0; i++) Thread.Sleep(100);
                 Assert.Single(made());
@@ -199,14 +170,14 @@ public class MainExtrasTests : IDisposable
     [Fact]
     public void Exit_asks_first_and_closes_only_on_yes()
     {
-        using (var run = new Run("", null))
+        using (var run = new MainRun())
         {
             foreach (string answer in new[] { "btnNo", "btnYes" })
             {
                 run.Frm.BeginInvoke(new Action(run.Frm.ExitApp));
                 run.WaitFor(() => GFun.GetOpenForm(typeof(frmMsgBox)) != null, "exit confirmation shown");
-                run.Do(() => { Field<Button>(GFun.GetOpenForm(typeof(frmMsgBox)), answer).PerformClick(); return 0; });
-                Assert.Equal(answer == "btnYes", run.Ui.Join(answer == "btnYes" ? 30000 : 2000));
+                run.Ui(() => { Field<Button>(GFun.GetOpenForm(typeof(frmMsgBox)), answer).PerformClick(); return 0; });
+                Assert.Equal(answer == "btnYes", run.FUi.Join(answer == "btnYes" ? 30000 : 2000));
             }
             Assert.True(run.Frm.IsDisposed);
         }

@@ -23,13 +23,13 @@ public class MainProgramTests
         readonly TcpListener FDev;
         readonly NetworkStream FS;
         readonly List<byte> FSeen = new List<byte>();
-        readonly Thread FUi;
+        public readonly Thread FUi;
 
-        public MainRun()
+        public MainRun(string moreSerial = "")
         {
             FDev = new TcpListener(IPAddress.Loopback, 0);
             FDev.Start();
-            Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", "COM3=" + ((IPEndPoint)FDev.LocalEndpoint).Port);
+            Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", "COM3=" + ((IPEndPoint)FDev.LocalEndpoint).Port + moreSerial);
             var shown = new ManualResetEvent(false);
             FUi = new Thread(() => { Frm = new frmMain(); Frm.Shown += (s, e) => shown.Set(); Application.Run(Frm); });
             FUi.SetApartmentState(ApartmentState.STA);
