@@ -1,14 +1,16 @@
 // Stand-in for System.Data.SqlServerCe (SQL Server Compact, Windows only), over SQLite through
-// Mono.Data.Sqlite. The caller's SQL runs as written; GETDATE() and DATEDIFF(DAY,a,b), which SQLite
-// lacks, are rewritten. Values come back as SQL CE gives them: integers as Int32 (COUNT), smallint
-// Int16, tinyint Byte, bit Boolean, datetime DateTime. Dates are stored as text in one fixed format
-// (yyyy-MM-dd HH:mm:ss.fff), so a DateTime read back and passed again matches `Col=@Col`.
+// Mono.Data.Sqlite. The caller's SQL runs as written; what SQLite lacks (GETDATE(), DATEDIFF(DAY,a,b),
+// REPLICATE, LEN, STR, `+` between strings) is rewritten. Values come back as SQL CE gives them:
+// integers as Int32 (COUNT), smallint Int16, tinyint Byte, bit Boolean, datetime DateTime. Dates are
+// stored as text in one fixed format (yyyy-MM-dd HH:mm:ss.fff), so a DateTime read back and passed
+// again matches `Col=@Col`.
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
@@ -37,12 +39,58 @@ namespace System.Data.SqlServerCe
             return c;
         }
 
-        /// <summary>Rewrites GETDATE() and DATEDIFF(DAY,a,b) into SQLite's date functions.</summary>
+        /// <summary>
+        /// Rewrites what SQLite lacks: GETDATE(), DATEDIFF(DAY,a,b), REPLICATE, LEN and STR, and `+` between
+        /// two strings (a literal or a string function's result), which SQL Server concatenates.
+        /// </summary>
         internal static string Translate(string sql)
         {
             sql = Regex.Replace(sql, @"\bGETDATE\s*\(\s*\)", Now, RegexOptions.IgnoreCase);
+            sql = Concat(sql);
+            sql = Calls(sql, "DATEDIFF", args =>
+            {
+                string unit = args[0].ToUpperInvariant();
+                if (args.Count != 3 || (unit != "DAY" && unit != "DD" && unit != "D"))
+                    throw new NotSupportedException("DATEDIFF(" + args[0] + ",...) is not supported.");
+                return "CAST(julianday(date(" + args[2] + ")) - julianday(date(" + args[1] + ")) AS INTEGER)";
+            });
+            // REPLICATE(s,n): s n times, NULL for a negative n; LEN: the length without trailing blanks;
+            // STR(x[,length[,decimals]]): x rounded and right-aligned, 10 wide with no decimals by default.
+            sql = Calls(sql, "REPLICATE", args => "(CASE WHEN (" + args[1] + ")>=0 THEN replace(hex(zeroblob(" + args[1] + ")),'00'," + args[0] + ") END)");
+            sql = Calls(sql, "LEN", args => "length(rtrim(" + args[0] + "))");
+            return Calls(sql, "STR", args => "printf('%" + (args.Count > 1 ? args[1] : "10") + "." + (args.Count > 2 ? args[2] : "0") + "f'," + args[0] + ")");
+        }
+
+        private const string StringFunction = @"\b(?:REPLICATE|STR|LTRIM|RTRIM|SUBSTRING|LEFT|RIGHT|UPPER|LOWER)\s*";
+
+        private static string Concat(string sql)
+        {
+            StringBuilder sb = new StringBuilder();
+            Stack<bool> calls = new Stack<bool>();      // each open '(': is it a string function's
+            bool quote = false, str = false;            // str: the operand just read is a string
+            for (int i = 0; i < sql.Length; i++)
+            {
+                char ch = sql[i];
+                if (ch == '\'') { quote = !quote; str = true; }
+                else if (quote) { }
+                else if (ch == '(') calls.Push(Regex.IsMatch(sql.Substring(0, i), StringFunction + "$", RegexOptions.IgnoreCase));
+                else if (ch == ')') str = calls.Count > 0 && calls.Pop();
+                else if (ch == '+' && str && Regex.IsMatch(sql.Substring(i + 1), @"^\s*(?:'|" + StringFunction + @"\()", RegexOptions.IgnoreCase))
+                {
+                    sb.Append("||");
+                    continue;
+                }
+                else if (!char.IsWhiteSpace(ch)) str = false;
+                sb.Append(ch);
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>Replaces each call name(args) by what rewrite makes of its arguments.</summary>
+        private static string Calls(string sql, string name, Func<List<string>, string> rewrite)
+        {
             Match m;
-            while ((m = Regex.Match(sql, @"\bDATEDIFF\s*\(", RegexOptions.IgnoreCase)).Success)
+            while ((m = Regex.Match(sql, @"\b" + name + @"\s*\(", RegexOptions.IgnoreCase)).Success)
             {
                 List<string> args = new List<string>();
                 int depth = 0, start = m.Index + m.Length, i = start;
@@ -57,11 +105,7 @@ namespace System.Data.SqlServerCe
                     else if (ch == ',' && depth == 0) { args.Add(sql.Substring(start, i - start).Trim()); start = i + 1; }
                 }
                 args.Add(sql.Substring(start, i - start).Trim());
-                string unit = args[0].ToUpperInvariant();
-                if (args.Count != 3 || (unit != "DAY" && unit != "DD" && unit != "D"))
-                    throw new NotSupportedException("DATEDIFF(" + args[0] + ",...) is not supported.");
-                string expr = "CAST(julianday(date(" + args[2] + ")) - julianday(date(" + args[1] + ")) AS INTEGER)";
-                sql = sql.Substring(0, m.Index) + expr + sql.Substring(i + 1);
+                sql = sql.Substring(0, m.Index) + rewrite(args) + sql.Substring(i + 1);
             }
             return sql;
         }

@@ -930,18 +930,9 @@ namespace ZENDAVO.DrameTia
             {
                 // Every bed number is reset to its EtnCode, left-padded with zeros to BedLen. For
                 // BedLen 3, EtnCode 7 gives "007". Returns the number of rows changed.
-                string cmdstr = "select EtnCode from EtnBed";
-                using (SqlCeDataAdapter adapter = new SqlCeDataAdapter(cmdstr, Conn))
-                using (DataTable dt = new DataTable())
-                {
-                    adapter.Fill(dt);
-                    foreach (DataRow Row in dt.Rows)
-                    {
-                        short etn = (short)Row["EtnCode"];
-                        UpdateBedNo(GFun.GetFullLen(etn.ToString(), BedLen), etn);
-                        Result++;
-                    }
-                }
+                string cmdstr = "update EtnBed Set BedNo=(REPLICATE('0'," + BedLen.ToString() + "-len(EtnCode))+ltrim(str(EtnCode)))";
+                using (SqlCeCommand cmd = new SqlCeCommand(cmdstr, Conn))
+                    Result = cmd.ExecuteNonQuery();
             }
             catch (Exception E)
             {

@@ -106,8 +106,8 @@ public class DbOprtTests : IDisposable
     public void Beds_reset_to_their_codes_and_a_patient_reads_back_with_a_packed_age()
     {
         Scalar("insert into EtnBed (EtnCode,BedNo) values (107,'x'),(1234,'y')");
-        DbOprt.SetBedToOri(3);
-        Assert.Equal("107", Scalar("select BedNo from EtnBed where EtnCode=107"));
+        Assert.Equal(Scalar("select count(*) from EtnBed"), DbOprt.SetBedToOri(4));
+        Assert.Equal("0107", Scalar("select BedNo from EtnBed where EtnCode=107"));
         Assert.Equal("1234", Scalar("select BedNo from EtnBed where EtnCode=1234"));
 
         Scalar("insert into Patient (PatID,PatName,PatAge,EtnCode,InTime,NurseLevel,Insurance) values ('P107','张三',30512,107,@T,1,'医保')", "@T", DateTime.Now);
