@@ -326,7 +326,7 @@ namespace ZENDAVO {
         #region 信息看板
         private void IniInfoPanel() {
             try {
-                Process[] p = Process.GetProcessesByName("信息看板");
+                Process[] p = GFun.GetProcessesByName("信息看板");
                 if ((p != null) && (p.Length > 0)) {
                     foreach (Process item in p) {
                         item.Kill();
@@ -852,7 +852,7 @@ namespace ZENDAVO {
         /// </summary>
         private void Start_InfoPanel() {
             try {
-                Process[] p = Process.GetProcessesByName("信息看板");
+                Process[] p = GFun.GetProcessesByName("信息看板");
                 if (p == null || p.Length <= 0) {
                     var path = Path.Combine(Application.StartupPath, "信息看板.exe");
                     if (File.Exists(path)) {

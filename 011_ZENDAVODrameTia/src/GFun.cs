@@ -84,6 +84,25 @@ namespace ZENDAVO.DrameTia
             return !inProcess && m.Msg > (int)TMsg.WM_USER && m.Msg <= 0x405 && Type.GetType("Mono.Runtime") != null;
         }
 
+        //按进程名查找；Mono 下别的 Mono 程序的进程名都是 mono-sgen，再按命令行所运行的 name.exe 查找
+        public static Process[] GetProcessesByName(string name)
+        {
+            List<Process> result = new List<Process>(Process.GetProcessesByName(name));
+            if (result.Count == 0 && Type.GetType("Mono.Runtime") != null)
+            {
+                foreach (Process p in Process.GetProcesses())
+                {
+                    try
+                    {
+                        string[] args = File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0');
+                        if (Array.Exists(args, a => Path.GetFileName(a) == name + ".exe")) { result.Add(p); }
+                    }
+                    catch (IOException) { }     //进程已退出
+                }
+            }
+            return result.ToArray();
+        }
+
         //把消息交给本进程中该句柄控件的 WndProc，在其线程上执行(投递用 BeginInvoke，发送用 Invoke)
         private static int WndProcInProcess(IntPtr hWnd, uint Msg, uint wParam, uint iParam, bool isPost)
         {
