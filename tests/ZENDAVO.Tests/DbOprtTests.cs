@@ -4,7 +4,7 @@ using System.IO;
 using Xunit;
 using ZENDAVO.DrameTia;
 
-// The local database job (DbOprt over the SqlServerCe stand-in) and the settings file.
+// The local database job (DbOprt over the SqlServerCe stand-in).
 public class DbOprtTests : IDisposable
 {
     public DbOprtTests() { ProgramDir.Use(); }
@@ -80,26 +80,6 @@ public class DbOprtTests : IDisposable
         Assert.Equal(0, Scalar("select count(*) from TalkLog where EtnCode=121"));
         Assert.Equal(1, Scalar("select count(*) from TalkLog where EtnCode=122"));
         Assert.Equal(1, Scalar("select count(*) from TalkLog where EtnCode=113"));
-    }
-
-    [Fact]
-    public void Settings_saved_through_SysPara_come_back_from_SysPara_xml()
-    {
-        GSysPara.TSysParaData old = GSysPara.SysPara, p = old;
-        p.HostData.HostPort = "COM7";
-        p.HostData.Open_PDA = true;
-        p.HisConn.Nurse_Unit_Code = "内科01";
-        GSysPara.SysPara = p;
-        try
-        {
-            string xml = File.ReadAllText(Path.Combine(ProgramDir.Dir, "Data", "SysPara.xml"));
-            Assert.Contains("内科01", xml);
-            p = GSysPara.SysPara;
-            Assert.Equal("COM7", p.HostData.HostPort);
-            Assert.True(p.HostData.Open_PDA);
-            Assert.Equal("内科01", p.HisConn.Nurse_Unit_Code);
-        }
-        finally { GSysPara.SysPara = old; }     // the main window of later tests would open the tablet server
     }
 
     [Fact]

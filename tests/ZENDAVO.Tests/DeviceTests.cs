@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using CDevice.Host;
 using CDevice.LED;
-using CDevice.Recording;
 using ZENDAVO.DrameTia;
 using Xunit;
 
@@ -143,17 +141,5 @@ public class DeviceTests
             dev.Stop();
             Environment.SetEnvironmentVariable("ZENDAVO_SERIAL", null);
         }
-    }
-
-    [Fact]
-    public void RecordingWritesFile()
-    {
-        DateTime start = new DateTime(2026, 1, 2, 3, 4, 5, 678);
-        string file = GFun.GetRecordingDir() + "2026-01-02 03.04.05 678.mp3";
-        File.Delete(file);
-        CRecording.Start(start);
-        Thread.Sleep(300);
-        CRecording.Stop();
-        Assert.True(File.Exists(file));
     }
 }

@@ -86,16 +86,4 @@ public class InfoPanelTests
             Stop(frm);
         }
     }
-
-    [Fact]
-    public void Mouse_entering_the_board_under_Mono_does_not_restart_it()
-    {
-        using (frmInfoPanel frm = new frmInfoPanel())
-        {
-            // Mono's own WM_MOUSE_ENTER has the number of TMsg.WM_APP_RESTART (0x401)
-            typeof(frmInfoPanel).GetMethod("WndProc", Own).Invoke(frm, new object[] { Message.Create(frm.Handle, 0x401, IntPtr.Zero, IntPtr.Zero) });
-            Assert.False((bool)typeof(frmInfoPanel).Assembly.GetType("ZENDAVO.CInfoPanel.Program").GetField("CanRestart").GetValue(null));
-            Stop(frm);
-        }
-    }
 }

@@ -13,7 +13,7 @@ using MainRun = MainProgramTests.MainRun;
 using ZENDAVO;
 using ZENDAVO.DrameTia;
 
-// Main program jobs 15-19: skins, tablets, LED board, scheduled backup, exit. frmMain runs as Program.Main runs it;
+// The main program's skins, tablets, LED board, scheduled backup and exit. frmMain runs as Program.Main runs it;
 // the host, the LED board and a tablet are TCP ends of the test. Settings changed here are put back after each test.
 public class MainExtrasTests : IDisposable
 {

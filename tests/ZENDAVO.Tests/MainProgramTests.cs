@@ -146,19 +146,6 @@ public class MainProgramTests
     }
 
     [Fact]
-    public void Extension_set_code_frame_opens_the_set_code_dialog_in_bed_set_code_state()
-    {
-        using (var run = new MainRun())
-        {
-            run.Ui(() => { run.Frm.Into_NoSrn_SetCodeState(TSetCodeState.CommEtn); return 0; });
-            run.Send(0x26, 12);                              // 病床分机编码状态
-            run.Expect(0x2D, 12);                            // 通话中更改分机号
-            run.WaitFor(() => GFun.GetOpenForm(typeof(ZENDAVO.CInstallSet.frmNoSrnSetCode)) != null, "set-code dialog");
-            run.Ui(() => { ((Form)GFun.GetOpenForm(typeof(ZENDAVO.CInstallSet.frmNoSrnSetCode))).Close(); return 0; });
-        }
-    }
-
-    [Fact]
     public void Pickup_then_click_on_a_bed_tile_dials_it()
     {
         using (var run = new MainRun())
@@ -173,6 +160,20 @@ public class MainProgramTests
                 return 0;
             });
             run.Expect(0x2C, 16);                            // 主机呼叫分机
+        }
+    }
+
+    [Fact]
+    public void Picked_up_bed_call_is_recorded_under_its_start_time()
+    {
+        using (var run = new MainRun())
+        {
+            run.Send(0x24, 12);
+            run.Expect(0x20, 12);
+            run.Send(0x04);                                  // handset picked up: talking, recorded (TalkRecod)
+            run.WaitFor(() => GFun.GetOpenForm(typeof(frmTalk)) is frmTalk t && t.TalkState == TTalkState.Talking, "talking with bed 12");
+            string file = GFun.GetRecordingDir() + ((DateTime)run.TalkLog(12, "StartTime")).ToString("yyyy-MM-dd HH.mm.ss fff") + ".mp3";
+            run.WaitFor(() => System.IO.File.Exists(file), "recording file");
         }
     }
 

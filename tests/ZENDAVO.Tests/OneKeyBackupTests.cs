@@ -2,7 +2,7 @@ using System.IO;
 using OneKeyBackup;
 using Xunit;
 
-// Job 22: the backup tool backs the program folder up under 备份参数.xml's path and restores it.
+// The backup tool 系统备份与还原.exe backs the program folder up under 备份参数.xml's path and restores it.
 public class OneKeyBackupTests
 {
     public OneKeyBackupTests() { ProgramDir.Use(); }
