@@ -61,7 +61,7 @@ namespace System.Data.SqlServerCe
             return Calls(sql, "STR", args => "printf('%" + (args.Count > 1 ? args[1] : "10") + "." + (args.Count > 2 ? args[2] : "0") + "f'," + args[0] + ")");
         }
 
-        private const string StringFunction = @"\b(?:REPLICATE|STR|LTRIM|RTRIM|SUBSTRING|LEFT|RIGHT|UPPER|LOWER)\s*";
+        private const string StringFunction = @"\b(?:REPLICATE|STR|LTRIM)\s*";
 
         private static string Concat(string sql)
         {
