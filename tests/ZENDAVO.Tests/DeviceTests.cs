@@ -74,7 +74,7 @@ public class DeviceTests
         {
             NetworkStream s = Accept(dev);
             List<byte> seen = new List<byte>();
-            Assert.Equal(0, ReadUntil(s, seen, new byte[] { 0x07 }));
+            ReadUntil(s, seen, new byte[] { 0x07 });              // after the clock frame when a minute begins
             s.Write(new byte[] { 0xAA, 0xCD, 0xCE, 0x24, 0x0C }, 0, 5);
             Thread.Sleep(200);
             s.Write(new byte[] { 0xCD, 0xCE }, 0, 2);
