@@ -151,6 +151,7 @@ namespace ZENDAVO
             {
                 this.TrayICO.Icon = this.Icon = this.GetAppICO();
                 IniFormShow();
+                Stubs.User32CopyData.Listen(this);      //Mono 下看板按标题找到本窗口，发来 WM_COPYDATA
                 InitTimeCount();
                 GFun.SetDefaultSoundCard_XP();
                 string no = ZENDAVO.DrameTia.CAutoBackup.Data.Backup_Path;

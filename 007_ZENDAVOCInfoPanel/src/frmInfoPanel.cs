@@ -276,6 +276,7 @@ namespace ZENDAVO.CInfoPanel
 
             try
             {
+                Stubs.User32CopyData.Listen(this);      //Mono 下主程序按标题找到本窗口，发来 WM_COPYDATA
                 CreateFunQueue();
 
                 pnlClient.Location = pnlBedList.Location = new Point(0, 0);

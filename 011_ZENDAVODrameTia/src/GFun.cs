@@ -39,7 +39,7 @@ namespace ZENDAVO.DrameTia
             string lpClassName,
             string lpWindowName);
 
-        //无 user32 时(Mono)：在本进程打开的窗体中按标题查找
+        //无 user32 时(Mono)：在本进程打开的窗体中按标题查找，再找别的进程登记的窗口
         public static IntPtr FindWindow(string lpClassName, string lpWindowName)
         {
             try { return FindWindowUser32(lpClassName, lpWindowName); }
@@ -50,7 +50,7 @@ namespace ZENDAVO.DrameTia
                     Form frm = Application.OpenForms[i];
                     if (frm.IsHandleCreated && frm.Text == lpWindowName) { return frm.Handle; }
                 }
-                return IntPtr.Zero;
+                return Stubs.User32CopyData.FindWindow(lpWindowName);
             }
         }
 
@@ -164,7 +164,8 @@ namespace ZENDAVO.DrameTia
             Int32 cy,
             UInt32 Flags);
 
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
+        //W 版：Mono 自带的 SendMessageA 不投递，找不到 W 版时交给 stubs 的 User32CopyData
+        [DllImport("user32.dll", EntryPoint = "SendMessage", CharSet = CharSet.Unicode)]
         public static extern int SendMsg_CopyData(IntPtr hWnd, uint Msg, uint wParam, ref COPYDATASTRUCT lParam);
 
         [DllImport("user32.dll")]
@@ -2121,6 +2122,10 @@ namespace ZENDAVO.DrameTia
             try
             {
                 return SendMsg_CopyData(hWnd, (uint)TMsg.WM_COPYDATA, 0, ref lParam);
+            }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return Stubs.User32CopyData.SendCopyData(hWnd, lParam.dwData, lParam.cbData, lParam.lpData);
             }
             catch (Exception Err)
             {

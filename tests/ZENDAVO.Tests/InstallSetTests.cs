@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data.SqlServerCe;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using ZENDAVO.CInfoPanel.VarDefine;
 using ZENDAVO.CInstallSet;
 using ZENDAVO.DrameTia;
 using MainRun = MainProgramTests.MainRun;
@@ -272,5 +274,28 @@ public class InstallSetTests : IDisposable
                 Assert.Equal((byte)2, Q("select Height from LedPara where Addr=9"));
                 Assert.Equal((byte)8, Q("select Width from LedPara where Addr=0"));
             });
+    }
+
+    [Fact]
+    public void Reset_template_reaches_the_information_board_the_main_program_started()
+    {
+        GSysPara.TSysParaData p = GSysPara.SysPara;
+        p.BedLayout.IsOpenInfopanel = true;
+        GSysPara.SysPara = p;
+        CBaseInfo.Data = TBaseInfo.GetDefault2.Skip(1).ToArray();      // an element taken out of Data\信息看板配置.xml
+        try
+        {
+            using (MainRun run = new MainRun())
+            {
+                run.WaitFor(() => GFun.FindWindow(null, "信息看板") != IntPtr.Zero, "the board's window");
+                CInstallHome home = Home(run);
+                run.Ui(() => { Click(home, "btnResetTemplet2_Click"); return 0; });
+                run.WaitFor(() => CBaseInfo.Data?.Length == TBaseInfo.GetDefault2.Length, "the full template in the board's file");
+            }
+        }
+        finally
+        {
+            foreach (Process board in GFun.GetProcessesByName("信息看板")) { board.Kill(); board.WaitForExit(10000); }
+        }
     }
 }
