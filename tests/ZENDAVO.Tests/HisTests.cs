@@ -122,4 +122,37 @@ public class HisTests : IDisposable
             run.WaitFor(() => "张三".Equals(Sql(true, "select PatName from Patient where PatID='ZY001'")), "ID-mode download");
         }
     }
+
+    [Fact]
+    public void Sync_settings_are_saved_shown_again_and_upload_follows_the_switch()
+    {
+        using (MainRun run = new MainRun())
+        {
+            Func<Control, string, Control> find = (c, name) => c.Controls.Find(name, true)[0];
+            run.Ui(() =>
+            {
+                Click(run.Frm, "tsmiSync_Click");                // 安装设置 > 同步服务器设置
+                CSyncData sync = find(run.Frm, "pnlClient").Controls.OfType<CSyncData>().Single();
+                ((CheckBox)find(sync, "chkOpenSync")).Checked = true;
+                find(sync, "tbDeptID").Text = "NK1";
+                ((Button)find(sync, "btnSave")).PerformClick();
+                return 0;
+            });
+            GSysPara.THisConn saved = GSysPara.SysPara.HisConn;  // read back from Data\SysPara.xml
+            Assert.True(saved.OpenSync);
+            Assert.Equal("NK1", saved.Nurse_Unit_Code);
+            run.Ui(() =>
+            {
+                using (CSyncData again = new CSyncData())
+                {
+                    CheckBox open = (CheckBox)find(again, "chkOpenSync");
+                    Assert.True(open.Checked && find(again, "btnUpload").Enabled);
+                    Assert.Equal("NK1", find(again, "tbDeptID").Text);
+                    open.Checked = false;
+                    Assert.False(find(again, "btnUpload").Enabled);
+                }
+                return 0;
+            });
+        }
+    }
 }

@@ -190,4 +190,31 @@ public class MainProgramTests
             Assert.IsType<DBNull>(run.TalkLog(11, "ClearTime"));
         }
     }
+
+    [Fact]
+    public void Mic_broadcast_from_the_idle_talk_window_sets_its_volume_and_one_key_clear_ends_it()
+    {
+        using (var run = new MainRun())
+        {
+            run.Send(0x04);                                  // handset picked up: the idle talk window
+            run.WaitFor(() => GFun.GetOpenForm(typeof(frmTalk)) is frmTalk t && t.TalkState == TTalkState.Pickup, "idle talk window");
+            frmTalk talk = run.Ui(() => (frmTalk)GFun.GetOpenForm(typeof(frmTalk)));
+            Action<object, string, object[]> call = (o, name, args) => o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
+            run.Ui(() => { call(talk, "btnPhoneBcst_Click", new object[] { null, EventArgs.Empty }); return 0; });
+            run.Expect(0x05);                                // 开始紧急广播
+            run.Ui(() =>
+            {
+                var bar = Field<WndCtrlLib.CTrackBar>(talk, "pbBcstVolume");
+                Control knob = Field<Control>(bar, "btnCtrl");
+                call(bar, "btnCtrl_MouseDown", new object[] { knob, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                call(bar, "btnCtrl_MouseMove", new object[] { knob, new MouseEventArgs(MouseButtons.Left, 0, -500, 0, 0) });
+                bar.Refresh();                               // the slider reports its new position when it paints
+                return 0;
+            });
+            run.Expect(0x41, 0x01, 0xDF);                    // loudspeaker volume 1
+            run.Ui(() => { call(run.Frm, "btnOneKeyClear_Click", new object[] { null, EventArgs.Empty }); return 0; });
+            run.Expect(0x06);                                // 停止紧急广播
+            run.Expect(0x41, 0x01, 0xE9);                    // back to the set volume 6
+        }
+    }
 }
