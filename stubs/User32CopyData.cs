@@ -4,7 +4,8 @@
 // FindWindow finds a window of another live process through that file; SendCopyData copies the
 // COPYDATASTRUCT to that window (or to one of this process) and hands it to its WndProc as
 // WM_COPYDATA on its UI thread, where m.GetLParam reads it. Another process's window gets it posted,
-// in the order sent. Under .NET on Windows, Listen does nothing and user32 does the work.
+// in the order sent, also while its handle is recreated or not yet created. Under .NET on Windows,
+// Listen does nothing and user32 does the work.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -49,7 +50,8 @@ namespace Stubs
             {
                 file = WindowFile(frm.Text);
                 line = Process.GetCurrentProcess().Id + " " + port + " " + frm.Handle.ToInt64();
-                File.WriteAllText(file, line);
+                File.WriteAllText(file + ".new", line);     //写好再换名：句柄重建时别的进程读不到写了一半的文件
+                if (File.Exists(file)) { File.Replace(file + ".new", file, null); } else { File.Move(file + ".new", file); }
             };
             frm.HandleCreated += created;
             if (frm.IsHandleCreated) { created(frm, EventArgs.Empty); }
@@ -76,7 +78,11 @@ namespace Stubs
                                 cds.lpData = rd.ReadString();
                             }
                             catch (IOException) { continue; }   //发送方中途断开
-                            frm.BeginInvoke(new Action(delegate { Deliver(frm, cds); }));
+                            while (true)
+                            {
+                                try { frm.BeginInvoke(new Action(delegate { Deliver(frm, cds); })); break; }
+                                catch (InvalidOperationException) when (!frm.IsDisposed) { Thread.Sleep(50); }  //句柄重建中或尚未建立：等它建好，按序送达
+                            }
                         }
                     }
                 }
