@@ -2543,7 +2543,7 @@ namespace ZENDAVO.CInstallSet
             get
             {
                 // GetProcessesByName matches the process name without its extension.
-                Process[] tip = Process.GetProcessesByName("信息看板");
+                Process[] tip = GFun.GetProcessesByName("信息看板");
                 if (tip != null && tip.Length > 0)
                 {
                     return true;
