@@ -85,6 +85,7 @@ public class DbOprtTests : IDisposable
     [Fact]
     public void Beds_reset_to_their_codes_and_a_patient_reads_back_with_a_packed_age()
     {
+        Scalar("delete from EtnBed");        // SetBedToOri renumbers every bed: the program's own are added again at its next start
         Scalar("insert into EtnBed (EtnCode,BedNo) values (107,'x'),(1234,'y')");
         Assert.Equal(Scalar("select count(*) from EtnBed"), DbOprt.SetBedToOri(4));
         Assert.Equal("0107", Scalar("select BedNo from EtnBed where EtnCode=107"));

@@ -31,7 +31,7 @@ public class MainExtrasTests : IDisposable
         readonly List<byte> FSeen = new List<byte>();
         public byte[] Reply;
         public Dev() { FL = new TcpListener(IPAddress.Loopback, 0); FL.Start(); }
-        public Dev(int port) { FS = new TcpClient("127.0.0.1", port).GetStream(); }
+        public Dev(int port) { FS = new TcpClient("127.0.0.1", port).GetStream(); FS.ReadTimeout = 30000; }
         public int Port { get { return ((IPEndPoint)FL.LocalEndpoint).Port; } }
         public void Send(params byte[] b) { Expect(); FS.Write(b, 0, b.Length); }
         public void Expect(params byte[] want)
