@@ -192,7 +192,11 @@ namespace ZENDAVO.CBedList
                 // Controls, which would shift forward indexes.
                 for (int i = n - 1; i >= 0; i--)
                 {
-                    this.pnlBedList.Controls[i].Dispose();
+                    short code = (this.pnlBedList.Controls[i] as BedCtrl).EtnCode;
+                    if (code < Start_BedNo || code > Bed_Count)
+                    {
+                        this.pnlBedList.Controls[i].Dispose();
+                    }
                 }
             }
             catch (Exception exp)
@@ -295,6 +299,8 @@ namespace ZENDAVO.CBedList
                 {
                     bedCtrl = new BedCtrl();
                     this.pnlBedList.Controls.Add(bedCtrl);
+                    // Tiles kept from the last layout stay, so a new one takes its place by number.
+                    this.pnlBedList.Controls.SetChildIndex(bedCtrl, EtnCode - this.FInfo.Begin_BedNo);
                 }
                 // 重置床位大小
                 ResetBedSizeOnExtend(bedCtrl);
@@ -324,6 +330,8 @@ namespace ZENDAVO.CBedList
                 {
                     bedCtrl = new BedCtrl();
                     this.pnlBedList.Controls.Add(bedCtrl);
+                    // Tiles kept from the last layout stay, so a new one takes its place by number.
+                    this.pnlBedList.Controls.SetChildIndex(bedCtrl, EtnCode - this.FInfo.Begin_BedNo);
                 }
                 // 重置床位大小
                 ResetBedSizeOnExtend(bedCtrl);
@@ -846,7 +854,7 @@ namespace ZENDAVO.CBedList
         #region 更新界面床位显示
         /// <summary>
         /// Matches on patient ID or bed number and updates every tile that matches. An empty PatID
-        /// in info also matches every empty bed.
+        /// in info matches on bed number only.
         /// </summary>
         public void UpdateUI(DrameTia.TPatData info)
         {
@@ -854,7 +862,7 @@ namespace ZENDAVO.CBedList
             {
                 foreach (BedCtrl Bed in pnlBedList.Controls)
                 {
-                    if (Bed.ID == info.PatID || Bed.BedNo == info.BedNo)
+                    if ((info.PatID != string.Empty && Bed.ID == info.PatID) || Bed.BedNo == info.BedNo)
                     {
                         Bed.UpdateUI(info);
                     }

@@ -180,14 +180,30 @@ public class MainProgramTests
     [Fact]
     public void Unanswered_calls_queue_holds_nine_and_drops_the_oldest()
     {
-        using (var run = new MainRun())
+        TPatData pat = TPatData.Create();
+        pat.PatID = "ZY011"; pat.PatName = "候诊"; pat.EtnCode = 11;
+        DbOprt.InsertPatInfo(pat);
+        try
         {
-            run.Send(0x24, 1);                               // rings in the talk window
-            run.Expect(0x20, 1);
-            for (byte b = 2; b <= 11; b++) { run.Send(0x24, b); run.Expect(0x08); }
-            run.WaitFor(() => run.Frm.FPatCount.WaitCount == 9 && run.TalkLog(2, "ClearTime") is DateTime, "queue of nine");
-            Assert.IsType<DBNull>(run.TalkLog(3, "ClearTime"));
-            Assert.IsType<DBNull>(run.TalkLog(11, "ClearTime"));
+            using (var run = new MainRun())
+            {
+                run.Send(0x24, 1);                               // rings in the talk window
+                run.Expect(0x20, 1);
+                for (byte b = 2; b <= 11; b++) { run.Send(0x24, b); run.Expect(0x08); }
+                run.WaitFor(() => run.Frm.FPatCount.WaitCount == 9 && run.TalkLog(2, "ClearTime") is DateTime, "queue of nine");
+                Assert.IsType<DBNull>(run.TalkLog(3, "ClearTime"));
+                Assert.IsType<DBNull>(run.TalkLog(11, "ClearTime"));
+
+                // the bed list laid out again (settings saved) keeps the waiting call on the patient's tile
+                run.Ui(() => { run.Frm.FBedList.ShowBedList(); return 0; });
+                Assert.Equal(BedCtrl.TCallState.Call, run.Ui(() =>
+                    Field<Control>(run.Frm.FBedList, "pnlBedList").Controls.OfType<BedCtrl>().Single(b => b.EtnCode == 11).CallState));
+            }
+        }
+        finally
+        {
+            using (var cmd = new SqlCeCommand("delete from Patient where PatID='ZY011'", DbOprt.Conn))
+                cmd.ExecuteNonQuery();
         }
     }
 
