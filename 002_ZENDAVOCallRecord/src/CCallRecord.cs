@@ -1251,13 +1251,13 @@ namespace ZENDAVO.CallRecord
 
         public void DataSetToExcel(BackgroundWorker Worker, System.Data.DataTable dt, string SaveFile)
         {
+            Excel.Application excel = null;
+            Excel._Workbook xBk = null;
+            Excel._Worksheet xSt = null;
+
             try
             {
-                Excel.Application excel;
-
                 Missing miss = Missing.Value;
-                Excel._Workbook xBk;
-                Excel._Worksheet xSt;
                 excel = new Excel.ApplicationClass();
 
                 xBk = excel.Workbooks.Add(miss);
@@ -1343,20 +1343,41 @@ namespace ZENDAVO.CallRecord
                                     miss, miss);
 
                 xBk.Close(true, miss, miss);
-
-                // Quit alone may leave the Excel process running while COM references remain, so
-                // the process is then ended by its window's process id.
-                excel.Quit();
-
-                Kill(excel);
-
-                ReleaseObject(xSt);
-                ReleaseObject(xBk);
-                ReleaseObject(excel);
             }
             catch (Exception ex)
             {
                 Excp.WriterExcp(ex);
+            }
+            finally
+            {
+                if (excel != null)
+                {
+                    try
+                    {
+                        // Quit alone may leave the Excel process running while COM references remain, so
+                        // the process is then ended by its window's process id.
+                        excel.Quit();
+
+                        Kill(excel);
+                    }
+                    catch (Exception ex)
+                    {
+                        Excp.WriterExcp(ex);
+                    }
+                }
+
+                if (xSt != null)
+                {
+                    ReleaseObject(xSt);
+                }
+                if (xBk != null)
+                {
+                    ReleaseObject(xBk);
+                }
+                if (excel != null)
+                {
+                    ReleaseObject(excel);
+                }
             }
         }
 
