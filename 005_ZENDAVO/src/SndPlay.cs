@@ -119,7 +119,8 @@ namespace ZENDAVO
                 // even when nothing was playing.
                 FPlaying = false;
                 FtmrPlayOver.Change(-1, -1);                                    //播放完成
-                FPlay.Stop();                                                   //停止语音播放
+                if (FPlay != null)
+                    FPlay.Stop();                                               //停止语音播放
                 if (OnPlayOver != null)
                 {
                     FVoiceData.NormalStop = false;
@@ -139,7 +140,8 @@ namespace ZENDAVO
                 {
                     FPlaying = false;
                     FtmrPlayOver.Change(-1, -1);    //播放完成
-                    FPlay.Stop();                   //停止语音播放
+                    if (FPlay != null)
+                        FPlay.Stop();               //停止语音播放
                     if (OnPlayOver != null)
                     {
                         FVoiceData.NormalStop = Normal;                         //按照正常逻辑结束
