@@ -279,7 +279,9 @@ namespace ZENDAVO
                 // scroll mode for the new width, because both depend on LedSize.
                 mLedSize = value;
                 RestWndSize();
-                Msg = mMsg;
+                string szMsg = mMsg;
+                mMsg = string.Empty;
+                Msg = szMsg;
                 this.Invalidate();
             }
         }
