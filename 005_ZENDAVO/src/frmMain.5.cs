@@ -675,6 +675,7 @@ namespace ZENDAVO {
                 var buffer = Convert.FromBase64String(myText);
                 using (var memoryStream = new MemoryStream(buffer)) {
                     var serializer = new BinaryFormatter();
+                    serializer.Binder = new RemoveFunObjBinder();
                     obj = (RemoveFunObj)serializer.Deserialize(memoryStream); 
                 }
                 buffer = null;

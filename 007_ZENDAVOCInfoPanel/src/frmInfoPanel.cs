@@ -638,6 +638,7 @@ namespace ZENDAVO.CInfoPanel
                 using (MemoryStream stream = new MemoryStream(bytes))
                 {
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new RemoveFunObjBinder();
                     obj = (ZENDAVO.DrameTia.RemoveFunObj)bf.Deserialize(stream);
                 }
                 bytes = null;

@@ -2168,6 +2168,7 @@ namespace ZENDAVO.DrameTia
                 using (MemoryStream memStream = new MemoryStream(fpTxtBuff))
                 {
                     BinaryFormatter binFormatter = new BinaryFormatter();
+                    binFormatter.Binder = new RemoveFunObjBinder();
 
                     obj = (RemoveFunObj)binFormatter.Deserialize(memStream);
                 }

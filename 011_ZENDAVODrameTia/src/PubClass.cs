@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Runtime.Serialization;
 using System.Runtime.InteropServices;
 using System.Data.SqlServerCe;
 using System.Xml.Serialization;
@@ -28,6 +31,41 @@ namespace ZENDAVO.DrameTia
 		/// </summary>
 		public string FunName;
 		public object[] FunParas;
+	}
+
+	/// <summary>
+	/// 限定反序列化RemoveFunObj时可加载的类型
+	/// </summary>
+	public sealed class RemoveFunObjBinder : SerializationBinder
+	{
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = Type.GetType(typeName + ", " + assemblyName, false);
+			if (type == null || !IsAllowedType(type))
+				throw new SerializationException(typeName);
+			return type;
+		}
+
+		private static bool IsAllowedType(Type type)
+		{
+			if (type.IsArray)
+				return IsAllowedType(type.GetElementType());
+			if (type.IsGenericType)
+			{
+				Type def = type.GetGenericTypeDefinition();
+				if (def != typeof(List<>) && def != typeof(Nullable<>) && def.Assembly.GlobalAssemblyCache)
+					return false;
+				foreach (Type arg in type.GetGenericArguments())
+				{
+					if (!IsAllowedType(arg))
+						return false;
+				}
+				return true;
+			}
+			return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+				|| type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Color)
+				|| !type.Assembly.GlobalAssemblyCache;
+		}
 	}
 
 	#region 常用枚举类型
