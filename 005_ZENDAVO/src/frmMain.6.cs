@@ -503,6 +503,7 @@ namespace ZENDAVO
             catch (Exception ex)
             {
                 Excp.WriterExcp(ex);
+                timerBackUpAndReturn.Enabled = true;
             }
         }
 
@@ -706,6 +707,7 @@ namespace ZENDAVO
             catch (Exception ex)
             {
                 Excp.WriterExcp(ex);
+                Timer_BackUpAndReturn.Enabled = true;
             }
         }
 
