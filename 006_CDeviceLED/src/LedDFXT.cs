@@ -132,6 +132,7 @@ namespace CDevice.LED
         private Queue FQueue;
         private List<TLed_Send_Data> FQueue1; //用于发小屏，发PC
         private List<TLed_Send_Data> FQueueCat;  //用于发智能卡
+        private readonly object FQueueLock = new object();
 
         private System.Timers.Timer FtmrQueue, Ftmr_SetTime;
 
@@ -296,7 +297,10 @@ namespace CDevice.LED
         {
             try
             {
-                FunExcute();
+                lock (FQueueLock)
+                {
+                    FunExcute();
+                }
             }
             catch (Exception ex)
             {
@@ -1358,7 +1362,10 @@ namespace CDevice.LED
                 p_data.Flag = 2;
                 p_data.dtNow = DateTime.Now;
                 p_data.IsAnswer = false;
-                FQueueCat.Add(p_data);
+                lock (FQueueLock)
+                {
+                    FQueueCat.Add(p_data);
+                }
             }
             catch (Exception ex)
             { Excp.WriterExcp(ex); }
@@ -1371,9 +1378,12 @@ namespace CDevice.LED
         {
             try
             {
-                if (FQueueCat.Count > 0 && FQueueCat[0].Flag == 2 && FQueueCat[0].Life < FQueueCat[0].Life_Ex)
+                lock (FQueueLock)
                 {
-                    FQueueCat.RemoveAt(0);
+                    if (FQueueCat.Count > 0 && FQueueCat[0].Flag == 2 && FQueueCat[0].Life < FQueueCat[0].Life_Ex)
+                    {
+                        FQueueCat.RemoveAt(0);
+                    }
                 }
             }
             catch (Exception ex)
@@ -1409,7 +1419,10 @@ namespace CDevice.LED
                 p_data.Flag = 0;
                 p_data.dtNow = DateTime.Now;
                 p_data.IsAnswer = false;
-                FQueue1.Add(p_data);
+                lock (FQueueLock)
+                {
+                    FQueue1.Add(p_data);
+                }
             }
             catch (Exception ex)
             { Excp.WriterExcp(ex); }
@@ -1592,11 +1605,15 @@ namespace CDevice.LED
                 FPort.Read(tmpBuf, 0, tmpBuf.Length);
                 if (f != null)
                     f(tmpBuf);
-                FunExcute();
+                lock (FQueueLock)
+                {
+                    FunExcute();
+                }
             }
             catch (Exception ex)
             {
                 Excp.WriterExcp(ex);
+                FtmrQueue.Start();
             }
         }
 
