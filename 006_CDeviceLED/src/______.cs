@@ -483,9 +483,7 @@ namespace CDevice.LED
 
                         CodeNum = CheckOneSize(DownLoad0, DownLoad0.Length);
 
-                        // Copies only indexes 0 to 66, so DownLoad[67] stays zero; the checksum
-                        // was taken over all 68 bytes of DownLoad0.
-                        for (int j = 0; j < 67; j++)
+                        for (int j = 0; j < 68; j++)
                         {
                             DownLoad[j] = DownLoad0[j];
                         }
@@ -513,7 +511,7 @@ namespace CDevice.LED
                         // an otherwise empty 64-byte payload.
                         DownLoad0[3] = (byte)(64 * i);     //第2帧   第2帧数据                 
                         CodeNum = CheckOneSize(DownLoad0, DownLoad0.Length);
-                        for (int j = 0; j < 67; j++)
+                        for (int j = 0; j < 68; j++)
                         {
                             DownLoad[j] = DownLoad0[j];
                         }
@@ -600,7 +598,7 @@ namespace CDevice.LED
                         }
 
                         CodeNum = CheckOneSize(DownLoad0, DownLoad0.Length);
-                        for (int j = 0; j < 67; j++)
+                        for (int j = 0; j < 68; j++)
                         {
                             DownLoad[j] = DownLoad0[j];
                         }
@@ -688,7 +686,7 @@ namespace CDevice.LED
         {
             try
             {
-                FQueue=new Queue(10,2F);
+                FQueue=Queue.Synchronized(new Queue(10,2F));
                 FtmrQueue=new System.Timers.Timer(SEND_GAP);
                 FtmrQueue.Elapsed+=new ElapsedEventHandler(FtmrQueue_Elapsed);
                 FtmrQueue.Start();
@@ -706,7 +704,7 @@ namespace CDevice.LED
             bool Result=false;
             try
             {
-            // The queue is the non-thread-safe Queue and is filled from callers' threads while
+            // The queue is a synchronized Queue and is filled from callers' threads while
             // this timer thread takes from it.
             TLedData dataBuff=(TLedData)FQueue.Dequeue();
             if(FPort.IsOpen)
