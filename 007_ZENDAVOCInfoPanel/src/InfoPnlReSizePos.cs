@@ -209,7 +209,7 @@ namespace ZENDAVO.CInfoPanel
         /// </summary>
         private void SetWidth(int tmpWidth)
         {
-            if ((FMousePosition == TMousePosition.MouseSizeLeft) && (Left == 0))
+            if ((FMousePosition == TMousePosition.MouseSizeLeft || FMousePosition == TMousePosition.MouseSizeBottomLeft || FMousePosition == TMousePosition.MouseSizeTopLeft) && (Left == 0))
                 return;
             if (tmpWidth <= MinWidth)
                 Width = MinWidth;
@@ -224,7 +224,7 @@ namespace ZENDAVO.CInfoPanel
         /// </summary>
         private void SetHeight(int tmpHeight)
         {
-            if ((FMousePosition == TMousePosition.MouseSizeTop) && (Top == 0))
+            if ((FMousePosition == TMousePosition.MouseSizeTop || FMousePosition == TMousePosition.MouseSizeTopLeft || FMousePosition == TMousePosition.MouseSizeTopRight) && (Top == 0))
                 return;
             if (tmpHeight <= MinHeight)
                 Height = MinHeight;
