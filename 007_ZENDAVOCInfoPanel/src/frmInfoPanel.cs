@@ -1138,7 +1138,7 @@ namespace ZENDAVO.CInfoPanel
                 switch (tmpltIndex)
                 {
                     case 1:
-                        Reset_Default2();
+                        Reset_Default1();
                         break;
                     case 2:
                         Reset_Default2();
