@@ -58,8 +58,9 @@ namespace ZENDAVO.DrameTia
             {
                 if (FConn.State != System.Data.ConnectionState.Closed)
                     FConn.Close();
-                // The connection is disposed but FConn keeps the reference.
+                // The connection is disposed and the reference cleared, so Conn loads it again.
                 FConn.Dispose();
+                FConn = null;
             }
             catch (Exception E)
             {
