@@ -1555,7 +1555,7 @@ namespace ZENDAVO.DrameTia
             try
             {
                 txt = txt.Replace("-", "");
-                while (txt.Length != len)
+                while (txt.Length < len)
                 {
                     txt = "0" + txt;
                 }
