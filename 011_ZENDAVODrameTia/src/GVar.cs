@@ -162,10 +162,10 @@ namespace ZENDAVO.DrameTia
         }
         public bool Equal(TPatData info)
         {
-            FieldInfo[] fields = info.GetType().GetFields();
+            FieldInfo[] fields = GetType().GetFields();
             foreach (FieldInfo field in fields)
             {
-                if (!field.GetValue(info).Equals(GetType().GetField(field.Name).GetValue(this)))
+                if (!field.GetValue(this).Equals(info.GetType().GetField(field.Name).GetValue(info)))
                     return false;
             }
             return true;
