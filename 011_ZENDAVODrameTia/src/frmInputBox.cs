@@ -140,11 +140,11 @@ namespace ZENDAVO.DrameTia
                         return;
                     }
                 }
-                // Enter closes with OK at once, without the empty-input check in btnOK_Click.
+                // Enter closes through btnOK_Click, so the same empty-input check applies.
                 if (e.KeyChar == '\r')
                 {
                     e.Handled = true;
-                    DialogResult = DialogResult.OK;
+                    btnOK_Click(btnOK, EventArgs.Empty);
                 }
             }
             catch (Exception exp)
