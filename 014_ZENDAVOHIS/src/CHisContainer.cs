@@ -1194,11 +1194,11 @@ namespace ZENDAVO.HIS
             {
                 DialogResult Result;
 
-                // Any difference in the field mapping, the enabled flag, the read frequency or the
-                // connection prompts the user to save. The bed mode selection is not part of this
-                // comparison.
+                // Any difference in the field mapping, the enabled flag, the read frequency, the
+                // bed mode selection or the connection prompts the user to save.
                 if ((!GetHisData().Equal(FHisData)) || (FInfo.HisConn.IsHis != chkHis.Checked) || (
                     FInfo.HisConn.ReadFrequency != (int)nudReadFrequency.Value) ||
+                    (FInfo.HisConn.BedMode != Convert.ToBoolean(cmbBedMode.SelectedIndex)) ||
                     !FInfo.HisConn.Equal(FOldInfo.HisConn))
                 {
                     Result = MessageBox.Show("您已经对设置做了修改，是否保存？",
