@@ -1621,7 +1621,12 @@ namespace ZENDAVO.CInstallSet
             try
             {
                 result.BedLayout.Width = Convert.ToByte(cmbColumns.Text);
-                result.BedLayout.TV_Width = Convert.ToByte(cmbTV_Width.Text);
+                // When the stored info board column count is not in the list, nothing is selected
+                // and the stored count is kept.
+                if (cmbTV_Width.SelectedIndex >= 0)
+                {
+                    result.BedLayout.TV_Width = Convert.ToByte(cmbTV_Width.Text);
+                }
                 result.BedLayout.Begin_BedNo = Convert.ToInt16(tbBegin_BedNo.Text.Trim());
                 result.BedLayout.End_BedNo = Convert.ToInt16(tbEnd_BedNo.Text.Trim());
 
