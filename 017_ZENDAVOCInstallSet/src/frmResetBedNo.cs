@@ -93,6 +93,7 @@ namespace ZENDAVO.CInstallSet
             catch (Exception ex)
             {
                 Excp.WriterExcp(ex);
+                throw;
             }
         }
 
@@ -212,7 +213,7 @@ namespace ZENDAVO.CInstallSet
                     //床位号
                     string BedNo = DR["BedNo"].ToString();
                     //分机号
-                    short EtnCode = Convert.ToByte(DR["EtnCode"]);
+                    short EtnCode = Convert.ToInt16(DR["EtnCode"]);
 
                     //弹出编辑框编辑床位号码
                     string AVCode = ShowInputBox(BedNo, EtnCode);

@@ -190,6 +190,8 @@ public class InstallSetTests : IDisposable
     public void Bed_number_is_edited_and_a_bed_hidden()
     {
         using (MainRun run = new MainRun())
+        {
+            Q("insert into EtnBed (EtnCode,BedNo) values (300,'300')");     // a code above 255
             InDialog<frmResetBedNo>(run, "btnResetBedNO_Click", f =>
             {
                 DataGridView g = F<DataGridView>(f, "dgvBedNo");
@@ -197,6 +199,10 @@ public class InstallSetTests : IDisposable
                 OnDialog<frmInputBox>(d => { F<TextBox>(d, "tbInput").Text = "9"; Click(d, "btnOK_Click"); });
                 Call(f, "ModifyBedNo");
                 Assert.Equal("09", Q("select BedNo from EtnBed where EtnCode=2"));
+                g.ClearSelection(); g.Rows[4].Selected = true;
+                OnDialog<frmInputBox>(d => { F<TextBox>(d, "tbInput").Text = "8"; Click(d, "btnOK_Click"); });
+                Call(f, "ModifyBedNo");
+                Assert.Equal("08", Q("select BedNo from EtnBed where EtnCode=300"));
 
                 int col = 0;
                 while (g.Columns[col].DataPropertyName != "ShowBed") col++;
@@ -204,6 +210,7 @@ public class InstallSetTests : IDisposable
                 Assert.Equal(false, Q("select ShowBed from EtnBed where EtnCode=2"));
                 Assert.Equal(true, Q("select ShowBed from EtnBed where EtnCode=1"));
             });
+        }
     }
 
     [Fact]
