@@ -250,9 +250,8 @@ namespace CPlayer {
         #region 鼠标决进度条中拉动
         private void progressBar_MouseDown(object sender, MouseEventArgs e) {
             // A click on the track jumps the thumb to the pointer and reports at once. The click
-            // point is not clamped, so a click near the right end can place the thumb partly past
-            // the track.
-            this.CurrentWidth = pnlCenter.Left = e.X;
+            // point is limited to Width - Height, so the thumb stays within the track.
+            this.CurrentWidth = pnlCenter.Left = Math.Min(e.X, this.Width - this.Height);
         }
         #endregion
         // ------------------------------------------------------
