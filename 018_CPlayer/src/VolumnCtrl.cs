@@ -109,7 +109,7 @@ namespace CPlayer
         private void pnlCenter_MouseDown(object sender, MouseEventArgs e)
         {
             this.state = MouseState.Down;
-            this.CurrentIndex = e.X / 3;           
+            this.CurrentIndex = Math.Min(e.X / 3, 20);           
         }
 
         private void pnlCenter_MouseMove(object sender, MouseEventArgs e)
@@ -121,7 +121,7 @@ namespace CPlayer
                 if (x >= 0)
                 {
                     x /= 3;
-                    this.CurrentIndex = x;
+                    this.CurrentIndex = Math.Min(x, 20);
                 }
                 else
                 {
