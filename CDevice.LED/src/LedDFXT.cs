@@ -76,7 +76,7 @@ namespace CDevice.LED
 
         private TPortState FPortState;
         public delegate void StatusChangeEventHandler(object sender, TPortState PortState);
-        private StatusChangeEventHandler d = null;
+        private StatusChangeEventHandler FStatusChange = null;
 
         public event StatusChangeEventHandler OnStatusChange
         {
@@ -84,14 +84,14 @@ namespace CDevice.LED
             {
                 lock (this)
                 {
-                    d += value;
+                    FStatusChange += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    d -= value;
+                    FStatusChange -= value;
                 }
             }
         }
@@ -104,9 +104,9 @@ namespace CDevice.LED
         {
             try
             {
-                if (d != null)
+                if (FStatusChange != null)
                 {
-                    d(sender, PortState);
+                    FStatusChange(sender, PortState);
                     if (FPortState != PortState)
                     {
                         if (PortState == TPortState.Connected)
@@ -1470,21 +1470,21 @@ namespace CDevice.LED
         private string FLastMsg = string.Empty;
 
         public delegate void DataReceivedEventHandler(byte[] buff);
-        private DataReceivedEventHandler f = null;
+        private DataReceivedEventHandler FDataReceived = null;
         public event DataReceivedEventHandler OnDataReceived
         {
             add
             {
                 lock (this)
                 {
-                    f += value;
+                    FDataReceived += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    f -= value;
+                    FDataReceived -= value;
                 }
             }
         }
@@ -1603,8 +1603,8 @@ namespace CDevice.LED
                 int len = FPort.BytesToRead;
                 byte[] tmpBuf = new byte[len];
                 FPort.Read(tmpBuf, 0, tmpBuf.Length);
-                if (f != null)
-                    f(tmpBuf);
+                if (FDataReceived != null)
+                    FDataReceived(tmpBuf);
                 lock (FQueueLock)
                 {
                     FunExcute();
@@ -1621,7 +1621,7 @@ namespace CDevice.LED
         {
             get
             {
-                if (f == null)
+                if (FDataReceived == null)
                 {
                     return true;
                 }

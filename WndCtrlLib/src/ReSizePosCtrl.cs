@@ -27,11 +27,11 @@ namespace WndCtrlLib
 
         TMousePosition FMousePosition;//鼠标位置
 
-        Point p;
-        //p.X p.Y 是鼠标Down时候的坐标
+        Point FDownPoint;
+        //FDownPoint.X FDownPoint.Y 是鼠标Down时候的坐标
         //在移动代码里面,同时记录了Down与Move两个点的坐标
-        //p1 是move的鼠标位置点
-        Point p1;
+        //FMovePoint 是move的鼠标位置点
+        Point FMovePoint;
 
         public ReSizePosCtrl()
         {
@@ -185,76 +185,76 @@ namespace WndCtrlLib
                     this.BringToFront();
                     switch (FMousePosition)
                     {
-                        // Dragging compares against p, the mouse-down point. The control moves
-                        // with the mouse, so the cursor stays near p in client coordinates and the
+                        // Dragging compares against FDownPoint, the mouse-down point. The control moves
+                        // with the mouse, so the cursor stays near FDownPoint in client coordinates and the
                         // offset is applied each time.
                         case TMousePosition.MouseDrag:
                             {
-                                uc.Left = uc.Left + e.X - p.X;
-                                uc.Top = uc.Top + e.Y - p.Y;
+                                uc.Left = uc.Left + e.X - FDownPoint.X;
+                                uc.Top = uc.Top + e.Y - FDownPoint.Y;
                                 break;
                             }
                         // Bottom and right edges keep the origin fixed, so client coordinates of
-                        // the mouse grow with the size. The delta is taken from p1, the previous
-                        // move point, and p1 is then advanced.
+                        // the mouse grow with the size. The delta is taken from FMovePoint, the previous
+                        // move point, and FMovePoint is then advanced.
                         case TMousePosition.MouseSizeBottom:
                             {
-                                uc.Height = uc.Height + e.Y - p1.Y;
-                                p1 = e.Location;
+                                uc.Height = uc.Height + e.Y - FMovePoint.Y;
+                                FMovePoint = e.Location;
                                 break;
                             }
                         case TMousePosition.MouseSizeBottomRight:
                             {
-                                uc.Width = uc.Width + e.X - p1.X;
-                                uc.Height = uc.Height + e.Y - p1.Y;
-                                p1 = e.Location;
+                                uc.Width = uc.Width + e.X - FMovePoint.X;
+                                uc.Height = uc.Height + e.Y - FMovePoint.Y;
+                                FMovePoint = e.Location;
                                 break;
                             }
                         case TMousePosition.MouseSizeRight:
                             {
-                                uc.Width = uc.Width + e.X - p1.X;
-                                p1 = e.Location;
+                                uc.Width = uc.Width + e.X - FMovePoint.X;
+                                FMovePoint = e.Location;
                                 break;
                             }
                         // Top and left edges move the origin along with the mouse, so the delta is
-                        // taken from the fixed p. Position and size change by the same amount in
+                        // taken from the fixed FDownPoint. Position and size change by the same amount in
                         // opposite directions, which keeps the opposite edge in place.
                         case TMousePosition.MouseSizeTop:
                             {
-                                uc.Top = uc.Top + (e.Y - p.Y);
-                                uc.Height = uc.Height - (e.Y - p.Y);
+                                uc.Top = uc.Top + (e.Y - FDownPoint.Y);
+                                uc.Height = uc.Height - (e.Y - FDownPoint.Y);
                                 break;
                             }
                         case TMousePosition.MouseSizeLeft:
                             {
-                                uc.Left = uc.Left + e.X - p.X;
-                                uc.Width = uc.Width - (e.X - p.X);
+                                uc.Left = uc.Left + e.X - FDownPoint.X;
+                                uc.Width = uc.Width - (e.X - FDownPoint.X);
                                 break;
                             }
                         case TMousePosition.MouseSizeBottomLeft:
                             {
-                                uc.Left = uc.Left + e.X - p.X;
-                                uc.Width = uc.Width - (e.X - p.X);
-                                uc.Height = uc.Height + e.Y - p1.Y;
-                                p1 = e.Location;
+                                uc.Left = uc.Left + e.X - FDownPoint.X;
+                                uc.Width = uc.Width - (e.X - FDownPoint.X);
+                                uc.Height = uc.Height + e.Y - FMovePoint.Y;
+                                FMovePoint = e.Location;
                                 break;
                             }
-                        // This corner mixes both rules: the top edge uses p and the right edge
-                        // uses p1.
+                        // This corner mixes both rules: the top edge uses FDownPoint and the right edge
+                        // uses FMovePoint.
                         case TMousePosition.MouseSizeTopRight:
                             {
-                                uc.Top = uc.Top + (e.Y - p.Y);
-                                uc.Width = uc.Width + (e.X - p1.X);
-                                uc.Height = uc.Height - (e.Y - p.Y);
-                                p1 = e.Location;
+                                uc.Top = uc.Top + (e.Y - FDownPoint.Y);
+                                uc.Width = uc.Width + (e.X - FMovePoint.X);
+                                uc.Height = uc.Height - (e.Y - FDownPoint.Y);
+                                FMovePoint = e.Location;
                                 break;
                             }
                         case TMousePosition.MouseSizeTopLeft:
                             {
-                                uc.Left = uc.Left + e.X - p.X;
-                                uc.Top = uc.Top + (e.Y - p.Y);
-                                uc.Width = uc.Width - (e.X - p.X);
-                                uc.Height = uc.Height - (e.Y - p.Y);
+                                uc.Left = uc.Left + e.X - FDownPoint.X;
+                                uc.Top = uc.Top + (e.Y - FDownPoint.Y);
+                                uc.Width = uc.Width - (e.X - FDownPoint.X);
+                                uc.Height = uc.Height - (e.Y - FDownPoint.Y);
                                 break;
                             }
                     }
@@ -324,10 +324,10 @@ namespace WndCtrlLib
             {
                 if (e.Button == MouseButtons.Left)
                 {
-                    // Both reference points start at the press location. p stays fixed for the
-                    // whole press, while p1 is advanced by the resize cases.
-                    p = e.Location;
-                    p1 = e.Location;
+                    // Both reference points start at the press location. FDownPoint stays fixed for the
+                    // whole press, while FMovePoint is advanced by the resize cases.
+                    FDownPoint = e.Location;
+                    FMovePoint = e.Location;
                     this.BringToFront();
                     // Taking focus triggers Enter, which repaints the handles filled.
                     this.Focus();
@@ -336,8 +336,6 @@ namespace WndCtrlLib
                     Rectangle rect = new Rectangle(Band, Band, this.Width - Band - 6, this.Height - Band - 6);
                     using (Region region = new Region(rect))
                     {
-                        // This local p hides the field p inside this block. The field keeps the
-                        // press location stored above.
                         Point p = Control.MousePosition;
                         p = this.PointToClient(p);
 

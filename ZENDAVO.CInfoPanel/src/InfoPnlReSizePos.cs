@@ -239,12 +239,12 @@ namespace ZENDAVO.CInfoPanel
         /// the control's origin (left and top) measure from it, because the pointer stays at the
         /// same client offset while the origin follows it.
         /// </summary>
-        private Point p;
+        private Point FDownPoint;
         /// <summary>
         /// Last pointer position, updated after each step. Right and bottom edges leave the origin
         /// in place, so they need per-step deltas.
         /// </summary>
-        private Point p1;
+        private Point FMovePoint;
         private void ReSizePosCtrl_MouseMove(object sender, MouseEventArgs e)
         {
             try
@@ -262,57 +262,57 @@ namespace ZENDAVO.CInfoPanel
                         // Moving is left to the board, which can move every selected element
                         // together. If no frmInfoPanel ancestor exists, the drag does nothing.
                         case TMousePosition.MouseDrag:
-                            int MoveDeltaX = e.X - p.X;
-                            int MoveDeltaY = e.Y - p.Y;
+                            int MoveDeltaX = e.X - FDownPoint.X;
+                            int MoveDeltaY = e.Y - FDownPoint.Y;
                             frmInfoPanel parentPanel = (frmInfoPanel)GFun.GetParent(this, typeof(frmInfoPanel));
                             if (parentPanel != null)
                                 parentPanel.MoveSelectedCtrl(this, MoveDeltaX, MoveDeltaY);
                             break;
                         case TMousePosition.MouseSizeBottom:
-                            SetHeight(Height + (e.Y - p1.Y));
-                            p1 = e.Location;
+                            SetHeight(Height + (e.Y - FMovePoint.Y));
+                            FMovePoint = e.Location;
                             break;
                         case TMousePosition.MouseSizeBottomRight:
-                            SetWidth(Width + (e.X - p1.X));
-                            SetHeight(Height + (e.Y - p1.Y));
-                            p1 = e.Location;
+                            SetWidth(Width + (e.X - FMovePoint.X));
+                            SetHeight(Height + (e.Y - FMovePoint.Y));
+                            FMovePoint = e.Location;
                             break;
                         case TMousePosition.MouseSizeRight:
-                            SetWidth(Width + (e.X - p1.X));
-                            p1 = e.Location;
+                            SetWidth(Width + (e.X - FMovePoint.X));
+                            FMovePoint = e.Location;
                             break;
                         case TMousePosition.MouseSizeTop:
                             // SetTop runs first so that SetHeight sees the clamped Top and skips
                             // the change once Top reaches 0.
-                            SetTop(Top + (e.Y - p.Y));
-                            SetHeight(Height - (e.Y - p.Y));
+                            SetTop(Top + (e.Y - FDownPoint.Y));
+                            SetHeight(Height - (e.Y - FDownPoint.Y));
                             break;
                         case TMousePosition.MouseSizeLeft:
-                            SetLeft(Left + (e.X - p.X));
-                            SetWidth(Width - (e.X - p.X));
+                            SetLeft(Left + (e.X - FDownPoint.X));
+                            SetWidth(Width - (e.X - FDownPoint.X));
                             break;
                         case TMousePosition.MouseSizeBottomLeft:
                             {
-                                SetLeft(Left + (e.X - p.X));
-                                SetWidth(Width - (e.X - p.X));
-                                SetHeight(Height + (e.Y - p1.Y));
-                                p1 = e.Location;
+                                SetLeft(Left + (e.X - FDownPoint.X));
+                                SetWidth(Width - (e.X - FDownPoint.X));
+                                SetHeight(Height + (e.Y - FMovePoint.Y));
+                                FMovePoint = e.Location;
                                 break;
                             }
-                        // Mixed edges: the vertical part uses the fixed press point p, and the
-                        // horizontal part uses the running point p1.
+                        // Mixed edges: the vertical part uses the fixed press point FDownPoint, and the
+                        // horizontal part uses the running point FMovePoint.
                         case TMousePosition.MouseSizeTopRight:
-                            SetTop(Top + (e.Y - p.Y));
-                            SetWidth(Width + (e.X - p1.X));
-                            SetHeight((Height - (e.Y - p.Y)));
-                            p1 = e.Location;
+                            SetTop(Top + (e.Y - FDownPoint.Y));
+                            SetWidth(Width + (e.X - FMovePoint.X));
+                            SetHeight((Height - (e.Y - FDownPoint.Y)));
+                            FMovePoint = e.Location;
                             break;
                         case TMousePosition.MouseSizeTopLeft:
                             {
-                                SetLeft(Left + (e.X - p.X));
-                                SetTop(Top + (e.Y - p.Y));
-                                SetWidth(Width - (e.X - p.X));
-                                SetHeight((Height - (e.Y - p.Y)));
+                                SetLeft(Left + (e.X - FDownPoint.X));
+                                SetTop(Top + (e.Y - FDownPoint.Y));
+                                SetWidth(Width - (e.X - FDownPoint.X));
+                                SetHeight((Height - (e.Y - FDownPoint.Y)));
                                 break;
                             }
                     }
@@ -380,8 +380,8 @@ namespace ZENDAVO.CInfoPanel
                     return;
                 if (e.Button == MouseButtons.Left)
                 {
-                    p = e.Location;
-                    p1 = e.Location;
+                    FDownPoint = e.Location;
+                    FMovePoint = e.Location;
 
                     // Inner rectangle inset by 5 pixels; for a width of 100 it spans X from 5 to
                     // 93. A press there re-reads the position, while a press in the edge strip
