@@ -662,7 +662,7 @@ namespace ZENDAVO.CInfoPanel
                     {
                         byte[] buffer = System.Text.Encoding.Default.GetBytes(fText);
                         ZENDAVO.DrameTia.COPYDATASTRUCT fCopyData = new COPYDATASTRUCT();
-                        fCopyData.dwData = (int)0;
+                        fCopyData.dwData = 0;
                         fCopyData.lpData = fText;
                         fCopyData.cbData = buffer.Length + 1;
                         ZENDAVO.DrameTia.GFun.SendCopyData(intPrt, ref fCopyData);
