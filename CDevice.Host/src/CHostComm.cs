@@ -72,8 +72,9 @@ namespace CDevice.Host
                 CreatePort();
 
                 // Queue(10, 2) starts with a capacity of 10 and doubles it when it fills. It is
-                // non-generic, so each item is boxed as a HostCmd and unboxed on dequeue.
-                FQueue = new Queue(10, 2);
+                // non-generic, so each item is boxed as a HostCmd and unboxed on dequeue. Callers'
+                // threads fill it while the queue timer's thread takes from it, so it is synchronized.
+                FQueue = Queue.Synchronized(new Queue(10, 2));
 
                  
 

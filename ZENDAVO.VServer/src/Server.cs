@@ -61,8 +61,8 @@ namespace ZENDAVO.VServer
         {
             public byte[] BuffBytes;
         }
-        // 创建发送队列 
-        private Queue FSendQueue = new Queue(20, 2);
+        // 创建发送队列（调用方线程入队，发送定时器线程出队）
+        private Queue FSendQueue = Queue.Synchronized(new Queue(20, 2));
         // 创建 每隔10毫秒发送队列 的 定时器
         System.Timers.Timer tmrSend = new System.Timers.Timer(10);        
        
@@ -112,8 +112,8 @@ namespace ZENDAVO.VServer
                     {
                         CloseClient(sckt);
                     }
-                    // 将该用户加入用户连接列表
-                    FClientList.Add(objInfo);
+                    // 将该用户加入用户连接列表（接收回调与发送定时器在其他线程读写该列表）
+                    lock (FClientList) FClientList.Add(objInfo);
                     SetOnClientConn(sckt);
                     // 开始接收数据
                     ReRecvData(sckt);
@@ -291,16 +291,19 @@ namespace ZENDAVO.VServer
         {
             try
             {
-                int nCount = FClientList.Count;
-                for (int i = nCount - 1; i >= 0; i--)
+                lock (FClientList)
                 {
-                    ClientObject info = FClientList[i];
-                    if (info.UserSocket.Equals(Client))
+                    int nCount = FClientList.Count;
+                    for (int i = nCount - 1; i >= 0; i--)
                     {
-                        // 关闭连接
-                        Client.Close();
-                        // 列表中除去该用户对象
-                        FClientList.Remove(info);
+                        ClientObject info = FClientList[i];
+                        if (info.UserSocket.Equals(Client))
+                        {
+                            // 关闭连接
+                            Client.Close();
+                            // 列表中除去该用户对象
+                            FClientList.Remove(info);
+                        }
                     }
                 }
             }
@@ -474,20 +477,24 @@ namespace ZENDAVO.VServer
         {
             try
             {
-                int nCount = FClientList.Count;
-                if (nCount > 0)
+                // 接收回调会在其他线程移除客户端，遍历期间锁住列表
+                lock (FClientList)
                 {
-                    for (int i = nCount - 1; i >= 0; i--)
+                    int nCount = FClientList.Count;
+                    if (nCount > 0)
                     {
-                        ClientObject info = FClientList[i];
-                        // 若该用户可发送数据
-                        if (info.UserSocket.Poll(10, SelectMode.SelectWrite))
+                        for (int i = nCount - 1; i >= 0; i--)
                         {
-                            TrySend(info, buff);
-                        }
-                        else
-                        {
-                            CloseClient(info.UserSocket);
+                            ClientObject info = FClientList[i];
+                            // 若该用户可发送数据
+                            if (info.UserSocket.Poll(10, SelectMode.SelectWrite))
+                            {
+                                TrySend(info, buff);
+                            }
+                            else
+                            {
+                                CloseClient(info.UserSocket);
+                            }
                         }
                     }
                 }

@@ -738,7 +738,7 @@ namespace ZENDAVO {
         private void CreateFunQueue() {
             try {
 
-                FFunList = new Queue(10, 2.0f);
+                FFunList = Queue.Synchronized(new Queue(10, 2.0f));  //移动终端的Socket线程也入队
                 tmrExeFun.Enabled = true;
             }
             catch (Exception Ex) {
