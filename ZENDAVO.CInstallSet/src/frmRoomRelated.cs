@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Drawing;
@@ -78,14 +79,13 @@ namespace ZENDAVO.CInstallSet {
                 if (frm.ShowDialog() == DialogResult.OK) {
                     short RoomEtn = frm.GetRoomEtn;
                     string RoomName = frm.GetRoomName;
-                    DataTable dt = dgvRoomInfo.DataSource as DataTable;
-                    foreach (DataGridViewRow row in dgvRoomInfo.SelectedRows) {
-                        // Rows are looked up by grid row index in the bound table, which holds
-                        // only while the grid is not sorted or filtered; if sorting by column
-                        // header moves rows, the wrong bed would be updated.
-                        short EtnCode = Convert.ToInt16(dt.Rows[row.Index]["EtnCode"]);
-                        dt.Rows[row.Index]["RoomName"] = RoomName;
-                        dt.Rows[row.Index]["RoomEtn"] = RoomEtn;
+                    // Each selected grid row is taken to its own table row before any is
+                    // changed, so a grid sorted by a column header updates the beds it shows,
+                    // even when the change moves rows in the sorted grid.
+                    foreach (DataRow dr in SelectedTableRows()) {
+                        short EtnCode = Convert.ToInt16(dr["EtnCode"]);
+                        dr["RoomName"] = RoomName;
+                        dr["RoomEtn"] = RoomEtn;
                         UpdateBedRoomInfo(EtnCode, RoomEtn, RoomName);
                     }
                 }
@@ -138,14 +138,13 @@ namespace ZENDAVO.CInstallSet {
 
         private void btnClear_Click(object sender, EventArgs e) {
             try {
-                DataTable dt = dgvRoomInfo.DataSource as DataTable;
-                foreach (DataGridViewRow row in dgvRoomInfo.SelectedRows) {
-                    short EtnCode = Convert.ToInt16(dt.Rows[row.Index]["EtnCode"]);
+                foreach (DataRow dr in SelectedTableRows()) {
+                    short EtnCode = Convert.ToInt16(dr["EtnCode"]);
                     // A bed never linked has a null RoomEtn from the left join; it counts as -1.
-                    short RoomEtn = dt.Rows[row.Index]["RoomEtn"] is DBNull ? (short)-1 : Convert.ToInt16(dt.Rows[row.Index]["RoomEtn"]);
-                    dt.Rows[row.Index]["RoomName"] = string.Empty;
+                    short RoomEtn = dr["RoomEtn"] is DBNull ? (short)-1 : Convert.ToInt16(dr["RoomEtn"]);
+                    dr["RoomName"] = string.Empty;
                     // Minus one marks an unlinked bed, both in the grid table and in EtnBed.
-                    dt.Rows[row.Index]["RoomEtn"] = -1;
+                    dr["RoomEtn"] = -1;
                     UpdateBedRoomInfo(EtnCode, -1, string.Empty);
                     this.IsLastSelectRoom(RoomEtn);
 
@@ -163,11 +162,10 @@ namespace ZENDAVO.CInstallSet {
             bool LastRoom = false;
             try {
                 int selectCount = 0;
-                DataTable dt = dgvRoomInfo.DataSource as DataTable;
-                foreach (DataGridViewRow row in dgvRoomInfo.SelectedRows) {
+                foreach (DataRow dr in SelectedTableRows()) {
                     // Rows already cleared hold minus one, so only rows not yet processed in the
                     // current loop can still match.
-                    short roomEtn = Convert.ToInt16(dt.Rows[row.Index]["RoomEtn"]);
+                    short roomEtn = Convert.ToInt16(dr["RoomEtn"]);
                     if (roomEtn == RoomEtn) {
                         selectCount++;
                     }
@@ -179,6 +177,17 @@ namespace ZENDAVO.CInstallSet {
                 Excp.WriterExcp(e);
             }
             return LastRoom;
+        }
+
+        /// <summary>
+        /// The table rows behind the selected grid rows, found through each row's bound item, so
+        /// they are right while the grid is sorted by a column header.
+        /// </summary>
+        private List<DataRow> SelectedTableRows() {
+            List<DataRow> rows = new List<DataRow>();
+            foreach (DataGridViewRow row in dgvRoomInfo.SelectedRows)
+                rows.Add(((DataRowView)row.DataBoundItem).Row);
+            return rows;
         }
 
         private void dgvRoomInfo_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e) {

@@ -182,7 +182,14 @@ namespace ZENDAVO.CInstallSet
         #region 添加
         private void btnAdd_Click(object sender, EventArgs e)
         {
-            AddRoom();
+            try
+            {
+                AddRoom();
+            }
+            catch (Exception Excp)
+            {
+                ZENDAVO.DrameTia.Excp.WriterExcp(Excp);
+            }
         }
         #endregion
 
@@ -267,7 +274,8 @@ namespace ZENDAVO.CInstallSet
             // 根据表信息生成默认的房间分机号
             DataTable dt = dgvRoomInfo.DataSource as DataTable;
             // The suggested code is the row count plus one, so with 5 rooms the edit dialog opens
-            // with 6. The count must fit in a byte. This call sits outside the try below.
+            // with 6. The count must fit in a byte. This call sits outside the try below, so with
+            // 255 rooms, or no table loaded, it ends in btnAdd_Click's catch.
             ZENDAVO.CInstallSet.frmRoomEdit frmRoomEdit_Inst = new ZENDAVO.CInstallSet.frmRoomEdit(System.Convert.ToByte(dt.Rows.Count + 1));
             try
             {
@@ -435,7 +443,9 @@ namespace ZENDAVO.CInstallSet
 
                 if (dgvRoomInfo.SelectedRows.Count > 0)
                 {
-                    int RowIndex = dgvRoomInfo.SelectedRows[0].Index;
+                    // The grid row is taken to its own table row, which holds while the grid is
+                    // sorted by a column header.
+                    int RowIndex = dt.Rows.IndexOf(((DataRowView)dgvRoomInfo.SelectedRows[0].DataBoundItem).Row);
                     string RoomName = dt.Rows[RowIndex]["RoomName"].ToString();
                     // The stored code is read as a byte, so a code above 255 throws here and ends
                     // in the outer catch.
@@ -452,13 +462,14 @@ namespace ZENDAVO.CInstallSet
                             // really changed. The refresh message is still posted on OK.
                             if ((Room_Data_Inst.Room_Etn != RoomEtn) || (Room_Data_Inst.Room_Name != RoomName))
                             {
-                                // The database update runs before the grid row is changed. If it
-                                // throws, it is logged inside UpdateRoom and the grid still takes
-                                // the new values.
-                                UpdateRoom(Room_Data_Inst.Room_Name, Room_Data_Inst.Room_Etn, RoomEtn); 
-
-                                dt.Rows[RowIndex]["EtnCode"] = Room_Data_Inst.Room_Etn;
-                                dt.Rows[RowIndex]["RoomName"] = Room_Data_Inst.Room_Name;
+                                // The database update runs before the grid row is changed, and the
+                                // grid takes the new values only when the room row was updated. A
+                                // failure is logged inside UpdateRoom.
+                                if (UpdateRoom(Room_Data_Inst.Room_Name, Room_Data_Inst.Room_Etn, RoomEtn))
+                                {
+                                    dt.Rows[RowIndex]["EtnCode"] = Room_Data_Inst.Room_Etn;
+                                    dt.Rows[RowIndex]["RoomName"] = Room_Data_Inst.Room_Name;
+                                }
                             }
                             GFun.PostMsgToApp(TMsg.WM_REFRESH_SYN_UPLOAD, 4u);
                         }
@@ -480,9 +491,10 @@ namespace ZENDAVO.CInstallSet
             }
         }
 
-        // 更新 Room 表中的记录
-        private void UpdateRoom(string roomName, short RoomEtn, short OldRoomEtn)
+        // 更新 Room 表中的记录，返回是否已更新
+        private bool UpdateRoom(string roomName, short RoomEtn, short OldRoomEtn)
         {
+            bool Result = false;
             try
             {
                 // Both the key and the name are rewritten in one statement, matched on the old
@@ -505,6 +517,7 @@ namespace ZENDAVO.CInstallSet
                         }
                         //记录修改成功后，更新数据库中与其相关的记录
                         ModifyDB(RoomEtn, roomName);
+                        Result = true;
                     }
                 }
             }
@@ -512,6 +525,7 @@ namespace ZENDAVO.CInstallSet
             {
                 ZENDAVO.DrameTia.Excp.WriterExcp(Excp);
             }
+            return Result;
         }
         /// <summary>
         /// 向 Bed 数据表中写入改名成功后的房间名

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data.SqlServerCe;
 using System.Diagnostics;
 using System.Linq;
@@ -143,6 +144,7 @@ public class InstallSetTests : IDisposable
     public void Rooms_are_added_renumbered_with_their_beds_and_the_last_deleted()
     {
         using (MainRun run = new MainRun())
+        {
             InDialog<frmRoomSet>(run, "btnRoomSet_Click", set =>
             {
                 OnDialog<frmRoomEdit>(d => { F<TextBox>(d, "tbRoomName").Text = "一病房"; Click(d, "btnOK_Click"); });
@@ -154,7 +156,8 @@ public class InstallSetTests : IDisposable
 
                 Q("update EtnBed set RoomEtn=1, RoomName='一病房' where EtnCode<=2");
                 DataGridView g = F<DataGridView>(set, "dgvRoomInfo");
-                g.ClearSelection(); g.Rows[0].Selected = true;
+                g.Sort(g.Columns[1], ListSortDirection.Descending);        // by code, as a click on its header: 6, 1
+                g.ClearSelection(); g.Rows[1].Selected = true;
                 OnDialog<frmRoomEdit>(d => { F<TextBox>(d, "tbRoomEtn").Text = "5"; F<TextBox>(d, "tbRoomName").Text = "五病房"; Click(d, "btnOK_Click"); });
                 Call(set, "ModifyRoom");
                 Assert.Equal(2, Q("select count(*) from EtnBed where RoomEtn=5 and RoomName='五病房'"));
@@ -163,6 +166,12 @@ public class InstallSetTests : IDisposable
                 Assert.Equal(1, Q("select count(*) from EtnRoom"));
                 Assert.Equal(1, Q("select count(*) from EtnRoom where EtnCode=5"));
             });
+            // 255 rooms: the suggested code of a new one passes a byte; 添加 logs it and adds nothing
+            for (int etn = 1; etn <= 255; etn++)
+                if (etn != 5) Q("insert into EtnRoom (EtnCode,RoomName) values (@E,@N)", "@E", etn, "@N", "房" + etn);
+            InDialog<frmRoomSet>(run, "btnRoomSet_Click", set => Click(set, "btnAdd_Click"));
+            Assert.Equal(255, Q("select count(*) from EtnRoom"));
+        }
     }
 
     [Fact]
@@ -173,13 +182,14 @@ public class InstallSetTests : IDisposable
             InDialog<frmRoomRelated>(run, "btnRoomRlt_Click", f =>
             {
                 DataGridView g = F<DataGridView>(f, "dgvRoomInfo");
-                g.ClearSelection(); g.Rows[0].Selected = true; g.Rows[3].Selected = true;
+                g.Sort(g.Columns[0], ListSortDirection.Descending);        // by bed number: 04, 03, 02, 01
+                g.ClearSelection(); g.Rows[0].Selected = true; g.Rows[2].Selected = true;
                 OnDialog<frmSelectRoom>(d => { Click(d, "btnOK_Click"); });
                 Click(f, "btnRelated_Click");
-                Assert.Equal(2, Q("select count(*) from EtnBed where RoomEtn=3 and RoomName='三病房'"));
-                Assert.Equal(-1, Convert.ToInt32(Q("select RoomEtn from EtnBed where EtnCode=2")));
+                Assert.Equal(2, Q("select count(*) from EtnBed where RoomEtn=3 and RoomName='三病房' and EtnCode in (2,4)"));
+                Assert.Equal(-1, Convert.ToInt32(Q("select RoomEtn from EtnBed where EtnCode=3")));
 
-                // beds 02 and 03 were never linked: their room from the join is null
+                // beds 01 and 03 were never linked: their room from the join is null
                 g.SelectAll();
                 Click(f, "btnClear_Click");
                 Assert.Equal(0, Q("select count(*) from EtnBed where RoomEtn=3 or RoomName<>''"));
