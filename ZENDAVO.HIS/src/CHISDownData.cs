@@ -4,6 +4,7 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Data.Common;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using ZENDAVO.DrameTia;
 using System.Data.Odbc;
 using System.Data.OleDb;
@@ -156,13 +157,16 @@ namespace ZENDAVO.HIS
         /// <summary>
         /// 刷新数据
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public void RefreshHIS()
         {
-            // Stopping the HIS timer first keeps a slow download from overlapping the next Elapsed
-            // tick; it is restarted at the end whether or not the download threw. FtmrHIS is null
-            // when HIS mode is off, so a manual call through CanRefresh then throws here, and the
-            // exception is caught by FOutRefresh_Elapsed rather than here.
-            FtmrHIS.Stop();
+            // The interval timer and the CanRefresh poll run this on their own timer threads; it
+            // is synchronized, so a manual refresh waits for a download that is running. Stopping
+            // the HIS timer first keeps a slow download from overlapping the next Elapsed tick;
+            // it is restarted at the end whether or not the download threw. FtmrHIS is null when
+            // HIS mode is off or its interval could not be set, and a manual refresh then only
+            // downloads.
+            if (FtmrHIS != null) FtmrHIS.Stop();
 
             try
             {
@@ -190,7 +194,7 @@ namespace ZENDAVO.HIS
 
             // Any exception inside the download is swallowed above, so the timer always resumes
             // and a failed pass is simply retried on the next interval.
-            FtmrHIS.Start();
+            if (FtmrHIS != null) FtmrHIS.Start();
         }
 
         /// <summary>
