@@ -148,9 +148,10 @@ namespace ZENDAVO
         {
             try
             {
-                // System.Timers.Timer fires on pool threads. Disabling it here keeps a slow tick
-                // from overlapping the next one, and it is enabled again only at the end of a
-                // normal pass.
+                // SynchronizingObject brings each tick to the UI thread, where FNoDealLst is also
+                // filled and cleared. Disabling the timer here keeps ticks from piling up behind a
+                // slow one; it is enabled again at the end of the pass, or in the catch when the
+                // pass failed.
                 this.FtmrNodeal.Enabled = false;
 
                 CheakTalk();
@@ -265,6 +266,7 @@ namespace ZENDAVO
             catch (System.Exception exception)
             {
                 ZENDAVO.DrameTia.Excp.WriterExcp(exception);
+                this.FtmrNodeal.Enabled = true;
             }
         }//该方法不会异常产生
 
