@@ -420,6 +420,10 @@ namespace CDevice.LED
 
                 byte[] DownLoad0 = new byte[68];           //前68个数据
                 byte[] DownLoad = new byte[69];            //校验和
+                // The program area of the four frames in a row, indexed as the first frame is: its
+                // text starts at 8, and what passes the first frame's 68 bytes goes on in the
+                // frames at offsets 64, 128 and 192.
+                byte[] Words = new byte[4 + 64 * 4];
                 ushort CodeNum;
 
                 for (int i = 0; i < 4; i++)
@@ -452,34 +456,35 @@ namespace CDevice.LED
                         {
                             if (Regex.IsMatch(SendText.Substring(j, 1), "[A-Z]"))
                             {
-                                DownLoad0[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
+                                Words[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
                                 k = k + 1;
                             }
                             else if (Regex.IsMatch(SendText.Substring(j, 1), "[a-z]"))
                             {
-                                DownLoad0[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
+                                Words[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
                                 k = k + 1;
                             }
                             else if (Regex.IsMatch(SendText.Substring(j, 1), "[0-9]"))
                             {
-                                DownLoad0[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
+                                Words[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
                                 k = k + 1;
                             }
                             else if (Regex.IsMatch(SendText.Substring(j, 1), "[\x00-\xFF]"))
                             {
-                                DownLoad0[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
+                                Words[k] = (byte)((Char.Parse(SendText.Substring(j, 1))));
                                 k = k + 1;
                             }
                             else
                             {
                                 // A bitmap character is sent as a 0x80 marker followed by its
                                 // position in the bitmap list, in the order GetDot encodes strDot.
-                                DownLoad0[k] = 0x80;
-                                DownLoad0[k + 1] = (byte)h;
+                                Words[k] = 0x80;
+                                Words[k + 1] = (byte)h;
                                 h += 1;
                                 k = k + 2;
                             }
                         }
+                        Buffer.BlockCopy(Words, 8, DownLoad0, 8, 60);
 
                         CodeNum = CheckOneSize(DownLoad0, DownLoad0.Length);
 
@@ -507,9 +512,10 @@ namespace CDevice.LED
                         DownLoad0[0] = 0x02;                    //发送数据
                         DownLoad0[1] = 0x31;
                         DownLoad0[2] = 0x06;
-                        // The three follow-up frames carry offsets 64, 128 and 192 in byte 3, with
-                        // an otherwise empty 64-byte payload.
+                        // The three follow-up frames carry offsets 64, 128 and 192 in byte 3, and
+                        // in their 64-byte payload the text that runs on past the first frame.
                         DownLoad0[3] = (byte)(64 * i);     //第2帧   第2帧数据                 
+                        Buffer.BlockCopy(Words, 64 * i + 4, DownLoad0, 4, 64);
                         CodeNum = CheckOneSize(DownLoad0, DownLoad0.Length);
                         for (int j = 0; j < 68; j++)
                         {
